@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// An empty component with no members of its own.
+/// </summary>
+public class BuildAssetBundle : MonoBehaviour {
+}
