@@ -2940,9 +2940,9 @@ public class BattleArena : uLink.MonoBehaviour
   	private bool allianceBattle = false;
   	public void setAllianceBattle(int[] myShips, int[] theirShips, int theirAlliance, int theirIcon, string theirName)
   	{
-  		foreach (Camera c in Camera.allCameras)
-  			if (c.targetTexture==null)
-  				c.enabled = false;
+  		foreach (Camera cm in Camera.allCameras)
+  			if (cm.targetTexture==null)
+  				cm.enabled = false;
   		cam.enabled = true;
   		allianceBattle = true;
   		Time.timeScale = 2;

@@ -6,7 +6,6 @@ using UnityEngine;
 
 using uLink;
 
-using Text = ConfigurationClient.Text;
 
 
 
@@ -584,7 +583,7 @@ public class ShipDesign : uLink.MonoBehaviour
                     GUI.Label(new Rect(0 + w - page.width / 2 - ico / 2, yCount + page.height / 2 - ico / 2, ico, ico), GameCore.inst.mainIcons[12]);
 
                     // The cash price is the cost table entry for the hull's required level.
-                    GUI.Label(new Rect(0, yCount + designBoxHeight - 40, w - pre - 20, 40), Gfx.inst.normaliseValue(ConfigurationClient.costs[Gfx.inst.chassies[i].levelRequired]));
+                    GUI.Label(new Rect(0, yCount + designBoxHeight - 40, w - pre - 20, 40), GameCore.inst.normaliseValue(ConfigurationClient.costs[Gfx.inst.chassies[i].levelRequired]));
                     GUI.Label(new Rect(w - pre - 24, yCount + designBoxHeight - 40, 24, 24), GameCore.inst.cashTex);
 
                     if (cost > 0)

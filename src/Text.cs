@@ -8,10 +8,10 @@ using UnityEngine;
 public class Text
 	{
 		/// <summary>
-		/// DEFAULT is pinned to 0 and the rest follow in order (ENGLISH = 1 through RUSSIA = 5).
+		/// AUTO (follow the system language) is pinned to 0 and the rest follow in order (ENGLISH = 1 through RUSSIA = 5).
 		/// Reordering members changes their numeric values.
 		/// </summary>
-		public enum LOCALE{DEFAULT = 0, ENGLISH, CHINA, FRANCE, GERMANY, RUSSIA}
+		public enum LOCALE{AUTO = 0, ENGLISH, CHINA, FRANCE, GERMANY, RUSSIA}
 
 		public static string RANKED_PLAY_IS_UNAVAILIABLE = "Ranked play is unavailable at this time.";
 		public static string PLAY_RANKED_GAME_NOW = "Play a free ranked game now.";

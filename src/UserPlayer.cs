@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Cloud.Requests;
-using Cloud.Classes;
 using System;
 using uLink;
 using Prime31;
