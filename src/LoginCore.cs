@@ -6,6 +6,8 @@ using UnityEngine;
 
 public class LoginCore : uLink.MonoBehaviour
 {
+	public string serverListUrl = "http://www.game-server.example/IP.html";
+
 	public static string hashedPass;
 
 	public static string currentName;
@@ -90,7 +92,7 @@ public class LoginCore : uLink.MonoBehaviour
 			yield break;
 		}
 		IP = "blank";
-		WWW w = new WWW("http://www.game-server.example/IP.html");
+		WWW w = new WWW(serverListUrl);
 		yield return w;
 		if (w.error != null)
 		{
