@@ -1,0 +1,22 @@
+// Stand-in for Prime31's Facebook plug-in (Prime31.Facebook, Prime31.HTTPVerb). There is no Facebook
+// account here: every Graph request fails through its completion handler with a "not signed in" error
+// (on the frame loop's thread).
+using System;
+using UnityEngine;
+
+namespace Prime31
+{
+	public enum HTTPVerb { GET, POST, PUT, DELETE }
+
+	public class Facebook
+	{
+		static readonly Facebook single = new Facebook();
+
+		public static Facebook instance { get { return single; } }
+
+		public void graphRequest(string graphPath, HTTPVerb httpMethod, Action<string, object> completionHandler)
+		{
+			if (completionHandler != null) Engine.Post(() => completionHandler("Facebook: not signed in", null));
+		}
+	}
+}
