@@ -15,6 +15,7 @@ using System.Globalization;
 using System.IO;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using UnityEngine;
 
@@ -107,9 +108,12 @@ namespace uLink
 			then();
 		}
 
+		// Hands an RPC to every receiver. As in Unity, an exception in one receiver does not stop the others;
+		// the first one is rethrown at the end so that the engine reports it (Engine.ErrorCount), the rest are logged.
 		static void Deliver(string name, object[] args)
 		{
 			bool any = false;
+			Exception first = null;
 			foreach (UnityEngine.MonoBehaviour b in new List<UnityEngine.MonoBehaviour>(Engine.LiveBehaviours()))
 			{
 				if (b == null) continue;
@@ -122,12 +126,13 @@ namespace uLink
 				}
 				catch (Exception e)
 				{
-					// As in Unity, an exception in one receiver is logged and the others still run.
 					Exception inner = e is TargetInvocationException && e.InnerException != null ? e.InnerException : e;
-					UnityEngine.Debug.LogError("RPC " + name + " on " + b.GetType().Name + ": " + inner);
+					if (first == null) first = inner;
+					else UnityEngine.Debug.LogError("RPC " + name + " on " + b.GetType().Name + ": " + inner);
 				}
 			}
 			if (!any) UnityEngine.Debug.Log("uLink: no [RPC] receiver for " + name);
+			if (first != null) ExceptionDispatchInfo.Capture(first).Throw();
 		}
 
 		static MethodInfo FindRpc(Type type, string name)

@@ -1,0 +1,60 @@
+// Test harness: a fresh scene from the start's own scene code against the stand-in server in this process.
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Game.Tests
+{
+	public sealed class GameRun : IDisposable
+	{
+		public readonly GameServer.Server server;
+		public readonly GameCore core;
+
+		public GameRun(GameServer.Options options = null)
+		{
+			uLink.Network.Reset();
+			GoogleIAB.Reset();
+			Engine.Reset();
+			options = options ?? new GameServer.Options();
+			options.httpPort = 0;
+			options.log = null;
+			server = GameServer.Server.Start(options);
+			core = Start.Scene.Build("http://127.0.0.1:" + server.HttpPort + "/IP.html");
+		}
+
+		public void Dispose()
+		{
+			uLink.Network.Reset();
+			Engine.Reset();
+			server.Stop();
+		}
+
+		/// <summary>Steps frames (letting the network threads run) until cond holds; fails after seconds of wall time.</summary>
+		public void Until(Func<bool> cond, string what, double seconds = 20)
+		{
+			var clock = Stopwatch.StartNew();
+			while (!cond())
+			{
+				if (clock.Elapsed.TotalSeconds > seconds)
+					Assert.Fail("timed out waiting for " + what + "\n" + Host.ScreenText());
+				Host.Frames(1);
+				Thread.Sleep(1);
+			}
+		}
+
+		public static bool Shows(string text) { return Host.Controls.Any(c => c.Text != null && c.Text.Contains(text)); }
+
+		public void WaitFor(string text, double seconds = 20) { Until(() => Shows(text), "'" + text + "' on screen", seconds); }
+
+		public void Click(string text)
+		{
+			WaitFor(text);
+			Assert.True(Host.Click(text), "no enabled button '" + text + "'\n" + Host.ScreenText());
+		}
+	}
+}
