@@ -120,9 +120,9 @@ namespace Start
 			gfx.blowTileSound = new AudioClip(); gfx.goodEventSound = new AudioClip(); gfx.badEventSound = new AudioClip();
 
 			// The core object: GameCore, UserPlayer and the NetworkView they receive the server's RPCs on.
+			Engine.BuildingPrefabs = false;
 			var coreGo = new GameObject("Core");
 			coreGo.SetActive(false);
-			Engine.BuildingPrefabs = false;
 			var gc = coreGo.AddComponent<GameCore>();
 			coreGo.AddComponent<UserPlayer>();
 			coreGo.AddComponent<uLink.NetworkView>();
@@ -229,33 +229,39 @@ namespace Start
 			if (id == 16)
 			{
 				for (int i = 0; i < stationSlots.Length; i++)
-					NewSlot(g, stationSlots[i], stationSlotSizes[i], 0, null, weapons);
+					NewSlot(g, stationSlots[i], stationSlotSizes[i], 0, weapons);
 				Child(g, "FighterLaunchBay");
 				return c;
 			}
-			int big = id / 4; // hulls grow with their id: more and larger mounts
-			Slot left = NewSlot(g, "SlotL", 1, 0, null, weapons);
-			Slot right = NewSlot(g, "SlotR", 1, 0, null, weapons);
+			// Fighters: 3 light mounts (id 4) or 5 (id 5), as ShipAI's fighter designs fit them.
+			int pairSize = id == 4 || id == 5 ? 1 : 2;
+			Slot left = NewSlot(g, "SlotL", pairSize, 0, weapons);
+			Slot right = NewSlot(g, "SlotR", pairSize, 0, weapons);
 			left.linked = right; right.linked = left;
 			left.transform.localPosition = new Vector3(-0.5f, 0, 0);
 			right.transform.localPosition = new Vector3(0.5f, 0, 0);
-			if (id != 4 && id != 5) // fighters carry one pair only
+			if (id == 4 || id == 5)
 			{
-				NewSlot(g, "SlotMain", Math.Min(2 + big / 2, 4), 0, null, weapons);
-				NewSlot(g, "SlotRank", 2, 2, null, weapons);
-				NewSlot(g, "SlotAmmo", 6, 3, null, weapons);
-				NewSlot(g, "Module", 5, 1, null, weapons);
+				for (int i = 0; i < (id == 4 ? 1 : 3); i++)
+					NewSlot(g, "Slot" + i, 1, 0, weapons);
+				return c;
 			}
+			// Other hulls grow with their id: a main mount (heavy gun from hull 6, turret from hull 10), a mount
+			// opened by rank 1, an ammo mount opened by rank 2 and a module opened by module level 1.
+			NewSlot(g, "SlotMain", id >= 10 ? 4 : id >= 6 ? 3 : 2, 0, weapons);
+			NewSlot(g, "SlotRank", 2, 1, weapons);
+			NewSlot(g, "SlotAmmo", 6, 2, weapons);
+			NewSlot(g, "Module", 5, 1, weapons);
 			return c;
 		}
 
 		// A slot, with a default weapon of its size that needs the lowest level.
-		static Slot NewSlot(GameObject hull, string name, int size, int requiredLevel, Weapon dflt, Weapon[] weapons)
+		static Slot NewSlot(GameObject hull, string name, int size, int requiredLevel, Weapon[] weapons)
 		{
 			var s = Child(hull, name).AddComponent<Slot>();
 			s.size = size;
 			s.requiredLevel = requiredLevel;
-			if (size != 5 && size != 6 && requiredLevel == 0)
+			if (size != 5 && size != 6 && requiredLevel == 0 && hull.name != "Chassis16")
 			{
 				WeaponDataClient best = null;
 				foreach (WeaponDataClient w in ConfigurationClient.weaponDat)

@@ -23,6 +23,13 @@ namespace UnityEngine
     {
         /// <summary>While true, new GameObjects (also Instantiate clones) are prefab templates. See the top of this file.</summary>
         public static bool BuildingPrefabs;
+
+        // The game parses its tables with the invariant culture, as the Unity 4 player's runtime does on every system.
+        static Engine()
+        {
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+        }
         public static int frameCount;
         public static int ErrorCount;
         public static Exception LastError;

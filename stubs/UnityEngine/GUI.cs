@@ -7,19 +7,21 @@ namespace UnityEngine
 {
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
 
-    public class Font
+    // Fonts and skins are assets (engine objects): instances share them, as in Unity.
+    public class Font : Object
     {
-        public string name { get; set; } = "";
-        public Font() { }
+        public Font() { name = ""; }
         public Font(string name) { this.name = name; }
     }
 
+    [Serializable]
     public class GUIStyleState
     {
         public Texture2D background { get; set; }
         public Color textColor { get; set; } = Color.white;
     }
 
+    [Serializable]
     public class GUIStyle
     {
         static GUIStyle s_none;
@@ -32,7 +34,7 @@ namespace UnityEngine
         public GUIStyleState normal { get; set; } = new GUIStyleState();
     }
 
-    public class GUISkin
+    public class GUISkin : Object
     {
         public Font font { get; set; }
         public GUIStyle label { get; set; } = new GUIStyle { name = "label" };
