@@ -8,7 +8,7 @@ using System.Linq;
 namespace GameServer
 {
 	/// <summary>One player's whole state, in the encodings of ../shared/notes/protocol.md §0.2.</summary>
-	public class Account
+	public partial class Account
 	{
 		public long id;
 		public string name;            // packed (GameCore.PackName), as the client sends it
