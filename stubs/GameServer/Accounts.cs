@@ -39,6 +39,7 @@ namespace GameServer
 		public int[] station = new int[5];      // raw powers: turret, gun, fighter, missile, armour
 		public long[] bonuses = new long[5];    // end times: double credit, double XP, half timer, protection, VIP
 		public List<long> battles = new List<long>();
+		public int offeredBonusCard = -1;   // the card giveBonusCard last offered, for BuyBonusCard
 
 		public long freeStuffDay = -1;  // day number (Server.Day) the daily free cards were claimed
 		public long lastBonusDay = -1;  // day number of the last welcome-back bonus
@@ -180,11 +181,11 @@ namespace GameServer
 			return a;
 		}
 
-		/// <summary>Card (component) ids a player of this level can get, lowest level first.</summary>
-		public List<int> CardsUpTo(int level)
+		/// <summary>Card (component) ids a player of this level can get (ship cards, and special cards too when asked), lowest level first.</summary>
+		public List<int> CardsUpTo(int level, bool specials = false)
 		{
 			var ids = Enumerable.Range(0, cardData.Count)
-				.Where(i => !string.IsNullOrEmpty(cardData[i].fleetLayout) && !cardData[i].componentSpecial && cardData[i].componentGetLevel <= level)
+				.Where(i => !string.IsNullOrEmpty(cardData[i].fleetLayout) && (specials || !cardData[i].componentSpecial) && cardData[i].componentGetLevel <= level)
 				.OrderBy(i => cardData[i].componentGetLevel).ThenBy(i => i).ToList();
 			if (ids.Count == 0)   // nothing that low: the lowest cards there are
 				ids = Enumerable.Range(0, cardData.Count).Where(i => !string.IsNullOrEmpty(cardData[i].fleetLayout))

@@ -13,7 +13,6 @@ namespace GameServer
 	public partial class Server
 	{
 		readonly Random random = new Random();
-		readonly Dictionary<Account, int> offeredBonusCard = new Dictionary<Account, int>();
 		public static long UpgradeTimerSeconds = 600;   // the armoury's upgrade timer; halved by the boost
 
 		static long Cost(int level) { return ConfigurationClient.costs[Math.Max(0, Math.Min(50, level))]; }
@@ -223,16 +222,20 @@ namespace GameServer
 			if (ok && pack == 0) { ok = a.freeStuffDay != Day(); if (ok) a.freeStuffDay = Day(); }
 			else if (ok) ok = Spend(a, 0, dmPrice[pack]);
 			if (!ok) { SendCredit(c); SendDesigns(c); return; }
-			List<int> pool = CardsUpTo(a.level).Where(i => cardData[i].componentGetLevel >= fromLevel[pack]).ToList();
+			List<int> pool = CardsUpTo(a.level, true).Where(i => cardData[i].componentGetLevel >= fromLevel[pack]).ToList();
 			if (pool.Count == 0) pool = CardsUpTo(a.level);
 			for (int n = 0; n < (pack == 0 ? 3 : 5); n++)
-				a.AddCard(pool[random.Next(pool.Count)], RandomStyle());
+			{
+				int id = pool[random.Next(pool.Count)];
+				a.AddCard(id, cardData[id].componentSpecial ? 0 : RandomStyle());
+			}
 			SendCredit(c);
 			SendDesigns(c);
 			if (pack > 0)
 			{
-				int bonus = pool[random.Next(pool.Count)] * 32 + (random.Next(3) == 0 ? 6 : 4);
-				offeredBonusCard[a] = bonus;
+				List<int> ships = pool.Where(i => !cardData[i].componentSpecial).DefaultIfEmpty(pool[0]).ToList();
+				int bonus = ships[random.Next(ships.Count)] * 32 + (random.Next(3) == 0 ? 6 : 4);
+				a.offeredBonusCard = bonus;
 				Send(c, "giveBonusCard", bonus);
 			}
 		}
@@ -246,9 +249,9 @@ namespace GameServer
 		void BuyBonusCard(Client c, int card)
 		{
 			Account a = c.account;
-			if (offeredBonusCard.TryGetValue(a, out int offered) && offered == card && Spend(a, 0, 1))
+			if (a.offeredBonusCard == card && card >= 0 && Spend(a, 0, 1))
 			{
-				offeredBonusCard.Remove(a);
+				a.offeredBonusCard = -1;
 				a.AddCard(card / 32, card & 7);
 			}
 			SendCredit(c);
