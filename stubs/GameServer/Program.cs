@@ -61,6 +61,9 @@ namespace GameServer
 
 		static void Main(string[] args)
 		{
+			// The tables and the wire use '.' decimals whatever LANG says (e.g. fr_FR), as the client's engine does.
+			System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
+			System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 			Server s = Start(Options.Parse(args));
 			Console.WriteLine("GameServer on 127.0.0.1:" + s.Port + ", IP.html on port " + s.HttpPort);
 			Thread.Sleep(Timeout.Infinite);

@@ -20,6 +20,12 @@ namespace Game.Tests
 			uLink.Network.Reset();
 			GoogleIAB.Reset();
 			Engine.Reset();
+			LoginCore.currentName = null;   // the session's statics, as a fresh start of the game has them
+			LoginCore.wasDisconnected = false;
+			GameCore.bonusCash = 0;
+			UserPlayer.ClearPlayer();
+			BuyPopup.canBill = false;   // billing is set up again (GoogleIAB.Reset dropped its events)
+			BuyPopup.open = false;
 			options = options ?? new GameServer.Options();
 			options.httpPort = 0;
 			options.log = null;
