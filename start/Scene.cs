@@ -193,6 +193,7 @@ namespace Start
 			w.firePoints = new[] { Child(w.turretSection.gameObject, "FirePoint0").transform, Child(w.turretSection.gameObject, "FirePoint1").transform };
 			w.firePoints[0].localPosition = new Vector3(-0.2f, 0, 0.5f);
 			w.firePoints[1].localPosition = new Vector3(0.2f, 0, 0.5f);
+			if (ConfigurationClient.weaponDat[id].size == 5) w.firePoints = new Transform[0];   // modules don't fire (fireRate 0)
 			var b = new GameObject("Bolt" + id);
 			Rend(b);
 			w.bolt = b.AddComponent<Bolt>();
@@ -212,7 +213,7 @@ namespace Start
 		static Chassis ChassisPrefab(int id, Weapon[] weapons)
 		{
 			var g = new GameObject("Chassis" + id);
-			Rend(g);
+			Rend(g).materials = new[] { Mat("light"), Mat("hull"), Mat("hull") };   // a hull's lights and paint, as setShipColour swaps them
 			var c = g.AddComponent<Chassis>();
 			c.id = id;
 			c.shipTex = Tex(128, 128);
@@ -221,10 +222,10 @@ namespace Start
 			for (int i = 0; i < bays.Length; i++)
 			{
 				var bay = Child(g, "FighterSpawn" + i);
-				Rend(bay);
+				Rend(bay).material = Mat("fighter");
 				bays[i] = bay.transform;
 			}
-			c.fighterSpawnPoints = bays;
+			if (id == 14 || id == 15) c.fighterSpawnPoints = bays;   // only the carriers launch fighters (ShipAI spawns from any hull with bays)
 			c.deathExplosions = new[] { Child(g, "DeathExplosion").AddComponent<ParticleSystem>() };
 			if (id == 16)
 			{
