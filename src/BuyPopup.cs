@@ -500,7 +500,8 @@ public class BuyPopup : uLink.MonoBehaviour {
 	
 	static void StartPurchase(string purchaseThing)
 	{		
-		
+		purchaseState = PurchaseState.INPROCESS;
+		GoogleIAB.purchaseProduct(purchaseThing);
 	}
 	
 	float fadeValue = 0;
