@@ -210,6 +210,7 @@ public class GameCore: uLink.MonoBehaviour {
 		// The alternate logo is cleared after use so it is no longer referenced.
 		chineseLogo = null;
 
+		GameCenterManager.instance.initialize();
 		Debug.Log("GameCore Start");
 	}
 	

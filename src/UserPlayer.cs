@@ -367,7 +367,7 @@ public class UserPlayer : uLink.MonoBehaviour {
 	/// Each fleet-size step adds two slots to a base of 20, so a raw value of 3 gives 26.
 	/// </summary>
 	public static int FleetSize { get { return 20 + FleetSizeRaw * 2; } }
-	public static int MaxCardsRaw { get { return (playerData.FLEET_SIZE / 8) & 11; } }
+	public static int MaxCardsRaw { get { return (playerData.FLEET_SIZE / 8) % 11; } }
 	/// <summary>
 	/// Each card step adds 20 to a base of 50, so a raw value of 2 gives 90.
 	/// </summary>
@@ -1057,6 +1057,7 @@ public class UserPlayer : uLink.MonoBehaviour {
 
     public static void logIntoFacebook()
     {
+        Facebook.instance.login(delegate(bool success) { fbAuth = success; });
     }
 
 	public static bool resetTutorial = false;

@@ -1,6 +1,6 @@
 // Stand-in for Prime31's Facebook plug-in (Prime31.Facebook, Prime31.HTTPVerb). There is no Facebook
-// account here: every Graph request fails through its completion handler with a "not signed in" error
-// (on the frame loop's thread).
+// account here: the sign-in answers not signed in, and every Graph request fails through its completion
+// handler with a "not signed in" error (both on the frame loop's thread).
 using System;
 using UnityEngine;
 
@@ -13,6 +13,12 @@ namespace Prime31
 		static readonly Facebook single = new Facebook();
 
 		public static Facebook instance { get { return single; } }
+
+		/// <summary>The sign-in: answers not signed in (false), on the frame loop's thread.</summary>
+		public void login(Action<bool> completionHandler)
+		{
+			if (completionHandler != null) Engine.Post(() => completionHandler(false));
+		}
 
 		public void graphRequest(string graphPath, HTTPVerb httpMethod, Action<string, object> completionHandler)
 		{

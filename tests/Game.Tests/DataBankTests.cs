@@ -1,0 +1,168 @@
+// Data banks jobs (J19-J25), driven through FleetCore as a player would, against the stand-in server.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	public class DataBankTests
+	{
+		const int Spare = 1;   // "Destroyer Pair" (level 1): below every rival's cards, so first in the data banks
+
+		// Logs in as a rival and opens the data banks.
+		static GameServer.Account Open(GameRun g, string rival, System.Action<GameServer.Account> arrange = null)
+		{
+			GameServer.Account a = g.server.FindAccount(rival);
+			arrange?.Invoke(a);
+			AccountTests.LogInAs(g, rival, "rival");
+			Nav("Data Banks");
+			g.WaitFor("DATA BANKS");
+			return a;
+		}
+
+		static void Nav(string label)
+		{
+			GUIRecord l = Host.Controls.First(c => c.Text == label && c.Rect.x < 100);   // the nav bar's label
+			Host.Click(l.Rect.center.x, l.Rect.center.y);
+		}
+
+		// Taps the n-th card of the data banks, or of the fleet row (card boxes 96 wide, 128 and 96 tall).
+		static void Card(int n, bool fleet = false)
+		{
+			GUIRecord b = Host.Controls.Where(c => c.Kind == "Box" && c.Owner is FleetCore && c.Rect.width == 96
+				&& c.Rect.height == (fleet ? 96 : 128)).ElementAt(n);
+			Host.Click(b.Rect.x + 20, b.Rect.center.y);
+		}
+
+		[Fact]
+		public void FleetTakesAndGivesBackCardsSavedOnLeavingAndAFullFleetRefusesACard()
+		{
+			using (var g = new GameRun())
+			{
+				GameServer.Account a = Open(g, "Rival_30", x => x.AddCard(Spare, 0));   // fleet 24/24
+				g.WaitFor("(24/24)");
+				Card(0);
+				Host.Frames(2);
+				Assert.True(GameRun.Shows("(24/24)"));
+				Assert.DoesNotContain("," + Spare * 32, UserPlayer.FLEET + ",");
+				Card(0, fleet: true);
+				g.WaitFor("(23/24)");
+				Card(0);
+				g.WaitFor("(24/24)");
+				Nav("Home Base");
+				g.Until(() => a.FleetCards().Contains(Spare * 32), "the fleet saved on the server");
+				Assert.Equal(24, a.FleetCards().Sum(v => (v >> 3 & 3) + 1));
+			}
+		}
+
+		[Fact]
+		public void DailyFreeCardsAfterThreeWins()
+		{
+			using (var g = new GameRun())
+			{
+				PlayerPrefs.SetInt("Victories", 3);
+				GameServer.Account a = Open(g, "Rival_30");
+				int copies = a.DeckCopies();
+				g.Click("GET FREE CARDS NOW");
+				g.WaitFor("You have recieved new cards!");
+				g.Click("Continue");
+				g.WaitFor("Return tomorrow for more free cards");
+				Assert.Equal(copies + 3, a.DeckCopies());
+				Assert.Equal(GameServer.Server.Day(), a.freeStuffDay);
+			}
+		}
+
+		[Fact]
+		public void CardPacksForDarkMatter()
+		{
+			using (var g = new GameRun())
+			{
+				GameServer.Account a = Open(g, "Rival_60");   // level 50: all four packs
+				int copies = a.DeckCopies();
+				g.Click("Get Level 40+ Cards");
+				g.WaitFor("You have recieved new cards!");
+				Assert.Equal(30, a.dm);
+				Assert.Equal(copies + 5, a.DeckCopies());
+				Assert.All(GameCore.inst.getNewCards(), v => Assert.True(FleetComponentClient.getComponent(v / 32).componentGetLevel >= 40));
+			}
+		}
+
+		[Fact]
+		public void BonusCardIgnoredThenTaken()
+		{
+			using (var g = new GameRun())
+			{
+				GameServer.Account a = Open(g, "Rival_30");
+				g.Click("Get Extra Cards");
+				g.Click("Ignore Bonus");
+				g.Until(() => !GameRun.Shows("You have recieved new cards!"), "the new cards closed");
+				Assert.Equal(45, a.dm);
+				g.Click("Get Extra Cards");
+				g.WaitFor("Rare bonus card also availiable!");
+				int bonus = GameCore.inst.getBonusCard();
+				int copies = a.DeckCopies();
+				g.Click("Get Bonus");
+				g.Until(() => a.DeckCopies() == copies + 1, "the bonus card in the deck");
+				Assert.Equal(39, a.dm);
+				Assert.Contains(a.deck, v => (v & ~24) == (bonus & ~24));
+			}
+		}
+
+		[Fact]
+		public void DeleteCardsFromFullDataBanks()
+		{
+			using (var g = new GameRun())
+			{
+				// 90 of 90: the rival's 6 fleet cards, then "Heavy Bomber Wing" (68) stacks.
+				GameServer.Account a = Open(g, "Rival_30", x => { while (x.deck.Count < 90) x.AddCard(68, 0, 4); });
+				g.Click("Delete Cards");
+				Card(6);
+				Card(7);
+				Card(0);   // in the fleet: cannot be marked
+				Host.Frames(1);
+				Assert.Equal(2, Host.Controls.Count(c => c.Text == "X"));
+				g.Click("Delete Unwanted Cards");
+				g.WaitFor("Get Extra Cards");   // no longer full
+				Assert.Equal(88, a.deck.Count);
+				Assert.Equal(6, a.deck.Count(v => v / 32 != 68));
+			}
+		}
+
+		[Fact]
+		public void UpgradeTokenRaisesACard()
+		{
+			using (var g = new GameRun())
+			{
+				GameServer.Account a = Open(g, "Rival_30", x => { x.AddCard(Spare, 0); x.SetFlag(GameServer.Account.FlagUpgradeToken, true); });
+				g.Click("Upgrade Card!");
+				g.WaitFor("Select a card to upgrade!");
+				Card(0);
+				g.Click("Upgrade your Destroyer Pair");
+				g.Until(() => a.deck.Contains(Spare * 32 + 2), "the card upgraded to style 2");
+				Assert.DoesNotContain(Spare * 32, a.deck);
+				Assert.False(a.HasFlag(GameServer.Account.FlagUpgradeToken));
+				g.WaitFor("Get Extra Cards");   // the token button is gone
+			}
+		}
+
+		[Fact]
+		public void ExpandFleetAndTheFifthDataBankExpansion()
+		{
+			using (var g = new GameRun())
+			{
+				// Level 40, four data-bank expansions (130 cards), one fleet expansion short of level 40's (28 cards in 26).
+				GameServer.Account a = Open(g, "Rival_48", x => { x.FleetRaw = 3; while (x.deck.Count < 130) x.AddCard(Spare, 0, 4); });
+				g.WaitFor("(28/26)");
+				for (int i = 0; i < 5 && !GameRun.Shows("Expand Fleet"); i++) Host.Drag(950, 90, 250, 140);   // to the row's end, let go below the cards
+				g.Click("Expand Fleet");
+				g.WaitFor("(28/28)");
+				g.Click("Expand Databanks");
+				g.WaitFor("Get Extra Cards");   // no longer full
+				Assert.Equal(150, UserPlayer.MaxCards);
+				Assert.Equal(4, a.FleetRaw);
+				Assert.Equal(5, a.CardsRaw);
+				Assert.Equal(40, a.dm);
+			}
+		}
+	}
+}
