@@ -67,8 +67,17 @@ public class Alliance : uLink.MonoBehaviour
 		myAlliance = int.Parse(split[0]);
 		myAllianceFleet = Packing.unPackInt(split[1]);
 		allianceFleetStrength = int.Parse(split[4]);
+		myFleetIsReady = myAlliance != -1;
 
 		availableReward = myReward;
+
+		currentTalk = Text.allianceText[0]+UserPlayer.NAME;
+		if(myAlliance == -1)
+			currentTalk = Text.allianceText[1];
+		else if(fleetStrengths[myAlliance] == 100)
+			currentTalk += Text.allianceText[2];
+		else
+			currentTalk += Text.allianceText[3];
 	}
 
 	void Start()
@@ -101,15 +110,7 @@ public class Alliance : uLink.MonoBehaviour
 		SetScaling();
 
 		newTalkDelay = 5;
-		currentTalk = Text.allianceText[0]+UserPlayer.NAME;
-		// myAlliance is still -1 here, because the server reply cannot have come back within
-		// Start, so the first branch is the one taken.
-		if(myAlliance == -1)
-			currentTalk = Text.allianceText[1];
-		else if(fleetStrengths[myAlliance] == 100)
-			currentTalk += Text.allianceText[2];
-		else
-			currentTalk += Text.allianceText[3];
+		currentTalk = Text.allianceText[1];
 	}
 
 	void SetScaling()

@@ -166,7 +166,7 @@ public class BattleArena : uLink.MonoBehaviour
 	}
 	
 	/// <summary>
-	/// sde picks the design source: 0 uses our chassis designs, anything else uses the target's.
+	/// sde is the side, 1 ours (our chassis designs) or 2 theirs (the target's designs).
 	/// </summary>
 	public void setCard(int x, int y, int crd, int sde)
   	{
@@ -176,7 +176,7 @@ public class BattleArena : uLink.MonoBehaviour
   		if (crd>-1)
   		{
   			int chassisId = FleetComponentClient.getComponent(crd).primaryChassis;
-  			battleGridSpecials[hexId] = ConfigurationClient.getSpecials (sde==0?UserPlayer.ChassisDesigns[chassisId]:target.shipDesigns[chassisId], 0);
+  			battleGridSpecials[hexId] = ConfigurationClient.getSpecials (sde==1?UserPlayer.ChassisDesigns[chassisId]:target.shipDesigns[chassisId], 0);
   			battleGridDefenceStrength[hexId] = 10;
   		}
   	}
@@ -1781,6 +1781,9 @@ public class BattleArena : uLink.MonoBehaviour
 			  			else
 			  			{
 			  				GameCore.inst.networkView.RPC("CompleteEngagement",GameCore.inst.sendMode, Packing.packInt(damage),battleId.ToString());
+			  				foreach (ShipAI sh in transform.GetComponentsInChildren<ShipAI>())
+			  					Destroy(sh.gameObject);
+			  				clearShips();
 			  			}
 			  			
 		  			} catch (Exception e)

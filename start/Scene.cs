@@ -313,6 +313,7 @@ namespace Start
 			var g = View<BattleArena>("BattleArena");
 			var a = g.GetComponent<BattleArena>();
 			a.cam = NewCamera(g, "Camera");
+			a.cam.fieldOfView = 75;   // wide enough on a 4:3 screen for our home hex to clear the hand column (BattleArena picks hexes right of it)
 			a.gridCentre = Child(g, "GridCentre").transform;
 			a.gridCamera = Child(g, "GridCamera").transform;
 			a.gridCamera.position = new Vector3(0, 40, -30);
@@ -333,6 +334,7 @@ namespace Start
 			hs.selectionRenderer = Rend(sel);
 			hs.selectionTransform = sel.transform;
 			a.hex = hex;
+			a.hexes = new GameObject[0];   // as the prefab holds it (Unity never leaves a public array null); alliance battles build none
 			a.hexFlash = new GameObject("HexFlash");
 			Rend(a.hexFlash);
 			a.hexPop = Particles("HexPop");

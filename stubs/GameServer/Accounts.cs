@@ -161,7 +161,9 @@ namespace GameServer
 			a.missions = new bool[Math.Max(5, missionCount)];
 			a.chassisLevels = new int[ChassisCount];
 			a.weaponLevels = new int[WeaponCount];
-			a.designs = Enumerable.Range(0, 16).Select(i => i.ToString()).ToArray();
+			// Starter designs: flak defences on the first pair of mounts (as the armoury fits them), a basic gun on the main mount;
+			// fighters as ShipAI fits its launched fighters.
+			a.designs = Enumerable.Range(0, 16).Select(i => i == 4 ? "4,10,10,10" : i == 5 ? "5,26,-1,26,26,26" : i + ",0,0,2").ToArray();
 			a.cash = 1000;
 			a.dm = 20;
 			a.resourceLevels[0] = 1;
