@@ -17,59 +17,32 @@ public class Packing
 
 	public static string packInt(int[] a)
 	{
-		if (a == null)
-			return string.Empty;
-		string[] s = new string[a.Length];
-		for (int i = 0; i < a.Length; i++)
-			s[i] = a[i].ToString(CultureInfo.InvariantCulture);
-		return string.Join(SEP.ToString(), s);
+		return join(a, v => v.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static int[] unPackInt(string s)
 	{
-		string[] sp = split(s);
-		int[] a = new int[sp.Length];
-		for (int i = 0; i < sp.Length; i++)
-			a[i] = int.Parse(sp[i], CultureInfo.InvariantCulture);
-		return a;
+		return parse(s, v => int.Parse(v, CultureInfo.InvariantCulture));
 	}
 
 	public static string packLong(long[] a)
 	{
-		if (a == null)
-			return string.Empty;
-		string[] s = new string[a.Length];
-		for (int i = 0; i < a.Length; i++)
-			s[i] = a[i].ToString(CultureInfo.InvariantCulture);
-		return string.Join(SEP.ToString(), s);
+		return join(a, v => v.ToString(CultureInfo.InvariantCulture));
 	}
 
 	public static long[] unPackLong(string s)
 	{
-		string[] sp = split(s);
-		long[] a = new long[sp.Length];
-		for (int i = 0; i < sp.Length; i++)
-			a[i] = long.Parse(sp[i], CultureInfo.InvariantCulture);
-		return a;
+		return parse(s, v => long.Parse(v, CultureInfo.InvariantCulture));
 	}
 
 	public static string packFloat(float[] a)
 	{
-		if (a == null)
-			return string.Empty;
-		string[] s = new string[a.Length];
-		for (int i = 0; i < a.Length; i++)
-			s[i] = a[i].ToString("R", CultureInfo.InvariantCulture);
-		return string.Join(SEP.ToString(), s);
+		return join(a, v => v.ToString("R", CultureInfo.InvariantCulture));
 	}
 
 	public static float[] unPackFloat(string s)
 	{
-		string[] sp = split(s);
-		float[] a = new float[sp.Length];
-		for (int i = 0; i < sp.Length; i++)
-			a[i] = float.Parse(sp[i], NumberStyles.Float, CultureInfo.InvariantCulture);
-		return a;
+		return parse(s, v => float.Parse(v, NumberStyles.Float, CultureInfo.InvariantCulture));
 	}
 
 	public static string packBool(bool[] a)
@@ -94,20 +67,31 @@ public class Packing
 
 	public static string packString(string[] a)
 	{
-		if (a == null)
-			return string.Empty;
-		string[] s = new string[a.Length];
-		for (int i = 0; i < a.Length; i++)
-			s[i] = escape(a[i]);
-		return string.Join(SEP.ToString(), s);
+		return join(a, escape);
 	}
 
 	public static string[] unPackString(string s)
 	{
+		return parse(s, unescape);
+	}
+
+	static string join<T>(T[] a, Func<T, string> text)
+	{
+		if (a == null)
+			return string.Empty;
+		string[] s = new string[a.Length];
+		for (int i = 0; i < a.Length; i++)
+			s[i] = text(a[i]);
+		return string.Join(SEP.ToString(), s);
+	}
+
+	static T[] parse<T>(string s, Func<string, T> value)
+	{
 		string[] sp = split(s);
+		T[] a = new T[sp.Length];
 		for (int i = 0; i < sp.Length; i++)
-			sp[i] = unescape(sp[i]);
-		return sp;
+			a[i] = value(sp[i]);
+		return a;
 	}
 
 	static string[] split(string s)
