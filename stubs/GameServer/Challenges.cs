@@ -383,8 +383,8 @@ namespace GameServer
 			int card = ready ? int.Parse(merc[2]) : -1;
 			if (battleId == "-1")
 			{
-				Send(c, "playMercenary", card, ready ? merc[1] : "", hex);
 				if (ready) UseMercenary(c, m);
+				Send(c, "playMercenary", card, ready ? merc[1] : "", hex);
 				return;
 			}
 			Challenge b = MyMove(c, battleId, out int side);
