@@ -50,7 +50,7 @@ namespace GameServer
 		{
 			LoadMissionSetups();
 			long[] reward = NPCFleetsClient.GetReward(null, i);
-			string[] designs = Enumerable.Range(0, 16).Select(ch => ch.ToString()).ToArray();   // TEMP
+			string[] designs = Enumerable.Range(0, 16).Select(ch => ch + ",1").ToArray();   // snails: a light gun on the first mount
 			return string.Join("|", GameCore.PackName(NPCFleetsClient.getMissionDesc(i)[0]), -(i + 1), reward[2], Packing.packInt(snailColours),
 				i < missionSizes.Length ? missionSizes[i] : 2, "", "", i < missionFleets.Length ? missionFleets[i] : "1,0",
 				Packing.packString(designs), "", "", "0", "");
