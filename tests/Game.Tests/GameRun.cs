@@ -20,6 +20,7 @@ namespace Game.Tests
 			uLink.Network.Reset();
 			GoogleIAB.Reset();
 			Engine.Reset();
+			UnityEngine.Random.seed = 1;   // the same fights every run
 			LoginCore.currentName = null;   // the session's statics, as a fresh start of the game has them
 			LoginCore.wasDisconnected = false;
 			GameCore.bonusCash = 0;
