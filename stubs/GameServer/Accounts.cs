@@ -53,6 +53,12 @@ namespace GameServer
 		public bool HasFlag(int f) { return (Flags & f) != 0; }
 		public void SetFlag(int f, bool on) { Flags = on ? Flags | f : Flags & ~f; }
 
+		/// <summary>16 designs: each hull with the given mounts; the fighters as ShipAI fits its launched fighters.</summary>
+		public static string[] StarterDesigns(string mounts)
+		{
+			return Enumerable.Range(0, 16).Select(i => i == 4 ? "4,10,10,10" : i == 5 ? "5,26,-1,26,26,26" : i + mounts).ToArray();
+		}
+
 		/// <summary>Fleet card values ("count,card,..." without the count).</summary>
 		public List<int> FleetCards()
 		{
@@ -163,7 +169,7 @@ namespace GameServer
 			a.weaponLevels = new int[WeaponCount];
 			// Starter designs: flak defences on the first pair of mounts (as the armoury fits them), a basic gun on the main mount;
 			// fighters as ShipAI fits its launched fighters.
-			a.designs = Enumerable.Range(0, 16).Select(i => i == 4 ? "4,10,10,10" : i == 5 ? "5,26,-1,26,26,26" : i + ",0,0,2").ToArray();
+			a.designs = Account.StarterDesigns(",0,0,2");
 			a.cash = 1000;
 			a.dm = 20;
 			a.resourceLevels[0] = 1;

@@ -29,7 +29,7 @@ namespace GameServer
 				if (a != null) { Send(c, "RecieveLogOnResult", NameTaken); return; }
 				a = NewAccount(name, hash, icon);
 				// A new player's hulls carry basic guns on the open mounts: the tutorial's first mission needs them to win.
-				a.designs = Enumerable.Range(0, 16).Select(i => i == 4 ? "4,10,10,10" : i == 5 ? "5,26,-1,26,26,26" : i + ",2,2,2").ToArray();
+				a.designs = Account.StarterDesigns(",2,2,2");
 			}
 			else if (a == null || a.hash != hash) { Send(c, "RecieveLogOnResult", WrongPassword); return; }
 
