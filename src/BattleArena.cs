@@ -2560,11 +2560,11 @@ public class BattleArena : uLink.MonoBehaviour
   			if (endCanye)
   			{
   				GameCore.setFont (24);
-	  			if (GUI.Button(new Rect(GameCore.originalWidth-150-138,0,150,75), Text.arenaText[20]))
+	  			if (GUI.Button(new Rect(GameCore.originalWidth-150-138,75,150,75), Text.arenaText[20]))
 				{
 					if (battlePlayers==null)
 					{
-  						fleetDecks[1].reinforceEnergy = 0;
+  						fleetDecks[LocalFleet].reinforceEnergy = 0;
   						aiDelayer = 1;
 						nextTurn();
   					}

@@ -151,6 +151,24 @@ namespace Game.Tests
 			}
 		}
 
+		[Fact]
+		public void EndTurnWithAnEmptyHandHandsThePlayToTheComputer()
+		{
+			using (var g = new GameRun())
+			{
+				AccountTests.LogInAs(g, "Rival_20", "rival");
+				StartMission(g, "The Picket Line");
+				OurMove(g);
+				FleetDeck ours = Field<FleetDeck[]>(BattleArena.inst, "fleetDecks")[0];
+				while (ours.getHand().Length > 0) ours.removeCardFromHand(0);   // the hand played out
+				int turn = Field<int>(BattleArena.inst, "gameTurn");
+				g.Click(Text.arenaText[20]);                 // End turn
+				OurMove(g);                                  // the computer's turn, then ours again
+				Assert.True(Field<int>(BattleArena.inst, "gameTurn") > turn);
+				Assert.NotEmpty(ours.getHand());
+			}
+		}
+
 		/// <summary>From BattleCore's WAR Targets: "Attack!" on the first row, then "STEALTH RAID"; returns the target.</summary>
 		static GameServer.Account StartRaid(GameRun g)
 		{
