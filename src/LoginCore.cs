@@ -476,8 +476,8 @@ public class LoginCore : uLink.MonoBehaviour
 			}
 			else if (cSelectPage == 1)
 			{
-				renderCharacterSelectPage();
 				drawWebsiteLink();
+				renderCharacterSelectPage();
 			}
 			else if (cSelectPage == 2 || cSelectPage == 3)
 			{
@@ -862,7 +862,7 @@ public class LoginCore : uLink.MonoBehaviour
 				{
 					if (GUI.Button(new Rect(screenRect2.x + screenRect2.width / 2f, screenRect2.y, screenRect2.width * 2f / 3f, screenRect2.height), Text.buttonText[9]))
 					{
-						if (cname.Length == 0 || cname.Equals(Text.cNames[num6]))
+						if (cname.Length == 0 || cname.Equals(sanitiseName(Text.cNames[num6])))
 						{
 							remindToChangeName = 5f;
 						}

@@ -80,6 +80,8 @@ namespace UnityEngine
         public string Text { get; internal set; }
         public bool Enabled { get; internal set; } = true;
         public MonoBehaviour Owner { get; internal set; }
+        /// <summary>Its place among its owner's controls of the same kind this pass (as Unity numbers controls per kind), so a
+        /// button keeps it while labels and boxes before it come and go.</summary>
         public int Index { get; internal set; }
         public int Depth { get; internal set; }
         internal bool InWindow;
@@ -113,7 +115,8 @@ namespace UnityEngine
         static List<GUIRecord> building = new List<GUIRecord>();
         static List<GUIRecord> last = new List<GUIRecord>();
         static MonoBehaviour owner;
-        static int index, fieldNo, windowLevel;
+        static readonly Dictionary<string, int> kindNo = new Dictionary<string, int>();
+        static int fieldNo, windowLevel;
         static string nextName;
         static bool dragCalled;
 
@@ -138,7 +141,7 @@ namespace UnityEngine
         {
             matrix = Matrix4x4.identity; color = Color.white; depth = 0; s_skin = null; s_default = null;
             stack.Clear(); building = new List<GUIRecord>(); last = new List<GUIRecord>();
-            owner = null; index = fieldNo = windowLevel = 0; nextName = null; dragCalled = false;
+            owner = null; kindNo.Clear(); fieldNo = windowLevel = 0; nextName = null; dragCalled = false;
             fire = downTarget = null; hasFocus = false; focusName = ""; focusOwner = null; focusField = -1; typed = null;
             dragging = false; dragOwner = null; Event.current = new Event();
         }
@@ -185,7 +188,7 @@ namespace UnityEngine
             building = new List<GUIRecord>();
             foreach (var kv in calls)
             {
-                owner = kv.Key; index = 0; fieldNo = 0; windowLevel = 0; nextName = null; dragCalled = false;
+                owner = kv.Key; kindNo.Clear(); fieldNo = 0; windowLevel = 0; nextName = null; dragCalled = false;
                 matrix = Matrix4x4.identity; color = Color.white; depth = 0; s_skin = null; stack.Clear();
                 int start = building.Count;
                 try { kv.Value(); }
@@ -215,10 +218,12 @@ namespace UnityEngine
             Vector3 a = matrix.MultiplyPoint(new Vector3(x0, y0, 0f)), b = matrix.MultiplyPoint(new Vector3(x1, y1, 0f));
             float sx0 = Math.Max(Math.Min(a.x, b.x), 0f), sy0 = Math.Max(Math.Min(a.y, b.y), 0f);
             float sx1 = Math.Min(Math.Max(a.x, b.x), Screen.width), sy1 = Math.Min(Math.Max(a.y, b.y), Screen.height);
+            kindNo.TryGetValue(kind, out int n);
+            kindNo[kind] = n + 1;
             var rec = new GUIRecord
             {
                 Kind = kind, Rect = new Rect(sx0, sy0, sx1 - sx0, sy1 - sy0), Text = text ?? "", Enabled = enabled,
-                Owner = owner, Index = index++, InWindow = windowLevel > 0,
+                Owner = owner, Index = n, InWindow = windowLevel > 0,
             };
             if (x1 > x0 && y1 > y0 && sx1 > sx0 && sy1 > sy0 && owner != null) building.Add(rec);
             return rec;

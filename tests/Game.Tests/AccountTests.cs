@@ -70,10 +70,19 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CreateAccountLandsInTheIntroAndATakenNameIsRefused()
+		public void CreateAccountWantsANewNameLandsInTheIntroAndRefusesATakenName()
 		{
 			using (var g = new GameRun())
 			{
+				g.WaitFor("Select this character");
+				for (int i = 0; i < 16 && !GameRun.Shows("Captain_"); i++)   // a default name with a capital inside
+				{
+					g.Click("Next");
+					Host.Wait(0.1f);   // the field shows the new portrait's name from the next pass
+				}
+				g.Click("Select this character");
+				g.WaitFor(Text.chooseName);
+				Host.Wait(5);
 				FillNewAccount(g, "Alice", "secret", "secret");
 				g.Click("Start Playing Alice!");
 				g.WaitFor("Continue");
@@ -158,8 +167,7 @@ namespace Game.Tests
 				using (var g = new GameRun())
 				{
 					Console.SetOut(output);
-					ClickLabel(g, "Login with an existing account");   // on page 1 the portrait halves cover it
-					g.WaitFor("Enter your username");
+					g.WaitFor("Select this character");
 					g.Click("Website and Feedback");
 					Assert.Contains("OpenURL " + Text.WEBSITE_URL, output.ToString());
 					output.GetStringBuilder().Clear();
