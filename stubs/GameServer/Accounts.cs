@@ -129,7 +129,7 @@ namespace GameServer
 
 		void LoadTables()
 		{
-			string dir = options.dataDir ?? FindDataDir();
+			string dir = FindDataDir();
 			string Table(string kind)
 			{
 				string f = Directory.GetFiles(dir).Where(p => Path.GetFileName(p).ToLowerInvariant().Contains(kind)).OrderBy(p => p.Length).FirstOrDefault();
@@ -155,7 +155,7 @@ namespace GameServer
 					if (Directory.Exists(p) && Directory.GetFiles(p).Any(f => Path.GetFileName(f).ToLowerInvariant().Contains("chassis")))
 						return p;
 				}
-			throw new DirectoryNotFoundException("data/ not found; give --data DIR");
+			throw new DirectoryNotFoundException("data/ not found above the current or program directory");
 		}
 
 		/// <summary>A fresh account with a new account's starting state (level 1, nothing done).</summary>

@@ -28,7 +28,7 @@ namespace GameServer
 		void LoadMissionSetups()
 		{
 			if (missionFleets != null) return;
-			string dir = options.dataDir ?? FindDataDir();
+			string dir = FindDataDir();
 			string file = Directory.GetFiles(dir).Where(p => Path.GetFileName(p).ToLowerInvariant().Contains("mission")).OrderBy(p => p.Length).First();
 			string[] lines = File.ReadAllText(file).Replace("\r", "").Split('\n');
 			missionSizes = new int[lines.Length];

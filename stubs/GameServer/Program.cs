@@ -1,6 +1,6 @@
 // Part of the stand-in game server (stubs/GameServer): options, start and stop.
 // Run: dotnet run --project stubs/GameServer -- [--port 7100] [--http-port 7101] [--rival-password rival]
-//      [--min-client-version N] [--message TEXT] [--data DIR] [--no-welcome-bonus]
+//      [--min-client-version N] [--message TEXT]
 // In-process (tests): var server = GameServer.Server.Start(new GameServer.Options { httpPort = 0 }); ... server.Stop();
 // The server is a partial class split by area (Net, Accounts, Login, Economy, ...); each area is its own file.
 using System;
@@ -16,7 +16,6 @@ namespace GameServer
 		public string rivalPassword = "rival";  // password of the accounts Rival_01..Rival_60
 		public int minClientVersion = 0;        // pingServer(v) answers up to date when v >= this
 		public string message;                  // sent as CriticalMessage at log-in when set
-		public string dataDir;                  // the data/ tables; found from the current or program directory when null
 		public bool welcomeBonus = true;        // RecieveBonusCredit on a new day's log-in
 		public TextWriter log = Console.Out;    // one line per RPC received and sent; null for none
 
@@ -33,8 +32,6 @@ namespace GameServer
 					case "--rival-password": o.rivalPassword = next; i++; break;
 					case "--min-client-version": o.minClientVersion = int.Parse(next); i++; break;
 					case "--message": o.message = next; i++; break;
-					case "--data": o.dataDir = next; i++; break;
-					case "--no-welcome-bonus": o.welcomeBonus = false; break;
 					default: throw new ArgumentException("unknown option " + args[i]);
 				}
 			}

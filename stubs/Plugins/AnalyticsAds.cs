@@ -16,7 +16,7 @@ public static class AdBinding
 	public static void destroyAdBanner() { }
 }
 
-public enum TapjoyViewType { FULLSCREEN_AD, DAILY_REWARD_AD, OFFERWALL_AD }
+public enum TapjoyViewType { }
 
 public static class TapjoyPlugin
 {

@@ -8,7 +8,7 @@ using UnityEngine;
 
 public class GooglePurchase
 {
-	public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+	public enum GooglePurchaseState { Purchased }
 
 	public string productId;
 	public GooglePurchaseState purchaseState;
@@ -18,7 +18,6 @@ public class GoogleSkuInfo
 {
 	public string productId;
 	public string price;
-	public string title;
 }
 
 public static class GoogleIABManager
@@ -75,7 +74,7 @@ public static class GoogleIAB
 	{
 		var info = new List<GoogleSkuInfo>();
 		foreach (string sku in skus ?? new string[0])
-			info.Add(new GoogleSkuInfo { productId = sku, price = PriceOf(sku), title = sku.Replace('_', ' ') });
+			info.Add(new GoogleSkuInfo { productId = sku, price = PriceOf(sku) });
 		Engine.Post(() => GoogleIABManager.InventorySucceeded(new List<GooglePurchase>(), info));
 	}
 

@@ -29,7 +29,6 @@ namespace UnityEngine
         public string name { get; set; } = "";
         public TextAnchor alignment { get; set; }
         public Font font { get; set; }
-        public int fontSize { get; set; }
         public bool wordWrap { get; set; }
         public GUIStyleState normal { get; set; } = new GUIStyleState();
     }
@@ -41,7 +40,6 @@ namespace UnityEngine
         public GUIStyle box { get; set; } = new GUIStyle { name = "box" };
         public GUIStyle button { get; set; } = new GUIStyle { name = "button" };
         public GUIStyle textField { get; set; } = new GUIStyle { name = "textfield" };
-        public GUIStyle textArea { get; set; } = new GUIStyle { name = "textarea" };
         public GUIStyle window { get; set; } = new GUIStyle { name = "window" };
         public GUIStyle[] customStyles { get; set; } = Enumerable.Range(0, 16).Select(i => new GUIStyle { name = "custom" + i }).ToArray();
     }
@@ -52,7 +50,6 @@ namespace UnityEngine
         public static GUIContent none => s_none ??= new GUIContent("");
         public string text { get; set; } = "";
         public Texture image { get; set; }
-        public string tooltip { get; set; } = "";
         public GUIContent() { }
         public GUIContent(string text) { this.text = text; }
         public GUIContent(Texture image) { this.image = image; }

@@ -38,7 +38,6 @@ namespace UnityEngine
         }
         internal bool Live => !destroyed && activeInHierarchy && !IsPrefabPart;
 
-        public bool activeSelf => activeSelf_;
         public bool activeInHierarchy
         {
             get { for (var t = transform_; t != null; t = t.parent_) if (!t.go.activeSelf_) return false; return true; }

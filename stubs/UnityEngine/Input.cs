@@ -5,11 +5,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; internal set; }
         public Vector2 position { get; internal set; }
         public Vector2 deltaPosition { get; internal set; }
         public float deltaTime { get; internal set; }
-        public int tapCount { get; internal set; }
         public TouchPhase phase { get; internal set; }
     }
 
@@ -27,7 +25,6 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => button == 0 && up;
         public static int touchCount => touchList.Length;
         public static Touch[] touches => (Touch[])touchList.Clone();
-        public static Touch GetTouch(int index) => touchList[index];
 
         /// <summary>Host: one touch at a top-left screen point, with its movement since the last frame.</summary>
         internal static void SetTouch(TouchPhase phase, Vector2 topLeft, Vector2 deltaTopLeft)
@@ -36,7 +33,7 @@ namespace UnityEngine
             {
                 position = new Vector2(topLeft.x, Screen.height - topLeft.y),
                 deltaPosition = new Vector2(deltaTopLeft.x, 0f - deltaTopLeft.y),
-                deltaTime = 1f / 30f, tapCount = 1, phase = phase,
+                deltaTime = 1f / 30f, phase = phase,
             } };
         }
 

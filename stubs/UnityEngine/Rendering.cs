@@ -85,14 +85,12 @@ namespace UnityEngine
     {
         [NonSerialized] internal Renderer owner;
         internal Dictionary<string, Color> props = new Dictionary<string, Color>();
-        public Texture mainTexture;
 
         public Material() { _name = "Material"; }
         public Material(Material source)
         {
             _name = source._name + " (Instance)";
             props = new Dictionary<string, Color>(source.props);
-            mainTexture = source.mainTexture;
         }
 
         /// <summary>The "_Color" property (white until set).</summary>
@@ -142,7 +140,6 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
     }
 

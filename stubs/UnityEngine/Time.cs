@@ -10,7 +10,6 @@ namespace UnityEngine
 
         /// <summary>1/30 s times timeScale (fixedDeltaTime while FixedUpdate runs).</summary>
         public static float deltaTime => dt;
-        public static float unscaledDeltaTime => FrameTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float time => (float)t;
         public static float timeSinceLevelLoad => (float)t;

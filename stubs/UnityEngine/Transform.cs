@@ -54,11 +54,9 @@ namespace UnityEngine
             if (parent_ != null) p = parent_.InverseTransformPoint(p);
             return Div(Quaternion.Inverse(lrot) * (p - lpos), lscale);
         }
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
 
         // ---- hierarchy ----
         public Transform parent { get => parent_; set => SetParent(value, true); }
-        public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if ((object)p != null && p.destroyed) p = null;
@@ -74,8 +72,6 @@ namespace UnityEngine
                 lscale = p == null ? ws : Div(ws, p.lossyScale);
             }
         }
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         // Find("a/b"): path of direct child names.

@@ -3,12 +3,10 @@
 // Login message and reads messages. Every callback and RPC delivery runs on the frame loop's thread
 // through UnityEngine.Engine.Post:
 //   Approved                    -> broadcast uLink_OnConnectedToServer()
-//   Refused(error)              -> broadcast uLink_OnFailedToConnect((NetworkConnectionError)error)
 //   cannot connect / no answer within connectTimeout seconds -> uLink_OnFailedToConnect(ConnectionFailed)
 //   Rpc(name, args)             -> every live behaviour with an [RPC] method of that name, args converted
 //   closed by the server, or Disconnect() while a connection is open -> uLink_OnDisconnectedFromServer()
-// For tests: Network.Reset() closes any connection at once and raises no callback; connectTimeout may be
-// lowered from a test's own code.
+// For tests: Network.Reset() closes any connection at once and raises no callback.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -23,24 +21,12 @@ namespace uLink
 {
 	public static class Network
 	{
-		/// <summary>Seconds to wait for the server's Approved/Refused answer (connect included).</summary>
-		public static float connectTimeout = 10f;
+		/// <summary>Seconds to wait for the server's Approved answer (connect included).</summary>
+		const float connectTimeout = 10f;
 
 		static readonly object gate = new object();
 		static Connection current;
 		static readonly Dictionary<(Type, string), MethodInfo> rpcMethods = new Dictionary<(Type, string), MethodInfo>();
-
-		/// <summary>True once the server has approved the current connection (and it is still open).</summary>
-		public static bool isConnected
-		{
-			get { lock (gate) return current != null && current.approved && !current.closed; }
-		}
-
-		/// <summary>True while a connection attempt waits for the server's answer.</summary>
-		public static bool isConnecting
-		{
-			get { lock (gate) return current != null && !current.approved && !current.closed; }
-		}
 
 		/// <summary>Starts a connection; the outcome arrives later as a callback. Any open connection is dropped silently.</summary>
 		public static NetworkConnectionError Connect(string host, int port, string password, params object[] loginData)
@@ -70,7 +56,7 @@ namespace uLink
 			Engine.Post(() => Engine.Broadcast("uLink_OnDisconnectedFromServer"));
 		}
 
-		/// <summary>For tests: closes any connection at once, raises no callback, restores connectTimeout.</summary>
+		/// <summary>For tests: closes any connection at once, raises no callback.</summary>
 		public static void Reset()
 		{
 			lock (gate)
@@ -78,7 +64,6 @@ namespace uLink
 				if (current != null) current.Drop();
 				current = null;
 			}
-			connectTimeout = 10f;
 		}
 
 		internal static void Send(string name, object[] args)
@@ -221,7 +206,7 @@ namespace uLink
 						stream.ReadTimeout = Math.Max(1, Remaining(deadline));
 						WireMessage m = Wire.Read(stream);
 						if (m == null) break;
-						if (m.kind == WireKind.Approved || m.kind == WireKind.Refused) answer = m;
+						if (m.kind == WireKind.Approved) answer = m;
 					}
 				}
 				catch (Exception) { answer = null; }
@@ -229,12 +214,6 @@ namespace uLink
 				if (answer == null)
 				{
 					Engine.Post(() => Finish(this, () => Engine.Broadcast("uLink_OnFailedToConnect", NetworkConnectionError.ConnectionFailed)));
-					return;
-				}
-				if (answer.kind == WireKind.Refused)
-				{
-					var error = (NetworkConnectionError)answer.error;
-					Engine.Post(() => Finish(this, () => Engine.Broadcast("uLink_OnFailedToConnect", error)));
 					return;
 				}
 				try { stream.ReadTimeout = Timeout.Infinite; } catch (Exception) { }

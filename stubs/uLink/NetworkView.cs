@@ -5,19 +5,14 @@ using System;
 namespace uLink
 {
 	/// <summary>How an RPC is addressed. The stand-in server gets every RPC whatever the mode.</summary>
-	public enum RPCMode { Server = 0, Others, All, Owner, OthersBuffered, AllBuffered }
+	public enum RPCMode { Server = 0 }
 
 	/// <summary>Connection outcomes. The game casts -1, 70 and 128 itself, so no named value uses those.</summary>
 	public enum NetworkConnectionError
 	{
 		NoError = 0,
 		ConnectionFailed = 15,
-		AlreadyConnectedToServer = 16,
-		TooManyConnectedPlayers = 18,
-		ConnectionBanned = 22,
 		InvalidPassword = 23,
-		IncompatibleVersions = 30,
-		ServerRefused = 31,
 	}
 
 	/// <summary>A script base class whose networkView is the uLink.NetworkView on the same GameObject.</summary>

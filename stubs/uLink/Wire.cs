@@ -7,14 +7,13 @@ using System.IO;
 
 namespace uLink
 {
-	public enum WireKind : byte { Login = 1, Approved = 2, Refused = 3, Rpc = 4 }
+	public enum WireKind : byte { Login = 1, Approved = 2, Rpc = 4 }
 
 	public class WireMessage
 	{
 		public WireKind kind;
 		public string name = "";           // RPC name
 		public object[] args = new object[0]; // login data or RPC arguments
-		public int error;                  // Refused: the NetworkConnectionError value
 	}
 
 	public static class Wire
@@ -25,7 +24,6 @@ namespace uLink
 			var w = new BinaryWriter(body);
 			w.Write((byte)m.kind);
 			w.Write(m.name ?? "");
-			w.Write(m.error);
 			w.Write(m.args.Length);
 			foreach (object a in m.args) WriteValue(w, a);
 			w.Flush();
@@ -46,7 +44,7 @@ namespace uLink
 			byte[] body = ReadExactly(stream, BitConverter.ToInt32(len, 0));
 			if (body == null) return null;
 			var r = new BinaryReader(new MemoryStream(body));
-			var m = new WireMessage { kind = (WireKind)r.ReadByte(), name = r.ReadString(), error = r.ReadInt32() };
+			var m = new WireMessage { kind = (WireKind)r.ReadByte(), name = r.ReadString() };
 			m.args = new object[r.ReadInt32()];
 			for (int i = 0; i < m.args.Length; i++) m.args[i] = ReadValue(r);
 			return m;
