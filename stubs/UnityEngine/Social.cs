@@ -1,4 +1,5 @@
-// Part of the Unity engine stand-in: Social / Game Center (never signed in; callbacks answer false or empty on the next frame).
+// Part of the Unity engine stand-in: Social / Game Center (never signed in; callbacks answer false or empty on the next frame;
+// the sign-in is printed on standard output, as OpenURL is).
 using System;
 
 namespace UnityEngine.SocialPlatforms
@@ -6,31 +7,28 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         bool authenticated { get; }
-        string userName { get; }
-        string id { get; }
         void Authenticate(Action<bool> callback);
     }
 
     public interface IAchievement
     {
         string id { get; set; }
-        double percentCompleted { get; set; }
         bool completed { get; }
     }
 
     public interface IScore
     {
-        string leaderboardID { get; set; }
-        long value { get; set; }
         int rank { get; }
     }
 
     internal sealed class LocalUser : ILocalUser
     {
         public bool authenticated => false;
-        public string userName => "";
-        public string id => "";
-        public void Authenticate(Action<bool> callback) { if (callback != null) Engine.Post(() => callback(false)); }
+        public void Authenticate(Action<bool> callback)
+        {
+            Console.Out.WriteLine("Game Center sign-in: not signed in");
+            if (callback != null) Engine.Post(() => callback(false));
+        }
     }
 }
 

@@ -1,5 +1,7 @@
 // Home base jobs (J9, J12-J14), the top players (J43) and the Game Center / Facebook sign-ins (J45),
 // driven as a player would against the stand-in server.
+using System;
+using System.IO;
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -127,19 +129,29 @@ namespace Game.Tests
 		[Fact]
 		public void GameCenterRankingAndFacebookAnswerNotSignedIn()
 		{
-			using (var g = new GameRun())
+			TextWriter console = Console.Out;
+			var output = new StringWriter();
+			Console.SetOut(output);
+			try
 			{
-				g.WaitFor("Login with an existing account");
-				ClickOn(g, "Login with an existing account");
-				g.WaitFor("Enter your username");
-				GUIRecord field = Host.Controls.First(c => c.Kind == "TextField");
-				Host.Click(field.Rect.center.x, field.Rect.center.y);
-				Host.Type("Rival_30");
-				g.Click("Login with facebook");
-				Host.Wait(1);
-				Assert.False(UserPlayer.fbAuth);
-				g.WaitFor("Login with facebook");
+				using (var g = new GameRun())
+				{
+					g.WaitFor("Login with an existing account");
+					Assert.Contains("Game Center sign-in", output.ToString());   // asked at start
+					ClickOn(g, "Login with an existing account");
+					g.WaitFor("Enter your username");
+					GUIRecord field = Host.Controls.First(c => c.Kind == "TextField");
+					Host.Click(field.Rect.center.x, field.Rect.center.y);
+					Host.Type("Rival_30");
+					Assert.DoesNotContain("Facebook sign-in", output.ToString());
+					g.Click("Login with facebook");
+					Assert.Contains("Facebook sign-in", output.ToString());
+					Host.Wait(1);
+					Assert.False(UserPlayer.fbAuth);
+					g.WaitFor("Login with facebook");
+				}
 			}
+			finally { Console.SetOut(console); }
 			using (var g = new GameRun())
 			{
 				Home(g);
