@@ -230,7 +230,7 @@ namespace GameServer
 				a.resourceLevels[0] = Math.Min(10, 1 + a.level / 5);
 				for (int r = 0; r < 6; r++) a.resources[r] = a.resourceLevels[r] * 100;
 				int[] fleetLevels = { 9, 19, 29, 39, 49 };
-				a.FleetRaw = fleetLevels.Count(l => a.level >= l);
+				a.FleetRaw = fleetLevels.Count(l => a.level >= l) - (n == 47 ? 1 : 0);   // Rival_47: one step short
 				a.CardsRaw = Math.Min(10, a.level / 10);
 				bool[] open = NPCFleetsClient.getMissionNumber(a.level);
 				for (int i = 0; i < a.missions.Length; i++)
@@ -256,6 +256,10 @@ namespace GameServer
 					want -= copies;
 				}
 				a.SetFleet(fleet);
+				// Spare cards in the data banks, as a long-playing account gathers them; Rival_07, _17, ..., _57 full to capacity.
+				List<int> levelCards = CardsUpTo(a.level);
+				for (int i = 0; i < 4 + a.level; i++) a.AddCard(levelCards[i % levelCards.Count], 0);
+				for (int i = 0; n % 10 == 7 && a.deck.Count < 50 + 20 * a.CardsRaw; i++) a.AddCard(levelCards[i % levelCards.Count], 0, 4);
 			}
 		}
 	}

@@ -1,4 +1,5 @@
 // Data banks jobs (J19-J25), driven through FleetCore as a player would, against the stand-in server.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -7,7 +8,7 @@ namespace Game.Tests
 {
 	public class DataBankTests
 	{
-		const int Spare = 1;   // "Destroyer Pair" (level 1): below every rival's cards, so first in the data banks
+		const int Spare = 0;   // "Destroyer" (level 1): every rival holds a spare one, first in its data banks
 
 		// Logs in as a rival and opens the data banks.
 		static GameServer.Account Open(GameRun g, string rival, System.Action<GameServer.Account> arrange = null)
@@ -39,7 +40,7 @@ namespace Game.Tests
 		{
 			using (var g = new GameRun())
 			{
-				GameServer.Account a = Open(g, "Rival_30", x => x.AddCard(Spare, 0));   // fleet 24/24
+				GameServer.Account a = Open(g, "Rival_30");   // fleet 24/24
 				g.WaitFor("(24/24)");
 				Card(0);
 				Host.Frames(2);
@@ -113,18 +114,27 @@ namespace Game.Tests
 		{
 			using (var g = new GameRun())
 			{
-				// 90 of 90: the rival's 6 fleet cards, then "Heavy Bomber Wing" (68) stacks.
-				GameServer.Account a = Open(g, "Rival_30", x => { while (x.deck.Count < 90) x.AddCard(68, 0, 4); });
+				GameServer.Account a = Open(g, "Rival_27");   // data banks full: 90 of 90
+				List<int> before = a.deck.ToList(), inFleet = a.FleetCards().Select(v => v & ~24).ToList();
+				int[] spare = Enumerable.Range(0, before.Count).Where(i => !inFleet.Contains(before[i] & ~24)).Take(2).ToArray();
 				g.Click("Delete Cards");
-				Card(6);
-				Card(7);
-				Card(0);   // in the fleet: cannot be marked
+				// A card of the fleet further down (its entries follow the spare ones of the same card): cannot be marked.
+				int id = inFleet[0] / 32;
+				string fleetCard = FleetComponentClient.getComponent(id).componentName;
+				System.Func<List<GUIRecord>> names = () => Host.Controls.Where(c => c.Kind == "Label" && c.Text == fleetCard && c.Rect.height == 64).ToList();
+				for (int i = 0; i < 10 && names().Count < before.Count(v => v / 32 == id); i++) Host.Drag(1000, 650, 1000, 400);   // beside the cards: a drag lets go over a card otherwise
+				Host.Wait(1);   // the scroll settles
+				GUIRecord name = names().Last();
+				Host.Click(name.Rect.center.x, name.Rect.center.y);
+				for (int i = 0; i < 10 && !GameRun.Shows("Delete Unwanted Cards"); i++) Host.Drag(1000, 400, 1000, 650);
+				Host.Wait(1);
+				Card(spare[0]);
+				Card(spare[1]);
 				Host.Frames(1);
 				Assert.Equal(2, Host.Controls.Count(c => c.Text == "X"));
 				g.Click("Delete Unwanted Cards");
 				g.WaitFor("Get Extra Cards");   // no longer full
-				Assert.Equal(88, a.deck.Count);
-				Assert.Equal(6, a.deck.Count(v => v / 32 != 68));
+				Assert.Equal(before.Where((v, i) => !spare.Contains(i)), a.deck);
 			}
 		}
 
@@ -133,11 +143,11 @@ namespace Game.Tests
 		{
 			using (var g = new GameRun())
 			{
-				GameServer.Account a = Open(g, "Rival_30", x => { x.AddCard(Spare, 0); x.SetFlag(GameServer.Account.FlagUpgradeToken, true); });
+				GameServer.Account a = Open(g, "Rival_30", x => x.SetFlag(GameServer.Account.FlagUpgradeToken, true));
 				g.Click("Upgrade Card!");
 				g.WaitFor("Select a card to upgrade!");
 				Card(0);
-				g.Click("Upgrade your Destroyer Pair");
+				g.Click("Upgrade your Destroyer");
 				g.Until(() => a.deck.Contains(Spare * 32 + 2), "the card upgraded to style 2");
 				Assert.DoesNotContain(Spare * 32, a.deck);
 				Assert.False(a.HasFlag(GameServer.Account.FlagUpgradeToken));
@@ -146,21 +156,21 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ExpandFleetAndTheFifthDataBankExpansion()
+		public void ExpandFleetAndDataBanks()
 		{
 			using (var g = new GameRun())
 			{
-				// Level 40, four data-bank expansions (130 cards), one fleet expansion short of level 40's (28 cards in 26).
-				GameServer.Account a = Open(g, "Rival_48", x => { x.FleetRaw = 3; while (x.deck.Count < 130) x.AddCard(Spare, 0, 4); });
-				g.WaitFor("(28/26)");
+				// Level 39: three fleet expansions of four (26 cards in 26), data banks full (110 of 110).
+				GameServer.Account a = Open(g, "Rival_47");
+				g.WaitFor("(26/26)");
 				for (int i = 0; i < 5 && !GameRun.Shows("Expand Fleet"); i++) Host.Drag(950, 90, 250, 140);   // to the row's end, let go below the cards
 				g.Click("Expand Fleet");
-				g.WaitFor("(28/28)");
+				g.WaitFor("(26/28)");
 				g.Click("Expand Databanks");
 				g.WaitFor("Get Extra Cards");   // no longer full
-				Assert.Equal(150, UserPlayer.MaxCards);
+				Assert.Equal(130, UserPlayer.MaxCards);
 				Assert.Equal(4, a.FleetRaw);
-				Assert.Equal(5, a.CardsRaw);
+				Assert.Equal(4, a.CardsRaw);
 				Assert.Equal(40, a.dm);
 			}
 		}
