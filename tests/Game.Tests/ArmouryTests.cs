@@ -99,8 +99,7 @@ namespace Game.Tests
 				Host.Wait(0.5f);
 				g.Click("LOG OUT");
 				AccountTests.LogInAs(g, "Rival_20", "rival");
-				Assert.Equal(saved, UserPlayer.ChassisDesigns[1]);
-				Assert.Equal(15694536, UserPlayer.colors[0]);
+				g.Until(() => UserPlayer.ChassisDesigns[1] == saved && UserPlayer.colors[0] == 15694536, "the design from the server");   // RecieveDesigns may come a frame later
 			}
 		}
 
