@@ -127,6 +127,9 @@ namespace GameServer
 		public static long Now() { return DateTimeOffset.UtcNow.ToUnixTimeSeconds(); }
 		public static long Day() { return Now() / 86400; }
 
+		/// <summary>For tests: evaluates cond while no handler runs, so an account's lists are not read mid-change.</summary>
+		public bool Check(Func<bool> cond) { lock (gate) return cond(); }
+
 		void LoadTables()
 		{
 			string dir = FindDataDir();

@@ -103,7 +103,7 @@ namespace Game.Tests
 				int bonus = GameCore.inst.getBonusCard();
 				int copies = a.DeckCopies();
 				g.Click("Get Bonus");
-				g.Until(() => a.DeckCopies() == copies + 1, "the bonus card in the deck");
+				g.Until(() => g.server.Check(() => a.DeckCopies() == copies + 1), "the bonus card in the deck");
 				Assert.Equal(39, a.dm);
 				Assert.Contains(a.deck, v => (v & ~24) == (bonus & ~24));
 			}

@@ -84,10 +84,9 @@ namespace Game.Tests
 				g.WaitFor("HIRE");
 				Assert.True(HomeSystem.newHires.All(m => m.hireCost <= Server.HireCost(merc)) && HomeSystem.newHires.Any(m => m.id == merc.id));
 				g.Click("HIRE");   // the first offer: the dearest in range
-				g.Until(() => UserPlayer.MERCENARIES.Count == 1, "the hired mercenary");
+				g.Until(() => UserPlayer.MERCENARIES.Count == 1 && UserPlayer.Credits == me.cash, "the hired mercenary, paid for");
 				Assert.Equal(merc.id, UserPlayer.MERCENARIES[0].id);
 				Assert.Equal(me.id, merc.masterId);
-				Assert.Equal(me.cash, UserPlayer.Credits);
 				Assert.True(old.cash > oldCash && old.news.Last().StartsWith("11|" + merc.id + "|"));   // hired away from Rival_31
 			}
 		}

@@ -326,7 +326,7 @@ namespace Game.Tests
 				g.Until(() => GameCore.inst.mode == 7 && UserPlayer.MISSION[0], "the mission's result");
 				g.WaitFor(Text.tutorialText[37]);            // the tutorial goes on to the data banks
 				Assert.True(g.server.FindAccount("Alice").missions[0]);
-				Assert.Equal(50, UserPlayer.XP);             // Snail Scouts' XP
+				g.Until(() => UserPlayer.XP == 50, "Snail Scouts' XP from the server");
 			}
 		}
 	}
