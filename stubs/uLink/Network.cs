@@ -192,7 +192,7 @@ namespace uLink
 			public void Run()
 			{
 				DateTime deadline = DateTime.UtcNow.AddSeconds(connectTimeout);
-				WireMessage answer = null;
+				bool answered = false;   // the server's Approved came in time
 				try
 				{
 					client = new TcpClient();
@@ -201,17 +201,17 @@ namespace uLink
 					client.NoDelay = true;
 					stream = client.GetStream();
 					Wire.Write(stream, new WireMessage { kind = WireKind.Login, args = login });
-					while (answer == null)
+					while (!answered)
 					{
 						stream.ReadTimeout = Math.Max(1, Remaining(deadline));
 						WireMessage m = Wire.Read(stream);
 						if (m == null) break;
-						if (m.kind == WireKind.Approved) answer = m;
+						answered = m.kind == WireKind.Approved;
 					}
 				}
-				catch (Exception) { answer = null; }
+				catch (Exception) { answered = false; }
 				if (dropped) return;
-				if (answer == null)
+				if (!answered)
 				{
 					Engine.Post(() => Finish(this, () => Engine.Broadcast("uLink_OnFailedToConnect", NetworkConnectionError.ConnectionFailed)));
 					return;
