@@ -14,6 +14,7 @@ namespace GameServer
 		public long masterId = -1;      // the account that hired this one as a mercenary, -1 none
 		public long mercHiredFor;       // what the master paid
 		public long mercUsedUntil;      // the mercenary's lastTimeUsed: busy until then
+		public long retaliateAgainst = -1, retaliateSteal;   // a paid retaliation: the raider and what it steals, until that raid's result
 	}
 
 	public partial class Server
@@ -31,13 +32,18 @@ namespace GameServer
 			foreach (Account t in AllAccounts()) Send(c, "RecieveTopPlayer", t.id + "|" + t.skill + "|" + t.name);
 		}
 
-		// RetailiateAgainstPlayerCosted(attacker id, amount, dark matter): the attacker as the target of a raid.
+		// RetailiateAgainstPlayerCosted(attacker id, amount, dark matter): the attacker as the target of a raid
+		// that, won, steals the amount (RaidResult).
 		void RetailiateAgainstPlayerCosted(Client c, string attackerId, string steal, int dm)
 		{
 			Account a = c.account;
 			Account t = long.TryParse(attackerId, out long id) ? FindAccount(id) : null;
 			if (t != null && t != a && a.news.Any(n => n.StartsWith(NewsRaided + "|" + t.id + "|")) && Spend(a, 0, Math.Max(1, dm)))
+			{
+				a.retaliateAgainst = t.id;
+				a.retaliateSteal = long.TryParse(steal, out long s) ? s : 0;
 				Send(c, "RecieveTarget", PlayerTarget(t));
+			}
 			SendCredit(c);
 		}
 

@@ -127,6 +127,7 @@ namespace GameServer
 			Account a = c.account;
 			Account t = long.TryParse(playerId, out long id) ? FindAccount(id) : null;
 			if (kind == 1) { StartChallenge(c, t != null ? t.name : playerId); return; }
+			a.retaliateAgainst = -1;
 			bool ok = t != null && t != a && TakeFleetResources(a);
 			SendResources(c);
 			if (ok) Send(c, "RecieveTarget", PlayerTarget(t));
@@ -173,12 +174,14 @@ namespace GameServer
 				Send(c, "RecieveBattleResultLong", "0", "0", targetId, 2, "", "");
 				return;
 			}
-			bool won = outcome == 1;
+			bool won = outcome == 1, retaliation = a.retaliateAgainst == t.id;
 			long loot = 0, xp = 0;
+			a.retaliateAgainst = -1;
 			if (won)
 			{
-				// What BattleCore shows: min(assets, max(cost/level, 1% of assets), 2*own cost/own level).
-				loot = Math.Min(t.cash, Math.Max(Cost(t.level) / t.level, t.cash / 100));
+				// What BattleCore shows: min(assets, max(cost/level, 1% of assets), 2*own cost/own level);
+				// a retaliation's, what HomeSystem offered: min(assets, the amount, 2*own cost/own level).
+				loot = retaliation ? Math.Min(t.cash, a.retaliateSteal) : Math.Min(t.cash, Math.Max(Cost(t.level) / t.level, t.cash / 100));
 				loot = Math.Max(0, Math.Min(loot, Cost(a.level) * 2 / a.level));
 				xp = Math.Min(loot * t.level / a.level / 10, MaxXPGain(a.level)) * (DoubleXP(a) ? 2 : 1);
 				t.cash -= loot;

@@ -48,7 +48,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void RetaliateAgainstARaiderStartsARaidOnThem()
+		public void RetaliateAgainstARaiderStealsTheAmountOffered()
 		{
 			using (var g = new GameRun())
 			{
@@ -61,6 +61,11 @@ namespace Game.Tests
 				g.Until(() => GameCore.inst.mode == 5, "the raid");
 				Assert.NotNull(UserPlayer.playerData.GetTarget(raider.id));
 				Assert.Equal(dm - 1, me.dm);
+				long cash = me.cash, theirs = raider.cash;
+				MissionTests.WinRaid(g);
+				g.WaitFor(Text.battleOutcomes[7] + "10k");   // CASH STOLEN: the amount offered
+				Assert.Equal(cash + 10000, me.cash);
+				Assert.Equal(theirs - 10000, raider.cash);
 			}
 		}
 

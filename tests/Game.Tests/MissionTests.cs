@@ -253,6 +253,19 @@ namespace Game.Tests
 
 		// Rules the battle jobs rest on.
 
+		/// <summary>Wins the raid in the arena: a card to our home hex, then their fleet wiped out; the game ends the battle.</summary>
+		internal static void WinRaid(GameRun g)
+		{
+			g.Click(Text.startBattle);
+			OurMove(g);
+			Host.Click(73, 111);                         // a card to our home hex, the computer's turn
+			ClickHex(0, -2);
+			OurMove(g);
+			int[] side = Grid("battleGridControl");
+			for (int h = 0; h < side.Length; h++) if (side[h] == 2) side[h] = 0;
+			g.WaitFor(Text.battleOutcomes[0]);           // YOU HAVE DEFEATED
+		}
+
 		[Fact]
 		public void WonRaidStealsTheLootShownAndTellsBothSides()
 		{
@@ -268,14 +281,7 @@ namespace Game.Tests
 				g.Until(() => GameCore.inst.mode == 5, "the raid's arena");
 				GameServer.Account t = g.server.FindAccount(BattleArena.inst.target.playerId);
 				long cash = a.cash, theirs = t.cash;
-				g.Click(Text.startBattle);
-				OurMove(g);
-				Host.Click(73, 111);                         // a card to our home hex, the computer's turn
-				ClickHex(0, -2);
-				OurMove(g);
-				int[] side = Grid("battleGridControl");      // their fleet wiped out
-				for (int h = 0; h < side.Length; h++) if (side[h] == 2) side[h] = 0;
-				g.WaitFor(Text.battleOutcomes[0]);           // YOU HAVE DEFEATED
+				WinRaid(g);
 				long stolen = a.cash - cash;
 				Assert.True(stolen > 0);
 				Assert.Equal(shown, GameCore.inst.normaliseValue(stolen));
