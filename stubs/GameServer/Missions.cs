@@ -181,7 +181,7 @@ namespace GameServer
 			{
 				// What BattleCore shows: min(assets, max(cost/level, 1% of assets), 2*own cost/own level);
 				// a retaliation's, what HomeSystem offered: min(assets, the amount, 2*own cost/own level).
-				loot = retaliation ? Math.Min(t.cash, a.retaliateSteal) : Math.Min(t.cash, Math.Max(Cost(t.level) / t.level, t.cash / 100));
+				loot = Math.Min(t.cash, retaliation ? a.retaliateSteal : Math.Max(Cost(t.level) / t.level, t.cash / 100));
 				loot = Math.Max(0, Math.Min(loot, Cost(a.level) * 2 / a.level));
 				xp = Math.Min(loot * t.level / a.level / 10, MaxXPGain(a.level)) * (DoubleXP(a) ? 2 : 1);
 				t.cash -= loot;

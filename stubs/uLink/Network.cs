@@ -209,7 +209,7 @@ namespace uLink
 						answered = m.kind == WireKind.Approved;
 					}
 				}
-				catch (Exception) { answered = false; }
+				catch (Exception) { }
 				if (dropped) return;
 				if (!answered)
 				{
