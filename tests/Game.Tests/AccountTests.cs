@@ -1,6 +1,5 @@
 // Account and session jobs (J1-J8, J44, J46), driven through the log-in screen as a player would.
 using System;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -160,13 +159,10 @@ namespace Game.Tests
 		[Fact]
 		public void WebsiteButtonsHandTheAddressToTheHost()
 		{
-			TextWriter console = Console.Out;
-			var output = new StringWriter();
-			try
+			GameRun.CapturingOutput(output =>
 			{
 				using (var g = new GameRun())
 				{
-					Console.SetOut(output);
 					g.WaitFor("Select this character");
 					g.Click("Website and Feedback");
 					Assert.Contains("OpenURL " + Text.WEBSITE_URL, output.ToString());
@@ -175,8 +171,7 @@ namespace Game.Tests
 					ClickBarWebsite();
 					Assert.Contains("OpenURL " + Text.WEBSITE_URL, output.ToString());
 				}
-			}
-			finally { Console.SetOut(console); }
+			});
 		}
 
 		[Fact]

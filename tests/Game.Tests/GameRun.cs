@@ -1,6 +1,7 @@
 // Test harness: a fresh scene from the start's own scene code against the stand-in server in this process.
 using System;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using UnityEngine;
@@ -52,6 +53,16 @@ namespace Game.Tests
 				Host.Frames(1);
 				Thread.Sleep(1);
 			}
+		}
+
+		/// <summary>Runs body with standard output (where OpenURL and the sign-ins print) captured in the writer it gets.</summary>
+		public static void CapturingOutput(Action<StringWriter> body)
+		{
+			TextWriter console = Console.Out;
+			var output = new StringWriter();
+			Console.SetOut(output);
+			try { body(output); }
+			finally { Console.SetOut(console); }
 		}
 
 		public static bool Shows(string text) { return Host.Controls.Any(c => c.Text != null && c.Text.Contains(text)); }

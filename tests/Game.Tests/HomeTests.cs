@@ -1,7 +1,5 @@
 // Home base jobs (J9, J12-J14), the top players (J43) and the Game Center / Facebook sign-ins (J45),
 // driven as a player would against the stand-in server.
-using System;
-using System.IO;
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -133,10 +131,7 @@ namespace Game.Tests
 		[Fact]
 		public void GameCenterRankingAndFacebookAnswerNotSignedIn()
 		{
-			TextWriter console = Console.Out;
-			var output = new StringWriter();
-			Console.SetOut(output);
-			try
+			GameRun.CapturingOutput(output =>
 			{
 				using (var g = new GameRun())
 				{
@@ -154,8 +149,7 @@ namespace Game.Tests
 					Assert.False(UserPlayer.fbAuth);
 					g.WaitFor("Login with facebook");
 				}
-			}
-			finally { Console.SetOut(console); }
+			});
 			using (var g = new GameRun())
 			{
 				Home(g);
