@@ -95,9 +95,8 @@ public class Alliance : uLink.MonoBehaviour
 		GameCore.inst.networkView.RPC("GetChallengeData", GameCore.inst.sendMode);
 		Debug.Log("Asked for data");
 
-		// Random.Range with ints excludes the upper bound, so the first pick is only alliance 0 or
-		// 1, never 2.
-		selectedAlliance = UnityEngine.Random.Range(0, 2);
+		// Random.Range with ints excludes the upper bound, so the first pick is alliance 0, 1 or 2.
+		selectedAlliance = UnityEngine.Random.Range(0, 3);
 
 		// These defaults last only until AllianceChallengeData arrives. loaded stays false until
 		// then, so the screen shows the waiting text instead of them.
@@ -129,9 +128,9 @@ public class Alliance : uLink.MonoBehaviour
 		if(challengeState == 0)
 			set = Text.arenaBeforeChallenge;
 		
-		// The int Range excludes its upper bound, so with Length-1 the last line of each set is
-		// never picked.
-		return set[UnityEngine.Random.Range(0,set.Length-1)];
+		// The int Range excludes its upper bound, so with Length every line of the set can be
+		// picked.
+		return set[UnityEngine.Random.Range(0,set.Length)];
 	}
 
 	public void RenderReward()

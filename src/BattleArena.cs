@@ -150,14 +150,14 @@ public class BattleArena : uLink.MonoBehaviour
 		  	battleGridMercs[hex] = mercDesign;
 		  	battleGridSpecials[hex] = (int)ConfigurationClient.getSpecials (mercDesign, 0);
 		  	battleGridDefenceStrength[hex] = 10;
-		  	fleetDecks[0].reinforceEnergy -= FleetComponentClient.getComponent(card).reinforceCost;
+		  	fleetDecks[LocalFleet].reinforceEnergy -= FleetComponentClient.getComponent(card).reinforceCost;
 		  	// Energy spent beyond what the deck holds is handed to the other deck, and ours stops
 		  	// at 0. With 2 energy and a cost of 5, ours goes to -3, the other deck gains 3, and
 		  	// ours is set to 0.
-		  	if (fleetDecks[0].reinforceEnergy<0)
+		  	if (fleetDecks[LocalFleet].reinforceEnergy<0)
 		  	{
-		  		fleetDecks[1].reinforceEnergy-=fleetDecks[0].reinforceEnergy;
-		  		fleetDecks[0].reinforceEnergy=0;
+		  		fleetDecks[1-LocalFleet].reinforceEnergy-=fleetDecks[LocalFleet].reinforceEnergy;
+		  		fleetDecks[LocalFleet].reinforceEnergy=0;
 		  	}
 		  	selectedCard = -1;
 		  	nextTurn();
@@ -1028,7 +1028,7 @@ public class BattleArena : uLink.MonoBehaviour
 				// Clicks over the hand column (one card width plus an eighth) never count as hex
 				// picks. The nearest hex centre within 100 GUI units is taken.
 				Vector3 mos = Input.mousePosition/GameCore.guiScaling.x;
-				int h = GameCore.originalWidth/5;
+				int h = GameCore.originalHeight/5;
 				if (h>GameCore.originalWidth/7)
 					h = GameCore.originalWidth/7;
   				if (mos.x>h+h/8)
@@ -1385,11 +1385,11 @@ public class BattleArena : uLink.MonoBehaviour
 							{
 								if (ball<oldEnergy)
 								{
-  									AddEnergyBall(new Vector2(GameCore.originalWidth-50,50), hexes[attemptToPlayHex].transform.position,ball++);
+  									AddEnergyBall(new Vector2(GameCore.originalWidth-50,50), hexes[attemptToPlayHex].transform.position,ball);
 								}
 								else
 								{
-  									AddEnergyBall(new Vector2(GameCore.originalWidth-50,50), new Vector2(Screen.width-50,Screen.height-50),ball++);
+  									AddEnergyBall(new Vector2(GameCore.originalWidth-50,50), new Vector2(Screen.width-50,Screen.height-50),ball);
 								}
 							}
   						battleGridCards[attemptToPlayHex] = cardId;
@@ -2831,7 +2831,7 @@ public class BattleArena : uLink.MonoBehaviour
 	  			new Vector3(0,-3),
 	  			new Vector3(0,+3),new Vector3(-1,+3),
 	  			new Vector3(-2,+3),new Vector3(-3,+2),
-	  			new Vector3(-2,+2),new Vector3(-3,+2),
+	  			new Vector3(-2,+2),new Vector3(-3,+3),
 	  			new Vector3(-3,+1),new Vector3(-3,+0)
 	  			});
 	  		hexStartPositions = builder.getHexPos();

@@ -65,8 +65,6 @@ public class BattleBoostPopup
 		
 		
 		boosts = new HashSet<string>();
-		boosts.Add("G");
-		boosts.Add("M");
 
 
 //		Grav Guns

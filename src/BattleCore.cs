@@ -74,6 +74,7 @@ public class BattleCore : uLink.MonoBehaviour
 	public void Update()
 	{
 		playerNameNotFoundTicker -= Time.deltaTime;
+		battleDelay -= Time.deltaTime;
 		targetArea.updateScroll(Time.deltaTime);
 		battleArea.updateScroll(Time.deltaTime);
 	}

@@ -261,14 +261,14 @@ public class Bolt : MonoBehaviour {
 					// of exploding it.
 					if(!tsai.isAlive())
 					{
-						target = null;
+						removeTarget();
 						return;
 					}
-					// A successful evade roll drops the target, so the bolt flies on and times
-					// out.
+					// A successful evade roll drops the target (and the damage reserved for it), so
+					// the bolt flies on and times out.
 					if(Random.Range(0.01f,1f) < tsai.GetComponent<Chassis>().evade) {
 						tsai.evading = 1f;
-						target = null;
+						removeTarget();
 					} else {
 						// Stats are recorded before the plasma multiplier, so the extra 50% is not
 						// counted.

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 public class ChassisDataClient
 {
@@ -37,15 +38,15 @@ public class ChassisDataClient
 				string [] sp = s.Split('=');
 				if("accel".Equals(sp[0]))
 				{
-					dat.accel = float.Parse(sp[1]);
+					dat.accel = float.Parse(sp[1], NumberStyles.Float, CultureInfo.InvariantCulture);
 				}
 				if("speed".Equals(sp[0]))
 				{
-					dat.speed = float.Parse(sp[1]);
+					dat.speed = float.Parse(sp[1], NumberStyles.Float, CultureInfo.InvariantCulture);
 				}
 				if("turnRate".Equals(sp[0]))
 				{
-					dat.turnRate = float.Parse(sp[1]);
+					dat.turnRate = float.Parse(sp[1], NumberStyles.Float, CultureInfo.InvariantCulture);
 				}
 				// A flag key; any value or none sets it true.
 				if("breakOff".Equals(sp[0]))
@@ -66,7 +67,7 @@ public class ChassisDataClient
 				}
 				if("footPrint".Equals(sp[0]))
 				{
-					dat.footPrint = float.Parse(sp[1]);
+					dat.footPrint = float.Parse(sp[1], NumberStyles.Float, CultureInfo.InvariantCulture);
 				}
 				if("resourceCosts".Equals(sp[0]))
 				{
@@ -80,7 +81,7 @@ public class ChassisDataClient
 				}
 				if("evade".Equals(sp[0]))
 				{
-					dat.evade = float.Parse(sp[1]);
+					dat.evade = float.Parse(sp[1], NumberStyles.Float, CultureInfo.InvariantCulture);
 				}
 				if("id".Equals(sp[0]))
 				{

@@ -361,25 +361,23 @@ public class FleetCore : uLink.MonoBehaviour {
 			if ( cardsInFleet >= ourFleetSize ) {
 				if ( maxFleetSize < 5 ) {
 					if ( UserPlayer.LEVEL >= fleetLevels[maxFleetSize] ) {
-						if ( UserPlayer.LEVEL >= fleetLevels[maxFleetSize] ) {
-							// spendDarkMatter sits last in the condition, so the charge is only
-							// attempted after a tap that the scroll area allowed.
-							if ( GUI.Button ( new Rect( xx, yy, slotWid*5/2, slotHei-10 ), Text.titleText[19] +"\n" ) && buttonsActive2 && GameCore.spendDarkMatter( 5, Text.fleetSize[0] ) ) {
-								
-								UserPlayer.Record( "ExpandFleet" );
-								
-								Gfx.inst.SpeedUp();
-								GameCore.inst.networkView.RPC ( "UpgradeLevel", GameCore.inst.sendMode, ServerUpgradeHandler.FLEET_SIZE, maxFleetSize );
-							}
-							GUI.Label( new Rect( xx+10, yy+slotHei-42, 30, 30 ), "5" );
-							GUI.Label( new Rect( xx+35, yy+slotHei-42, 30, 30 ), GameCore.inst.mainIcons[13] );
-						} else {
-							GUI.Label( new Rect( xx, yy, slotWid*5/2, slotHei-10 ), Text.titleText[19] +""+Text.fleetSize[1]+""+fleetLevels[maxFleetSize]+""+Text.fleetSize[2], GUI.skin.customStyles[10] );
+						// spendDarkMatter sits last in the condition, so the charge is only
+						// attempted after a tap that the scroll area allowed.
+						if ( GUI.Button ( new Rect( xx, yy, slotWid*5/2, slotHei-10 ), Text.titleText[19] +"\n" ) && buttonsActive2 && GameCore.spendDarkMatter( 5, Text.fleetSize[0] ) ) {
+							
+							UserPlayer.Record( "ExpandFleet" );
+							
+							Gfx.inst.SpeedUp();
+							GameCore.inst.networkView.RPC ( "UpgradeLevel", GameCore.inst.sendMode, ServerUpgradeHandler.FLEET_SIZE, maxFleetSize );
 						}
-						
-						xx += slotWid*5/2;
-						fleetWid += slotWid*5/2;
+						GUI.Label( new Rect( xx+10, yy+slotHei-42, 30, 30 ), "5" );
+						GUI.Label( new Rect( xx+35, yy+slotHei-42, 30, 30 ), GameCore.inst.mainIcons[13] );
+					} else {
+						GUI.Label( new Rect( xx, yy, slotWid*5/2, slotHei-10 ), Text.titleText[19] +""+Text.fleetSize[1]+""+fleetLevels[maxFleetSize]+""+Text.fleetSize[2], GUI.skin.customStyles[10] );
 					}
+					
+					xx += slotWid*5/2;
+					fleetWid += slotWid*5/2;
 				}
 			}
 		}					
@@ -425,7 +423,7 @@ public class FleetCore : uLink.MonoBehaviour {
 			}
 			
 			if ( upgradeMode ) {
-				if ( stackSize < 0 ) {
+				if ( negative ) {
 					continue;
 				}
 			}
@@ -480,7 +478,7 @@ public class FleetCore : uLink.MonoBehaviour {
 			if ( upgradeMode && shipId == selectedUpgrade ) {
 				GUI.color = Color.yellow;
 				style += 2;
-				if ( style >= 5 ) {
+				if ( style > 7 ) {
 					style = 7;
 				}
 			}

@@ -89,7 +89,7 @@ public class FleetDeck {
 			a += ((cardsIn[i] >> 3) & 3) + 1;
 		
 		int[] ndeck = new int[cardsInDeck + a];
-		for (int i = 0; i < deck.Length; i++) {
+		for (int i = 0; i < cardsInDeck; i++) {
 			ndeck[i] = deck[i];
 		}
 
@@ -109,8 +109,8 @@ public class FleetDeck {
 
 	public void dealHand(bool ordered) {
 		int handSize = 5;
-		if (deck.Length < handSize)
-			handSize = deck.Length;
+		if (cardsInDeck < handSize)
+			handSize = cardsInDeck;
 		
 		hand = new int[handSize];
 		for (int i = 0; i < handSize; i++)

@@ -1911,7 +1911,7 @@ public class GameCore: uLink.MonoBehaviour {
 				nextColour = new Color(1f, 1f, 0.5f, 1f);
 				currentColour = new Color(1, 1, 1, 1);
 				value = (value-0.6f)/0.4f;
-				names[i] = names[i]+" Lv3";
+				names[i] = names[i]+" Lv4";
 			}
 
 			float y = pos.y+32+(i*28);
@@ -2554,6 +2554,7 @@ public class GameCore: uLink.MonoBehaviour {
 					// 32400 s is above the 28800 limit below, so a need above capacity always
 					// shows timeStrings[2].
 					timeToResources = 32400;
+					wayTooLong = true;
 				} else {
 					// Time to refill is shortfall*8 hours/capacity for resource 0, and an eighth
 					// of that for the others. Example: capacity 100, short 50 gives 14400 s (4 h)

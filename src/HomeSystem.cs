@@ -1129,13 +1129,13 @@ public class HomeSystem : uLink.MonoBehaviour
 					if (RequestManager.B(new Rect(x,y,w2,h),bText) && active)
 					{
 						RequestManager.waiting = true;
-						if (min > max)
-						{
-							min = max;
-						}
 						if (max > UserPlayer.Credits)
 						{
 							max = UserPlayer.Credits;
+						}
+						if (min > max)
+						{
+							min = max;
 						}
 						if (min < 1000)
 						{

@@ -658,13 +658,13 @@ public class LoginCore : uLink.MonoBehaviour
 				{
 					savePass = 1;
 					PlayerPrefs.SetString("PASS", string.Empty);
-					PlayerPrefs.SetInt("savePass", 1);
+					PlayerPrefs.SetInt("SavePass", 1);
 					PlayerPrefs.Save();
 				}
 				if (cpass != string.Empty && GUI.Button(new Rect(screenRect2.x + screenRect2.width, screenRect2.y + screenRect2.height - (float)num9, num8, num9), string.Empty, GUI.skin.customStyles[10]))
 				{
 					savePass = 2;
-					PlayerPrefs.SetInt("savePass", 2);
+					PlayerPrefs.SetInt("SavePass", 2);
 					PlayerPrefs.Save();
 				}
 			}
@@ -675,13 +675,13 @@ public class LoginCore : uLink.MonoBehaviour
 					savePass = 0;
 					PlayerPrefs.SetString("NAME", string.Empty);
 					PlayerPrefs.SetString("PASS", string.Empty);
-					PlayerPrefs.SetInt("savePass", 0);
+					PlayerPrefs.SetInt("SavePass", 0);
 					PlayerPrefs.Save();
 				}
 				if (cpass != string.Empty && GUI.Button(new Rect(screenRect2.x + screenRect2.width, screenRect2.y + screenRect2.height - (float)num9, num8, num9), string.Empty, GUI.skin.customStyles[10]))
 				{
 					savePass = 2;
-					PlayerPrefs.SetInt("savePass", 2);
+					PlayerPrefs.SetInt("SavePass", 2);
 					PlayerPrefs.Save();
 				}
 				GameCore.setFont(18);
@@ -694,14 +694,14 @@ public class LoginCore : uLink.MonoBehaviour
 					savePass = 0;
 					PlayerPrefs.SetString("NAME", string.Empty);
 					PlayerPrefs.SetString("PASS", string.Empty);
-					PlayerPrefs.SetInt("savePass", 0);
+					PlayerPrefs.SetInt("SavePass", 0);
 					PlayerPrefs.Save();
 				}
 				if (cpass != string.Empty && GUI.Button(new Rect(screenRect2.x + screenRect2.width, screenRect2.y + screenRect2.height - (float)num9, num8, num9), string.Empty))
 				{
 					savePass = 1;
 					PlayerPrefs.SetString("PASS", string.Empty);
-					PlayerPrefs.SetInt("savePass", 1);
+					PlayerPrefs.SetInt("SavePass", 1);
 					PlayerPrefs.Save();
 				}
 				GameCore.setFont(18);
@@ -1107,8 +1107,11 @@ public class LoginCore : uLink.MonoBehaviour
 
 	public void SavePrefs()
 	{
-		PlayerPrefs.SetString("NAME", cname);
-		if (Application.platform != RuntimePlatform.OSXWebPlayer && Application.platform != RuntimePlatform.WindowsWebPlayer)
+		if (savePass > 0)
+		{
+			PlayerPrefs.SetString("NAME", cname);
+		}
+		if (savePass > 1 && Application.platform != RuntimePlatform.OSXWebPlayer && Application.platform != RuntimePlatform.WindowsWebPlayer)
 		{
 			PlayerPrefs.SetString("PASS", cpass);
 		}

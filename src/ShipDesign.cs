@@ -117,7 +117,7 @@ public class ShipDesign : uLink.MonoBehaviour
         }
         cam.enabled = true;
 
-        // An empty design string means the slot has no saved ship, so nothing is loaded.
+        // An empty design string means the slot has no saved ship, so its bare hull is loaded.
         if (UserPlayer.ChassisDesigns[currentDesign] != null)
             loadFromString(currentDesign);
         Gfx.inst.setColours(0, UserPlayer.colors[0], UserPlayer.colors[1], UserPlayer.colors[2]);
@@ -304,13 +304,13 @@ public class ShipDesign : uLink.MonoBehaviour
             selectedSection = 0;
         currentDesign = dId;
         string[] bits = UserPlayer.ChassisDesigns[currentDesign].Split(',');
-        // Split never returns an empty array, so in practice the empty first field check below is
-        // the guard.
+        // Split never returns an empty array: an empty string gives one empty field, which the
+        // check below turns into the bare hull.
         if (bits.Length == 0)
             return;
 
-        if (bits[0].Equals(string.Empty)) // default(empty) string
-            return;
+        if (bits[0].Equals(string.Empty)) // default(empty) string: the bare hull of this slot
+            bits = new string[] { "" + dId };
 
 
         UnityEngine.Object[] o = FindObjectsOfType(typeof(Chassis));

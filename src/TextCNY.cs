@@ -14,7 +14,7 @@ public class TextCNY
 
 	public static string PLAY_RANKED_GAME_NOW = "现在玩免费游戏排名。";
 
-	public static string MY_RANK = "现在玩免费游戏排名。";
+	public static string MY_RANK = "我的排名";
 
 	public static string RANK_UP = "你的排名有所提升！";
 

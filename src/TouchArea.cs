@@ -63,7 +63,7 @@ public class TouchArea
 		}
 		else
 		{
-			if(overscroll>0 && overscroll<=0)
+			if(overscroll<=0)
 			{
 				canPress = true;
 			}

@@ -317,7 +317,7 @@ public class UserPlayer : uLink.MonoBehaviour {
 	public static long Credits { get { return playerData.CASH; } set { playerData.CASH = value; } }
 	public static void UseUpDarkMatter(int dmToUse) {
 		GameCore.inst.networkView.RPC ("UseDarkMatter", GameCore.inst.sendMode, dmToUse);
-		playerData.DARK_MATTER -= 5;
+		playerData.DARK_MATTER -= dmToUse;
 	}
 	public static int DarkMatter {
 		get {
@@ -779,7 +779,7 @@ public class UserPlayer : uLink.MonoBehaviour {
 				if (MISSION [2] && TutorialRenderer.tutorialState < 34)
 					TutorialRenderer.tutorialState = 34;
 				if (MISSION [3] && TutorialRenderer.tutorialState < 40)
-					TutorialRenderer.tutorialState = 48;
+					TutorialRenderer.tutorialState = 40;
 				if (MISSION [4] && TutorialRenderer.tutorialState < 48)
 					TutorialRenderer.tutorialState = 48;
 				// Level 10 or above skips to the end of the tutorial, whatever missions are done.

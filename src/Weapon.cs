@@ -249,7 +249,7 @@ public class Weapon : MonoBehaviour {
 					c.pointAtTarget();
 					if(target.GetComponent<ShipAI>() != null)
 					{
-						target.GetComponent<ShipAI>().MayDie(shotDamage);
+						target.GetComponent<ShipAI>().MayDie(shots*shotDamage / this.shots);
 					}
 					shooter.timeSinceFire = 0;
 					

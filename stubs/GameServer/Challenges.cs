@@ -59,7 +59,7 @@ namespace GameServer
 		static readonly Vector2[] challengeLeftOut = {
 			new Vector2(3, 0), new Vector2(3, -1), new Vector2(3, -2), new Vector2(3, -3), new Vector2(2, -2),
 			new Vector2(2, -3), new Vector2(1, -3), new Vector2(0, -3), new Vector2(0, 3), new Vector2(-1, 3),
-			new Vector2(-2, 3), new Vector2(-3, 2), new Vector2(-2, 2), new Vector2(-3, 2), new Vector2(-3, 1), new Vector2(-3, 0) };
+			new Vector2(-2, 3), new Vector2(-3, 2), new Vector2(-2, 2), new Vector2(-3, 3), new Vector2(-3, 1), new Vector2(-3, 0) };
 
 		/// <summary>The grid of a server battle of this size, as the client builds it.</summary>
 		public static ArenaBuilder ChallengeGrid(int size) { return new ArenaBuilder(size, challengeLeftOut); }

@@ -258,14 +258,14 @@ namespace GameServer
 			SendDesigns(c);
 		}
 
-		// UseUpgradeToken(card): one copy of (id, style) becomes style + 2, or 7 from 5 up (FleetCore.cs:480).
+		// UseUpgradeToken(card): one copy of (id, style) becomes style + 2, at most 7 (FleetCore.cs:480).
 		void UseUpgradeToken(Client c, int card)
 		{
 			Account a = c.account;
 			int id = Math.Abs(card) / 32, style = Math.Abs(card) & 7;
 			if (a.HasFlag(Account.FlagUpgradeToken) && style != 7 && a.RemoveCard(id, style))
 			{
-				int to = style + 2 >= 5 ? 7 : style + 2;
+				int to = Math.Min(style + 2, 7);
 				a.AddCard(id, to);
 				a.SetFlag(Account.FlagUpgradeToken, false);
 				FixFleet(a);
@@ -317,7 +317,7 @@ namespace GameServer
 			return earned;
 		}
 
-		// UseDarkMatter(n): battle boosts; the client has taken 5 off locally already.
+		// UseDarkMatter(n): battle boosts; the client has taken n off locally already.
 		void UseDarkMatter(Client c, int n)
 		{
 			Spend(c.account, 0, Math.Max(0, n));

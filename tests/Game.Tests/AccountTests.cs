@@ -104,6 +104,29 @@ namespace Game.Tests
 				g.Click("LOG-IN WITH");
 				g.WaitFor("Username or password incorrect.");
 			}
+			// The name no longer saved: the choice holds after a restart, which keeps the preferences (a new scene clears them).
+			var prefs = (System.Collections.Generic.Dictionary<string, object>)typeof(PlayerPrefs).GetField("store", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			var kept = new System.Collections.Generic.Dictionary<string, object>();
+			using (var g = new GameRun())
+			{
+				ClickLabel(g, Text.buttonText[10]);   // "Login with an existing account"
+				g.WaitFor(Text.buttonText[5]);        // "Enter your username"
+				GUIRecord field = Host.Controls.First(c => c.Kind == "TextField");
+				Host.Click(field.Rect.center.x, field.Rect.center.y);
+				Host.Type("Rival_20");                // with a name the save switches show
+				g.WaitFor(Text.buttonText[7]);
+				Rect saved = Host.Controls.First(c => c.Text == Text.buttonText[7]).Rect;   // "Username saved", left of its switch
+				Host.Click(saved.xMax + 25, saved.yMax - 20);
+				g.Until(() => !GameRun.Shows(Text.buttonText[7]), "the name no longer saved");
+				foreach (var p in prefs) kept[p.Key] = p.Value;
+			}
+			using (var g = new GameRun())
+			{
+				foreach (var p in kept) prefs[p.Key] = p.Value;
+				FillLogIn(g, "Rival_20", "rival");
+				g.WaitFor(Text.SAVE_USERNAME);
+				Assert.False(GameRun.Shows(Text.buttonText[7]));
+			}
 			using (var g = new GameRun())
 			{
 				LogInAs(g, "Rival_20", "rival");

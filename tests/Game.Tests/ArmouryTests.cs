@@ -101,6 +101,13 @@ namespace Game.Tests
 				AccountTests.LogInAs(g, "Rival_20", "rival");
 				g.Until(() => UserPlayer.ChassisDesigns[1] == saved && UserPlayer.colors[0] == 15694536, "the design from the server");   // RecieveDesigns may come a frame later
 			}
+			using (GameRun g = Armoury("Rival_20", a => a.designs[1] = ""))   // a hull with no saved design: its bare hull
+			{
+				ClickLabel(g, "NEW!");
+				g.Click("Weapons");
+				g.WaitFor("Flak Defence");
+				Assert.StartsWith("1,", GameCore.inst.currentView.GetComponent<ShipDesign>().getString());
+			}
 		}
 
 		[Fact]

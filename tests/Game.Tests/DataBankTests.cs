@@ -153,6 +153,20 @@ namespace Game.Tests
 				Assert.False(a.HasFlag(GameServer.Account.FlagUpgradeToken));
 				g.WaitFor("Get Extra Cards");   // the token button is gone
 			}
+			using (var g = new GameRun())
+			{
+				const int Torpedo = 24;   // "Torpedo Boat Pair", cost 3: style 3 previews as style 5, cost (3+3)*6/8 = 4
+				GameServer.Account a = Open(g, "Rival_30", x => { x.SetFlag(GameServer.Account.FlagUpgradeToken, true); x.AddCard(Torpedo, 3); });
+				g.Click("Upgrade Card!");
+				g.WaitFor("Select a card to upgrade!");
+				Rect name = Host.Controls.First(c => c.Kind == "Label" && c.Text == "Torpedo Boat Pair").Rect;
+				GUIRecord box = Host.Controls.First(c => c.Kind == "Box" && c.Rect.width == 96 && c.Rect.Contains(new Vector2(name.x + 1, name.y + 1)));
+				Host.Click(box.Rect.x + 20, box.Rect.center.y);
+				g.WaitFor("Torpedo Boat Pair card now!");
+				Assert.Contains(Host.Controls, c => c.Kind == "Label" && c.Text == "4" && c.Rect.x == box.Rect.x && c.Rect.y == box.Rect.y);
+				g.Click("Torpedo Boat Pair card now!");
+				g.Until(() => a.deck.Contains(Torpedo * 32 + 5), "the card upgraded to style 5");
+			}
 		}
 
 		[Fact]

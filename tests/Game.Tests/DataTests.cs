@@ -195,6 +195,11 @@ public class DataTableTests : IDisposable
 		Assert.Equal(16, Text.chaDescriptions.Length);
 		// The station is never a level-up unlock: LevelupPopup has no description for it.
 		Assert.False(ch[16].levelRequired >= 1 && ch[16].levelRequired <= 50);
+		// A machine whose culture writes decimals with a comma reads the table the same.
+		System.Globalization.CultureInfo culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try { Assert.Equal(0.4f, ChassisDataClient.readData(File.ReadAllText(Path.Combine(DataFolder(), "chassisData.txt")))[0].accel); }
+		finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
 	}
 
 	[Fact]

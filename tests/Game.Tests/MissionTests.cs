@@ -228,6 +228,18 @@ namespace Game.Tests
 				g.Until(() => ArenaMode() == 0, "the raid's first move");
 				Assert.Equal(4, PlayerPrefs.GetString("BattleBoost", "").Length);   // 5 battles, this one the first
 			}
+			using (var g = new GameRun())
+			{
+				// Sixteen destroyers with a coil gun and a laser: the boosts offered are coil, laser and small ships.
+				GameServer.Account a = g.server.FindAccount("Rival_20");
+				a.fleet = "4,24,24,24,24";
+				a.designs[0] = "0,11,12,-1";
+				AccountTests.LogInAs(g, "Rival_20", "rival");
+				StartRaid(g);
+				g.WaitFor(Text.startBattle);
+				Assert.Equal(new[] { Text.boostEffects[2], Text.boostEffects[3], Text.boostEffects[8] },
+					Host.Controls.Where(c => c.Kind == "Box" && Text.boostEffects.Contains(c.Text)).Select(c => c.Text).OrderBy(t => Array.IndexOf(Text.boostEffects, t)));
+			}
 		}
 
 		[Fact]
