@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace GameServer
 {
-	/// <summary>One player's whole state, in the encodings of ../shared/notes/protocol.md §0.2.</summary>
+	/// <summary>One player's whole state, in the encodings the client reads.</summary>
 	public partial class Account
 	{
 		public long id;

@@ -1,4 +1,4 @@
-// Part of the stand-in game server (stubs/GameServer): the alliance challenge (issue 8, protocol.md §2.5).
+// Part of the stand-in game server (stubs/GameServer): the alliance challenge.
 // One challenge runs at a time on the server clock, opened by the first log-in: phase 1 sign-up
 // (RegisterForAlliance2: 5 cards and an alliance, 2 DM random / 5 DM chosen), phase 2 battles
 // (BeginChallenge -> AllianceBattleStart against another alliance's entry, EndChallenge, RepairFleet 1 DM,

@@ -1,7 +1,7 @@
 // Part of the stand-in game server (stubs/GameServer): the turn-based (challenge) battles kept on the server
-// (issue 7). ChallengePlayer, StartChallenge (AttackTargetPlayer kind 1 calls it), LoadBattle, PlayCard, MoveCard,
+// ChallengePlayer, StartChallenge (AttackTargetPlayer kind 1 calls it), LoadBattle, PlayCard, MoveCard,
 // EngageTargets, CompleteEngagement, EndTurn, CancelMyBattle, ClearBattle and playMercInBattle. The state goes to
-// the client with JoinBattle in the binary form BattleDataClient reads (../shared/notes/protocol.md §3.4), on the
+// the client with JoinBattle in the binary form BattleDataClient reads, on the
 // grid BattleArena.setupBattle builds: ArenaBuilder with the fixed list of hexes left out. The rules are the
 // client's own local ones (BattleArena): a card goes on the side's empty start hex or an empty hex next to one of
 // its cards, energy spent beyond what the side has goes to the other side, a move spends all the energy, and the

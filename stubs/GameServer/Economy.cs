@@ -1,4 +1,4 @@
-// Part of the stand-in game server (stubs/GameServer): the economy (issue 6). Armoury unlocks and
+// Part of the stand-in game server (stubs/GameServer): the economy. Armoury unlocks and
 // upgrades, fleet and data banks, card packs and the bonus card, upgrade token, space station, resources,
 // dark matter exchange and store products. Prices are the ones the client shows (ShipDesign, FleetCore,
 // BattleCore, HomeSystem, UserPlayer.restockResourceDarkMatter, StationDesign, BuyPopup). Every spend

@@ -1,4 +1,4 @@
-// Part of the stand-in game server (stubs/GameServer): the home base (issue 8). Retaliation against a
+// Part of the stand-in game server (stubs/GameServer): the home base. Retaliation against a
 // raider (RetailiateAgainstPlayerCosted), mercenaries (GetMercenaries, UpdatePlayer, RecieveMerc at log-in)
 // and the top players (RecieveTopPlayer for every account at log-in). The news is Missions.cs's AddNews.
 // Every account is a mercenary for hire: its strongest fleet card with that card's design, at its hire

@@ -1,5 +1,5 @@
 // Part of the stand-in game server (stubs/GameServer): new accounts and log-in, the log-in block in the
-// order ../shared/notes/protocol.md §1.4 gives, and the session's upkeep: pingServer, RefreshResources,
+// order the client needs, and the session's upkeep: pingServer, RefreshResources,
 // LevelUp, ChangeImage, the welcome-back bonus and the server message.
 // Other areas add their own log-in pushes with a method named AtLogin<Something>(Client c): every such
 // method is called after the block, in name order.

@@ -1,4 +1,4 @@
-// Part of the stand-in game server (stubs/GameServer): missions, raids and ranked battles (issue 7).
+// Part of the stand-in game server (stubs/GameServer): missions, raids and ranked battles.
 // StartNPCBattle, AttackTargetPlayer (0 a raid; 1 hands over to StartChallenge in Challenges.cs) and
 // RequestRankedTarget send the other side in TargetDataClient's format; SendBattleResult and
 // RecordRankedOutcome settle them. GetTargets lists the accounts near the player (NearPlayerClient's

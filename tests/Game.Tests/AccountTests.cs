@@ -1,4 +1,4 @@
-// Account and session jobs (J1-J8, J44, J46), driven through the log-in screen as a player would.
+// Account and session jobs, driven through the log-in screen as a player would.
 using System;
 using System.Linq;
 using System.Reflection;

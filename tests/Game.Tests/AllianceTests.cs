@@ -1,4 +1,4 @@
-// Alliance challenge jobs (J34-J37), driven through the Alliances view as a player would. Rival_20 (level 16)
+// Alliance challenge jobs, driven through the Alliances view as a player would. Rival_20 (level 16)
 // is not signed up; the rivals of level 25 and more (Rival_40) sign up when a challenge opens. The card picker
 // offers plain cards beside the fleet's, which a rival's deck lacks: LogIn gives it five, as card packs would.
 using System.Linq;

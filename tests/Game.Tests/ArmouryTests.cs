@@ -1,4 +1,4 @@
-// Ship armoury jobs (J15-J18) and the level-up window (J42), as a rival player drives them.
+// Ship armoury jobs and the level-up window, as a rival player drives them.
 using System;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Turn-based (challenge) battle jobs (J30-J33), driven through BattleCore and the battle screen as a player would.
+// Turn-based (challenge) battle jobs, driven through BattleCore and the battle screen as a player would.
 using System;
 using System.IO;
 using System.Linq;

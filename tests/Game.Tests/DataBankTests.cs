@@ -1,4 +1,4 @@
-// Data banks jobs (J19-J25), driven through FleetCore as a player would, against the stand-in server.
+// Data banks jobs, driven through FleetCore as a player would, against the stand-in server.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -5,7 +5,7 @@ using MyUrlUtility;
 using UnityEngine;
 using Xunit;
 
-// The rules the game's own data classes and the data/ tables rest on (issue 3).
+// The rules the game's own data classes and the data/ tables rest on.
 
 public class PackingTests
 {

@@ -1,4 +1,4 @@
-// Home base jobs (J9, J12-J14), the top players (J43) and the Game Center / Facebook sign-ins (J45),
+// Home base jobs, the top players and the Game Center / Facebook sign-ins,
 // driven as a player would against the stand-in server.
 using System.Linq;
 using GameServer;

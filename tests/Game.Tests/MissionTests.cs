@@ -1,4 +1,4 @@
-// Battle jobs (J26-J29, J41): missions, raids, battle boosts, ranked battles, and the first mission of the tutorial.
+// Battle jobs: missions, raids, battle boosts, ranked battles, and the first mission of the tutorial.
 using System;
 using System.Linq;
 using System.Reflection;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The rules the battle grid, the ship slots and the art store rest on (issue 4).
+// The rules the battle grid, the ship slots and the art store rest on.
 
 public class ArenaGridTests
 {

@@ -1,4 +1,4 @@
-// Home resources and the store (J10, J11, J38, J39, J40), driven as a player would against the stand-in server.
+// Home resources and the store, driven as a player would against the stand-in server.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -48,7 +48,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J10_UpgradeAResourceWithCredits_TooFewOpensTheStore()
+		public void UpgradeAResourceWithCreditsAndTooFewOpensTheStore()
 		{
 			using (var g = LogIn("Rival_20", a => a.cash = 5000))
 			{
@@ -66,7 +66,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J11_RestockAResourceFromTheHomeTile()
+		public void RestockAResourceFromTheHomeTile()
 		{
 			using (var g = LogIn("Rival_20", a => a.resources[0] = 100))
 			{
@@ -80,7 +80,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J38_BuyDarkMatter_UnpaidIsCancelled_PaidArrives()
+		public void BuyDarkMatterUnpaidIsCancelledAndPaidArrives()
 		{
 			using (var g = LogIn("Rival_20"))
 			{
@@ -96,7 +96,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J39_BoostsVipStarterPackAndDoubleDarkMatter_AllUnpaid()
+		public void BoostsVipStarterPackAndDoubleDarkMatterAllUnpaid()
 		{
 			UserPlayer.disableTutorial = true;   // a player under level 10 past the tutorial
 			try
@@ -129,7 +129,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void J40_ExchangeDarkMatterForCredits_NotEnoughDisablesIt()
+		public void ExchangeDarkMatterForCreditsAndNotEnoughDisablesIt()
 		{
 			using (var g = LogIn("Rival_20"))
 			{
