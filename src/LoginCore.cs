@@ -69,13 +69,13 @@ public class LoginCore : uLink.MonoBehaviour
 
 	private void DrawPigs()
 	{
-		int num = Gfx.inst.pigImages.Length;
-		float num2 = GameCore.originalWidth / num;
-		for (int i = 0; i < num; i++)
+		int pigCount = Gfx.inst.pigImages.Length;
+		float pigSize = GameCore.originalWidth / pigCount;
+		for (int i = 0; i < pigCount; i++)
 		{
-			Rect position = new Rect((float)i * num2, 0f, num2, num2);
-			GUI.Box(position, string.Empty, GUI.skin.customStyles[3]);
-			Gfx.inst.DrawPig(position.x, position.y, position.width, position.height, i);
+			Rect pigRect = new Rect((float)i * pigSize, 0f, pigSize, pigSize);
+			GUI.Box(pigRect, string.Empty, GUI.skin.customStyles[3]);
+			Gfx.inst.DrawPig(pigRect.x, pigRect.y, pigRect.width, pigRect.height, i);
 		}
 	}
 
@@ -122,12 +122,12 @@ public class LoginCore : uLink.MonoBehaviour
 
 	public void InitialiseOfflineTutorial()
 	{
-		int @int = PlayerPrefs.GetInt("OfflineTutorial", -1);
-		if (@int == -1)
+		int tutorialStage = PlayerPrefs.GetInt("OfflineTutorial", -1);
+		if (tutorialStage == -1)
 		{
 			return;
 		}
-		GameCore.inst.InitialiseOfflineTutorial(@int);
+		GameCore.inst.InitialiseOfflineTutorial(tutorialStage);
 	}
 
 	public void Start()
@@ -137,9 +137,9 @@ public class LoginCore : uLink.MonoBehaviour
 		inst = this;
 		first = true;
 		Debug.Log("Just before checking player preferences");
-		bool flag = PlayerPrefs.GetInt("HaveAccount", 0) == 0;
+		bool noAccount = PlayerPrefs.GetInt("HaveAccount", 0) == 0;
 		Debug.Log("Managed to check a player preference!");
-		if (flag)
+		if (noAccount)
 		{
 			cSelectPage = 1;
 		}
@@ -212,7 +212,7 @@ public class LoginCore : uLink.MonoBehaviour
 		hashedPass = GameCore.MD5(name + pass);
 		currentName = name;
 		currentPass = pass;
-		uLink.NetworkConnectionError networkConnectionError = uLink.Network.Connect(IP, 7100, string.Empty, new object[5]
+		uLink.NetworkConnectionError connectError = uLink.Network.Connect(IP, 7100, string.Empty, new object[5]
 		{
 			LoginType.Login_ReqisterFix,
 			GameCore.PackName(name),
@@ -220,10 +220,10 @@ public class LoginCore : uLink.MonoBehaviour
 			icon,
 			true
 		});
-		if (networkConnectionError != uLink.NetworkConnectionError.NoError)
+		if (connectError != uLink.NetworkConnectionError.NoError)
 		{
 			cSelectPage = 5;
-			logOnError = networkConnectionError;
+			logOnError = connectError;
 			uLink.Network.Disconnect();
 		}
 	}
@@ -246,7 +246,7 @@ public class LoginCore : uLink.MonoBehaviour
 		hashedPass = GameCore.MD5(name + pass);
 		currentName = name;
 		currentPass = pass;
-		uLink.NetworkConnectionError networkConnectionError = uLink.Network.Connect(IP, 7100, string.Empty, new object[5]
+		uLink.NetworkConnectionError connectError = uLink.Network.Connect(IP, 7100, string.Empty, new object[5]
 		{
 			LoginType.Login_DerectlyFix,
 			GameCore.PackName(name),
@@ -254,10 +254,10 @@ public class LoginCore : uLink.MonoBehaviour
 			-1,
 			true
 		});
-		if (networkConnectionError != uLink.NetworkConnectionError.NoError)
+		if (connectError != uLink.NetworkConnectionError.NoError)
 		{
 			cSelectPage = 5;
-			logOnError = networkConnectionError;
+			logOnError = connectError;
 			uLink.Network.Disconnect();
 		}
 	}
@@ -274,23 +274,23 @@ public class LoginCore : uLink.MonoBehaviour
 	private int drawLogo(bool move)
 	{
 		float width = GameCore.originalWidth;
-		float num = GameCore.inst.logo.width;
-		float num2 = GameCore.inst.logo.height;
-		if (width > num)
+		float logoWidth = GameCore.inst.logo.width;
+		float logoHeight = GameCore.inst.logo.height;
+		if (width > logoWidth)
 		{
-			width = num;
+			width = logoWidth;
 		}
-		if (width > (float)(GameCore.originalHeight / 2) * num / num2)
+		if (width > (float)(GameCore.originalHeight / 2) * logoWidth / logoHeight)
 		{
-			width = (float)(GameCore.originalHeight / 2) * num / num2;
+			width = (float)(GameCore.originalHeight / 2) * logoWidth / logoHeight;
 		}
-		int result = (int)(width * num2 / num);
+		int result = (int)(width * logoHeight / logoWidth);
 		if (move)
 		{
 			width += Mathf.Sin(Time.realtimeSinceStartup) * 50f;
 		}
-		float num3 = width * num2 / num;
-		GUI.DrawTexture(new Rect((float)(GameCore.originalWidth / 2) - width / 2f, Mathf.Sin(Time.realtimeSinceStartup) * 10f, width, num3), GameCore.inst.logo);
+		float height = width * logoHeight / logoWidth;
+		GUI.DrawTexture(new Rect((float)(GameCore.originalWidth / 2) - width / 2f, Mathf.Sin(Time.realtimeSinceStartup) * 10f, width, height), GameCore.inst.logo);
 		if (wasDisconnected)
 		{
 			GameCore.setFont(32);
@@ -329,25 +329,25 @@ public class LoginCore : uLink.MonoBehaviour
 			}
 			return n;
 		}
-		char[] array = "abcdefghijklmnopqrstuvwxyz0123456789_".ToCharArray();
+		char[] allowedChars = "abcdefghijklmnopqrstuvwxyz0123456789_".ToCharArray();
 		n = n.ToLowerInvariant().Replace(' ', '_');
-		char[] array2 = n.ToCharArray();
-		for (int i = 0; i < array2.Length; i++)
+		char[] chars = n.ToCharArray();
+		for (int i = 0; i < chars.Length; i++)
 		{
-			bool flag = false;
-			for (int j = 0; j < array.Length; j++)
+			bool allowed = false;
+			for (int j = 0; j < allowedChars.Length; j++)
 			{
-				if (array[j] == array2[i])
+				if (allowedChars[j] == chars[i])
 				{
-					flag = true;
+					allowed = true;
 				}
 			}
-			if (!flag)
+			if (!allowed)
 			{
-				array2[i] = '_';
+				chars[i] = '_';
 			}
 		}
-		n = new string(array2);
+		n = new string(chars);
 		n = n.TrimStart('_');
 		if (n.Length <= 0)
 		{
@@ -363,74 +363,74 @@ public class LoginCore : uLink.MonoBehaviour
 		if (IP == null || IP == string.Empty || IP.Equals("blank"))
 		{
 			GameCore.setFont(48);
-			string str = Text.FINDING_SERVER;
+			string message = Text.FINDING_SERVER;
 			if ((float)(int)Time.time < Time.time - 0.25f)
 			{
-				str += ".";
+				message += ".";
 			}
 			if ((float)(int)Time.time < Time.time - 0.5f)
 			{
-				str += ".";
+				message += ".";
 			}
 			if ((float)(int)Time.time < Time.time - 0.75f)
 			{
-				str += ".";
+				message += ".";
 			}
-			int num = drawLogo(false);
+			int logoBottom = drawLogo(false);
 			if (ipAttempts > 5)
 			{
 				GameCore.setFont(24);
-				str += Text.ISSUE_CONNECTING;
+				message += Text.ISSUE_CONNECTING;
 			}
-			GUI.Label(new Rect(50f, num, GameCore.originalWidth - 100, GameCore.originalHeight - num - 95), str);
+			GUI.Label(new Rect(50f, logoBottom, GameCore.originalWidth - 100, GameCore.originalHeight - logoBottom - 95), message);
 		}
 		else if (Gfx.inst == null)
 		{
 			GameCore.setFont(48);
-			string str2 = "Unpacking Graphics";
+			string message = "Unpacking Graphics";
 			if ((float)(int)Time.time < Time.time - 0.25f)
 			{
-				str2 += ".";
+				message += ".";
 			}
 			if ((float)(int)Time.time < Time.time - 0.5f)
 			{
-				str2 += ".";
+				message += ".";
 			}
 			if ((float)(int)Time.time < Time.time - 0.75f)
 			{
-				str2 += ".";
+				message += ".";
 			}
-			int num2 = drawLogo(false);
-			GUI.Label(new Rect(0f, num2, GameCore.originalWidth, GameCore.originalHeight - num2 - 95), str2);
+			int logoBottom = drawLogo(false);
+			GUI.Label(new Rect(0f, logoBottom, GameCore.originalWidth, GameCore.originalHeight - logoBottom - 95), message);
 		}
 		else
 		{
 			if (cSelectPage == 5)
 			{
 				GameCore.setFont(48);
-				string str3 = Text.FAILED_TO_LOGIN.Replace("%1", cname);
+				string message = Text.FAILED_TO_LOGIN.Replace("%1", cname);
 				if (logOnError == uLink.NetworkConnectionError.ConnectionFailed)
 				{
-					str3 += Text.COULDNT_CONNECT;
+					message += Text.COULDNT_CONNECT;
 				}
 				else if ((int)logOnError == -1)
 				{
-					str3 += Text.TRY_CONNECT_AGAIN;
+					message += Text.TRY_CONNECT_AGAIN;
 				}
 				else if (logOnError == uLink.NetworkConnectionError.InvalidPassword)
 				{
-					str3 += Text.USER_OR_PASS_WRONG;
+					message += Text.USER_OR_PASS_WRONG;
 				}
 				else if ((int)logOnError == 128)
 				{
-					str3 += Text.USERNAME_EXISTS;
+					message += Text.USERNAME_EXISTS;
 				}
 				else
 				{
-					str3 = str3 + "\n" + logOnError;
+					message = message + "\n" + logOnError;
 				}
-				int num3 = drawLogo();
-				GUI.Label(new Rect(0f, num3, GameCore.originalWidth, GameCore.originalHeight - num3 - 95), str3);
+				int logoBottom = drawLogo();
+				GUI.Label(new Rect(0f, logoBottom, GameCore.originalWidth, GameCore.originalHeight - logoBottom - 95), message);
 				if (GUI.Button(new Rect(GameCore.originalWidth - 250, GameCore.originalHeight - 85 - 75, 200f, 75f), Text.RETRY))
 				{
 					cSelectPage = 0;
@@ -444,18 +444,18 @@ public class LoginCore : uLink.MonoBehaviour
 			if (cSelectPage == 4)
 			{
 				GameCore.setFont(48);
-				string str4 = Text.LOGGING_INTO_ACCOUNT.Replace("%1", cname);
+				string message = Text.LOGGING_INTO_ACCOUNT.Replace("%1", cname);
 				if ((float)(int)Time.time < Time.time - 0.25f)
 				{
-					str4 += ".";
+					message += ".";
 				}
 				if ((float)(int)Time.time < Time.time - 0.5f)
 				{
-					str4 += ".";
+					message += ".";
 				}
 				if ((float)(int)Time.time < Time.time - 0.75f)
 				{
-					str4 += ".";
+					message += ".";
 				}
 				if (attemptTime > 30f && GUI.Button(new Rect(GameCore.originalWidth - 250, GameCore.originalHeight - 85 - 75, 200f, 75f), Text.RETRY))
 				{
@@ -466,8 +466,8 @@ public class LoginCore : uLink.MonoBehaviour
 					}
 					uLink.Network.Disconnect();
 				}
-				int num4 = drawLogo();
-				GUI.Label(new Rect(0f, num4, GameCore.originalWidth, GameCore.originalHeight - num4), str4);
+				int logoBottom = drawLogo();
+				GUI.Label(new Rect(0f, logoBottom, GameCore.originalWidth, GameCore.originalHeight - logoBottom), message);
 			}
 			if (cSelectPage == 0)
 			{
@@ -499,11 +499,11 @@ public class LoginCore : uLink.MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("AUTOLOGIN", 0) == 1)
 		{
-			string @string = PlayerPrefs.GetString("AUTONAME", "auto");
-			string string2 = PlayerPrefs.GetString("AUTOPASS", "pass");
-			LogOn(@string, string2);
+			string autoName = PlayerPrefs.GetString("AUTONAME", "auto");
+			string autoPass = PlayerPrefs.GetString("AUTOPASS", "pass");
+			LogOn(autoName, autoPass);
 		}
-		int num = drawLogo();
+		int logoBottom = drawLogo();
 		GUI.skin.textField.alignment = GUI.skin.button.alignment;
 		GUI.skin.textField.font = GUI.skin.button.font;
 		doff = 0;
@@ -520,100 +520,100 @@ public class LoginCore : uLink.MonoBehaviour
 			pdoff = doff;
 			Gfx.inst.LoginSwoop();
 		}
-		int num2 = GameCore.originalWidth / 7;
-		int num3 = (GameCore.originalHeight - num) / 8;
+		int columnWidth = GameCore.originalWidth / 7;
+		int rowHeight = (GameCore.originalHeight - logoBottom) / 8;
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		if (doff == 1)
 		{
-			doff = -num2 * 3;
+			doff = -columnWidth * 3;
 		}
 		if (doff == 2)
 		{
-			doff = -num2 * 6;
+			doff = -columnWidth * 6;
 		}
 		if (first)
 		{
 			off = doff;
 			first = false;
 		}
-		float num4 = 1f;
-		float num5 = 1f;
-		float num6 = 1f;
-		float num7 = 1f;
+		float createPanelSpeed = 1f;
+		float namePanelSpeed = 1f;
+		float passPanelOffset = 1f;
+		float logOnPanelSpeed = 1f;
 		if (off < 0)
 		{
-			num4 = 1f + (float)(0 - off) * 0.2f / (float)(num2 * 3);
+			createPanelSpeed = 1f + (float)(0 - off) * 0.2f / (float)(columnWidth * 3);
 		}
-		if (off < -num2 * 3)
+		if (off < -columnWidth * 3)
 		{
-			num5 = 1f + (float)(-num2 * 3 - off) * 0.2f / (float)(num2 * 3);
+			namePanelSpeed = 1f + (float)(-columnWidth * 3 - off) * 0.2f / (float)(columnWidth * 3);
 		}
-		if (off > -num2 * 3)
+		if (off > -columnWidth * 3)
 		{
-			num6 = (float)off - 0.2f * (float)(-num2 * 3 - off);
+			passPanelOffset = (float)off - 0.2f * (float)(-columnWidth * 3 - off);
 		}
 		else
 		{
-			num6 = off;
+			passPanelOffset = off;
 		}
-		GUI.Box(new Rect((float)num2 - 20f + (float)off * num4, (float)num + (float)num3 - 20f, (float)(num2 * 2 + 40), (float)(num3 * 6 + 40)), string.Empty);
+		GUI.Box(new Rect((float)columnWidth - 20f + (float)off * createPanelSpeed, (float)logoBottom + (float)rowHeight - 20f, (float)(columnWidth * 2 + 40), (float)(rowHeight * 6 + 40)), string.Empty);
 		GameCore.setFont(30);
-		GUI.Label(new Rect((float)num2 + (float)off * num4, (float)num + (float)num3, (float)(num2 * 2), (float)(num3 * 2)), Text.buttonText[3]);
+		GUI.Label(new Rect((float)columnWidth + (float)off * createPanelSpeed, (float)logoBottom + (float)rowHeight, (float)(columnWidth * 2), (float)(rowHeight * 2)), Text.buttonText[3]);
 		GameCore.setFont(24);
 		if (hasConnection)
 		{
-			if (GUI.Button(new Rect((float)num2 + (float)off * num4, (float)num + (float)num3 * 3f, (float)(num2 * 2), (float)(num3 * 3)), Text.buttonText[4]))
+			if (GUI.Button(new Rect((float)columnWidth + (float)off * createPanelSpeed, (float)logoBottom + (float)rowHeight * 3f, (float)(columnWidth * 2), (float)(rowHeight * 3)), Text.buttonText[4]))
 			{
 				createNew();
 			}
 		}
-		else if (GUI.Button(new Rect((float)num2 + (float)off * num4, (float)num + (float)num3 * 3f, (float)(num2 * 2), (float)(num3 * 3)), Text.buttonText[0]))
+		else if (GUI.Button(new Rect((float)columnWidth + (float)off * createPanelSpeed, (float)logoBottom + (float)rowHeight * 3f, (float)(columnWidth * 2), (float)(rowHeight * 3)), Text.buttonText[0]))
 		{
 			PlayerPrefs.SetInt("OfflineTutorial", 0);
 			PlayerPrefs.Save();
 			InitialiseOfflineTutorial();
 			return;
 		}
-		GUI.Box(new Rect((float)(num2 * 4) - 20f + (float)off * num5, (float)num + (float)num3 - 20f, (float)(num2 * 2 + 40), (float)(num3 * 6 + 40)), string.Empty);
+		GUI.Box(new Rect((float)(columnWidth * 4) - 20f + (float)off * namePanelSpeed, (float)logoBottom + (float)rowHeight - 20f, (float)(columnWidth * 2 + 40), (float)(rowHeight * 6 + 40)), string.Empty);
 		GameCore.setFont(30);
-		GUI.Label(new Rect((float)(num2 * 4) + (float)off * num5 - 10f, (float)num + (float)num3, (float)(num2 * 2 + 20), (float)(num3 * 2)), Text.buttonText[2]);
+		GUI.Label(new Rect((float)(columnWidth * 4) + (float)off * namePanelSpeed - 10f, (float)logoBottom + (float)rowHeight, (float)(columnWidth * 2 + 20), (float)(rowHeight * 2)), Text.buttonText[2]);
 		GameCore.setFont(24);
-		Rect screenRect = new Rect((float)(num2 * 4) + (float)off * num5, (float)num + (float)num3 * 3f, (float)(num2 * 2), (float)(num3 * 2));
+		Rect nameRect = new Rect((float)(columnWidth * 4) + (float)off * namePanelSpeed, (float)logoBottom + (float)rowHeight * 3f, (float)(columnWidth * 2), (float)(rowHeight * 2));
 		GUI.SetNextControlName("userName");
 		if (GUI.GetNameOfFocusedControl().Equals("userName"))
 		{
 			GUI.color = new Color(Mathf.Sin(Time.realtimeSinceStartup * 5f) * 0.1f + 0.8f, Mathf.Sin(Time.realtimeSinceStartup * 5f) * 0.1f + 0.8f, Mathf.Sin(Time.realtimeSinceStartup * 5f) * 0.1f + 0.8f);
 		}
-		cname = sanitiseName(GUI.TextField(screenRect, cname, 16));
+		cname = sanitiseName(GUI.TextField(nameRect, cname, 16));
 		if (cname == string.Empty)
 		{
-			GUI.Label(screenRect, Text.buttonText[5]);
+			GUI.Label(nameRect, Text.buttonText[5]);
 			cpass = string.Empty;
 			GUI.color = Color.white;
 		}
 		GUI.color = Color.white;
-		GUI.Box(new Rect((float)(num2 * 7) - 20f + num6, (float)num + (float)num3 - 20f, (float)(num2 * 2 + 40), (float)(num3 * 6 + 40)), string.Empty);
+		GUI.Box(new Rect((float)(columnWidth * 7) - 20f + passPanelOffset, (float)logoBottom + (float)rowHeight - 20f, (float)(columnWidth * 2 + 40), (float)(rowHeight * 6 + 40)), string.Empty);
 		GameCore.setFont(30);
-		GUI.Label(new Rect((float)(num2 * 7) + num6 - 10f, (float)num + (float)num3, (float)(num2 * 2 + 20), (float)(num3 * 2)), Text.buttonText[2]);
+		GUI.Label(new Rect((float)(columnWidth * 7) + passPanelOffset - 10f, (float)logoBottom + (float)rowHeight, (float)(columnWidth * 2 + 20), (float)(rowHeight * 2)), Text.buttonText[2]);
 		GameCore.setFont(24);
-		Rect screenRect2 = new Rect((float)(num2 * 7) + num6, (float)num + (float)num3 * 3f, (float)(num2 * 2), (float)(num3 * 2));
-		Rect screenRect3 = new Rect((float)(num2 * 7) + num6, (float)num + (float)num3 * 5f, (float)(num2 * 2), (float)(num3 * 2));
+		Rect passRect = new Rect((float)(columnWidth * 7) + passPanelOffset, (float)logoBottom + (float)rowHeight * 3f, (float)(columnWidth * 2), (float)(rowHeight * 2));
+		Rect passButtonRect = new Rect((float)(columnWidth * 7) + passPanelOffset, (float)logoBottom + (float)rowHeight * 5f, (float)(columnWidth * 2), (float)(rowHeight * 2));
 		if (cname == string.Empty)
 		{
 			if (GameCore.allowFacebook)
 			{
 				if (UserPlayer.fbAuth)
 				{
-					if (GUI.Button(screenRect3, new GUIContent(" Authenticate", GameCore.inst.mainIcons[10])))
+					if (GUI.Button(passButtonRect, new GUIContent(" Authenticate", GameCore.inst.mainIcons[10])))
 					{
 					}
 				}
-				else if (GUI.Button(screenRect3, new GUIContent(" Login with facebook", GameCore.inst.mainIcons[10])))
+				else if (GUI.Button(passButtonRect, new GUIContent(" Login with facebook", GameCore.inst.mainIcons[10])))
 				{
 				}
 			}
-			GUI.PasswordField(screenRect2, cpass, '*', 24);
-			GUI.Label(screenRect2, Text.buttonText[6]);
+			GUI.PasswordField(passRect, cpass, '*', 24);
+			GUI.Label(passRect, Text.buttonText[6]);
 		}
 		if (cname != string.Empty)
 		{
@@ -623,18 +623,18 @@ public class LoginCore : uLink.MonoBehaviour
 				{
 					if (UserPlayer.fbAuth)
 					{
-						if (GUI.Button(screenRect3, new GUIContent(" Authenticate", GameCore.inst.mainIcons[10])))
+						if (GUI.Button(passButtonRect, new GUIContent(" Authenticate", GameCore.inst.mainIcons[10])))
 						{
 							LogOnViaFacebook(cname);
 						}
 					}
-					else if (GUI.Button(screenRect3, new GUIContent(" Login with facebook", GameCore.inst.mainIcons[10])))
+					else if (GUI.Button(passButtonRect, new GUIContent(" Login with facebook", GameCore.inst.mainIcons[10])))
 					{
 						UserPlayer.logIntoFacebook();
 					}
 				}
 			}
-			else if (GUI.Button(screenRect3, Text.BACK))
+			else if (GUI.Button(passButtonRect, Text.BACK))
 			{
 				cpass = string.Empty;
 				cname = string.Empty;
@@ -644,24 +644,24 @@ public class LoginCore : uLink.MonoBehaviour
 			{
 				GUI.color = new Color(Mathf.Sin(Time.realtimeSinceStartup * 5f) * 0.1f + 0.8f, Mathf.Sin(Time.realtimeSinceStartup * 5f) * 0.1f + 0.8f, Mathf.Sin(Time.realtimeSinceStartup * 5f) * 0.1f + 0.8f);
 			}
-			cpass = GUI.PasswordField(screenRect2, cpass, '*', 24);
+			cpass = GUI.PasswordField(passRect, cpass, '*', 24);
 			if (cpass == string.Empty)
 			{
-				GUI.Label(screenRect2, Text.buttonText[6]);
+				GUI.Label(passRect, Text.buttonText[6]);
 			}
 			GUI.color = Color.white;
-			int num8 = 40;
-			int num9 = 40;
+			int checkBoxWidth = 40;
+			int checkBoxHeight = 40;
 			if (savePass == 0)
 			{
-				if (GUI.Button(new Rect(screenRect.x + screenRect.width, screenRect.y + screenRect.height - (float)num9, num8, num9), string.Empty, GUI.skin.customStyles[10]))
+				if (GUI.Button(new Rect(nameRect.x + nameRect.width, nameRect.y + nameRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty, GUI.skin.customStyles[10]))
 				{
 					savePass = 1;
 					PlayerPrefs.SetString("PASS", string.Empty);
 					PlayerPrefs.SetInt("SavePass", 1);
 					PlayerPrefs.Save();
 				}
-				if (cpass != string.Empty && GUI.Button(new Rect(screenRect2.x + screenRect2.width, screenRect2.y + screenRect2.height - (float)num9, num8, num9), string.Empty, GUI.skin.customStyles[10]))
+				if (cpass != string.Empty && GUI.Button(new Rect(passRect.x + passRect.width, passRect.y + passRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty, GUI.skin.customStyles[10]))
 				{
 					savePass = 2;
 					PlayerPrefs.SetInt("SavePass", 2);
@@ -670,7 +670,7 @@ public class LoginCore : uLink.MonoBehaviour
 			}
 			else if (savePass == 1)
 			{
-				if (GUI.Button(new Rect(screenRect.x + screenRect.width, screenRect.y + screenRect.height - (float)num9, num8, num9), string.Empty))
+				if (GUI.Button(new Rect(nameRect.x + nameRect.width, nameRect.y + nameRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty))
 				{
 					savePass = 0;
 					PlayerPrefs.SetString("NAME", string.Empty);
@@ -678,18 +678,18 @@ public class LoginCore : uLink.MonoBehaviour
 					PlayerPrefs.SetInt("SavePass", 0);
 					PlayerPrefs.Save();
 				}
-				if (cpass != string.Empty && GUI.Button(new Rect(screenRect2.x + screenRect2.width, screenRect2.y + screenRect2.height - (float)num9, num8, num9), string.Empty, GUI.skin.customStyles[10]))
+				if (cpass != string.Empty && GUI.Button(new Rect(passRect.x + passRect.width, passRect.y + passRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty, GUI.skin.customStyles[10]))
 				{
 					savePass = 2;
 					PlayerPrefs.SetInt("SavePass", 2);
 					PlayerPrefs.Save();
 				}
 				GameCore.setFont(18);
-				GUI.Label(new Rect(screenRect.x + screenRect.width - 255f, screenRect.y + screenRect.height - 25f, 250f, 25f), Text.buttonText[7]);
+				GUI.Label(new Rect(nameRect.x + nameRect.width - 255f, nameRect.y + nameRect.height - 25f, 250f, 25f), Text.buttonText[7]);
 			}
 			else if (savePass == 2)
 			{
-				if (GUI.Button(new Rect(screenRect.x + screenRect.width, screenRect.y + screenRect.height - (float)num9, num8, num9), string.Empty))
+				if (GUI.Button(new Rect(nameRect.x + nameRect.width, nameRect.y + nameRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty))
 				{
 					savePass = 0;
 					PlayerPrefs.SetString("NAME", string.Empty);
@@ -697,7 +697,7 @@ public class LoginCore : uLink.MonoBehaviour
 					PlayerPrefs.SetInt("SavePass", 0);
 					PlayerPrefs.Save();
 				}
-				if (cpass != string.Empty && GUI.Button(new Rect(screenRect2.x + screenRect2.width, screenRect2.y + screenRect2.height - (float)num9, num8, num9), string.Empty))
+				if (cpass != string.Empty && GUI.Button(new Rect(passRect.x + passRect.width, passRect.y + passRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty))
 				{
 					savePass = 1;
 					PlayerPrefs.SetString("PASS", string.Empty);
@@ -705,24 +705,24 @@ public class LoginCore : uLink.MonoBehaviour
 					PlayerPrefs.Save();
 				}
 				GameCore.setFont(18);
-				GUI.Label(new Rect(screenRect.x + screenRect.width - 255f, screenRect.y + screenRect.height - 25f, 250f, 25f), Text.buttonText[7]);
+				GUI.Label(new Rect(nameRect.x + nameRect.width - 255f, nameRect.y + nameRect.height - 25f, 250f, 25f), Text.buttonText[7]);
 				if (cpass != string.Empty)
 				{
-					GUI.Label(new Rect(screenRect2.x + screenRect2.width - 255f, screenRect2.y + screenRect2.height - 25f, 250f, 25f), Text.buttonText[8]);
+					GUI.Label(new Rect(passRect.x + passRect.width - 255f, passRect.y + passRect.height - 25f, 250f, 25f), Text.buttonText[8]);
 				}
 			}
 			GameCore.setFont(18);
 			if (savePass < 2 && cpass != string.Empty)
 			{
-				GUI.Label(new Rect(screenRect2.x + screenRect2.width - 255f, screenRect2.y + screenRect2.height - 25f, 250f, 25f), Text.SAVE_PASSWORD);
+				GUI.Label(new Rect(passRect.x + passRect.width - 255f, passRect.y + passRect.height - 25f, 250f, 25f), Text.SAVE_PASSWORD);
 			}
 			if (savePass < 1 && cname != string.Empty)
 			{
-				GUI.Label(new Rect(screenRect.x + screenRect.width - 255f, screenRect.y + screenRect.height - 25f, 250f, 25f), Text.SAVE_USERNAME);
+				GUI.Label(new Rect(nameRect.x + nameRect.width - 255f, nameRect.y + nameRect.height - 25f, 250f, 25f), Text.SAVE_USERNAME);
 			}
 			GameCore.setFont(24);
 		}
-		if (GUI.Button(new Rect((float)(num2 * 10) + (float)off * num7, (float)num + (float)num3 * 3f, (float)(num2 * 2), (float)(num3 * 3)), Text.buttonText[1] + "\n" + cname))
+		if (GUI.Button(new Rect((float)(columnWidth * 10) + (float)off * logOnPanelSpeed, (float)logoBottom + (float)rowHeight * 3f, (float)(columnWidth * 2), (float)(rowHeight * 3)), Text.buttonText[1] + "\n" + cname))
 		{
 			LogOn(cname, cpass);
 		}
@@ -765,110 +765,109 @@ public class LoginCore : uLink.MonoBehaviour
 	private void renderCharacterSelectPage()
 	{
 		GUI.skin = GameCore.inst.skin;
-		int num = drawLogo();
-		int value = GameCore.originalWidth;
-		int value2 = (GameCore.originalHeight - num) / 2;
-		int val = value2;
-		val = Mathf.Min(val, 128);
-		val = Mathf.Min(val, value / 3);
-		int num2 = (GameCore.originalWidth - val) / 2;
-		num2 = Mathf.Min(num2, 128);
-		int num3 = num + val / 8;
-		int num4 = val * 3 / 4;
-		int num5 = val;
-		int num6 = -1;
+		int logoBottom = drawLogo();
+		int unitWidth = GameCore.originalWidth;
+		int unitHeight = (GameCore.originalHeight - logoBottom) / 2;
+		int iconSize = unitHeight;
+		iconSize = Mathf.Min(iconSize, 128);
+		iconSize = Mathf.Min(iconSize, unitWidth / 3);
+		int arrowWidth = (GameCore.originalWidth - iconSize) / 2;
+		arrowWidth = Mathf.Min(arrowWidth, 128);
+		int iconTop = logoBottom + iconSize / 8;
+		int thumbSize = iconSize * 3 / 4;
+		int chosenIcon = -1;
 		if (cSelectPage == 1)
 		{
-			num6 = selectedImage;
-			float num7 = (float)(GameCore.originalWidth / 2) + imagesPosition;
-			int num8 = selectedImage + 1;
-			while (num7 > (float)(GameCore.originalWidth / 2))
+			chosenIcon = selectedImage;
+			float thumbX = (float)(GameCore.originalWidth / 2) + imagesPosition;
+			int thumbIcon = selectedImage + 1;
+			while (thumbX > (float)(GameCore.originalWidth / 2))
 			{
-				num7 -= num4;
-				num8--;
+				thumbX -= thumbSize;
+				thumbIcon--;
 			}
-			for (; num7 > (float)(-num4); num7 -= num4)
+			for (; thumbX > (float)(-thumbSize); thumbX -= thumbSize)
 			{
-				while (num8 < 0)
+				while (thumbIcon < 0)
 				{
-					num8 += 16;
+					thumbIcon += 16;
 				}
-				GUI.Box(new Rect(num7, num3, num4, num4), string.Empty, GUI.skin.customStyles[3]);
-				GUI.DrawTextureWithTexCoords(new Rect(num7 + 5f, num3 + 5, num4 - 10, num4 - 10), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(num8 / 4), 0.005f + 0.25f * (float)(num8 % 4), 0.24f, 0.24f));
-				num8--;
+				GUI.Box(new Rect(thumbX, iconTop, thumbSize, thumbSize), string.Empty, GUI.skin.customStyles[3]);
+				GUI.DrawTextureWithTexCoords(new Rect(thumbX + 5f, iconTop + 5, thumbSize - 10, thumbSize - 10), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(thumbIcon / 4), 0.005f + 0.25f * (float)(thumbIcon % 4), 0.24f, 0.24f));
+				thumbIcon--;
 			}
-			num7 = (float)(GameCore.originalWidth / 2) + imagesPosition;
-			num8 = selectedImage;
-			while (num7 < (float)(GameCore.originalWidth / 2))
+			thumbX = (float)(GameCore.originalWidth / 2) + imagesPosition;
+			thumbIcon = selectedImage;
+			while (thumbX < (float)(GameCore.originalWidth / 2))
 			{
-				num7 += num4;
-				num8++;
+				thumbX += thumbSize;
+				thumbIcon++;
 			}
-			while (num7 < (float)GameCore.originalWidth)
+			while (thumbX < (float)GameCore.originalWidth)
 			{
-				while (num8 >= 16)
+				while (thumbIcon >= 16)
 				{
-					num8 -= 16;
+					thumbIcon -= 16;
 				}
-				GUI.Box(new Rect(num7, num3, num4, num4), string.Empty, GUI.skin.customStyles[3]);
-				GUI.DrawTextureWithTexCoords(new Rect(num7 + 5f, num3 + 5, num4 - 10, num4 - 10), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(num8 / 4), 0.005f + 0.25f * (float)(num8 % 4), 0.24f, 0.24f));
-				num8++;
-				num7 += num4;
+				GUI.Box(new Rect(thumbX, iconTop, thumbSize, thumbSize), string.Empty, GUI.skin.customStyles[3]);
+				GUI.DrawTextureWithTexCoords(new Rect(thumbX + 5f, iconTop + 5, thumbSize - 10, thumbSize - 10), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(thumbIcon / 4), 0.005f + 0.25f * (float)(thumbIcon % 4), 0.24f, 0.24f));
+				thumbIcon++;
+				thumbX += thumbSize;
 			}
 		}
-		if (num6 != -1 || cSelectPage > 1)
+		if (chosenIcon != -1 || cSelectPage > 1)
 		{
 			if (cSelectPage == 1)
 			{
-				if (oldC != num6 || cname == string.Empty)
+				if (oldC != chosenIcon || cname == string.Empty)
 				{
-					oldC = num6;
-					cname = Text.cNames[num6];
+					oldC = chosenIcon;
+					cname = Text.cNames[chosenIcon];
 				}
-				GUI.Box(new Rect((float)(GameCore.originalWidth / 2 - (int)((float)num5 * 0.75f) - 5), (float)(num3 - 5 - num5 / 4), (float)((int)((float)num5 * 1.5f) + 10), (float)((int)((float)num5 * 1.5f) + 10)), string.Empty, GUI.skin.customStyles[3]);
-				GUI.DrawTextureWithTexCoords(new Rect((float)(GameCore.originalWidth / 2 - (int)((float)num5 * 0.75f)), (float)(num3 - num5 / 4), (float)((int)((float)num5 * 1.5f)), (float)((int)((float)num5 * 1.5f))), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(num6 / 4), 0.005f + 0.25f * (float)(num6 % 4), 0.24f, 0.24f));
+				GUI.Box(new Rect((float)(GameCore.originalWidth / 2 - (int)((float)iconSize * 0.75f) - 5), (float)(iconTop - 5 - iconSize / 4), (float)((int)((float)iconSize * 1.5f) + 10), (float)((int)((float)iconSize * 1.5f) + 10)), string.Empty, GUI.skin.customStyles[3]);
+				GUI.DrawTextureWithTexCoords(new Rect((float)(GameCore.originalWidth / 2 - (int)((float)iconSize * 0.75f)), (float)(iconTop - iconSize / 4), (float)((int)((float)iconSize * 1.5f)), (float)((int)((float)iconSize * 1.5f))), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(chosenIcon / 4), 0.005f + 0.25f * (float)(chosenIcon % 4), 0.24f, 0.24f));
 			}
 			else
 			{
-				GUI.Box(new Rect((float)(GameCore.originalWidth / 4 - (int)((float)num5 * 0.75f) - 5), (float)(num3 - 5 - num5 / 4), (float)((int)((float)num5 * 1.5f) + 10), (float)((int)((float)num5 * 1.5f) + 10)), string.Empty, GUI.skin.customStyles[3]);
-				GUI.DrawTextureWithTexCoords(new Rect((float)(GameCore.originalWidth / 4 - (int)((float)num5 * 0.75f)), (float)(num3 - num5 / 4), (float)((int)((float)num5 * 1.5f)), (float)((int)((float)num5 * 1.5f))), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(cicon / 4), 0.005f + 0.25f * (float)(cicon % 4), 0.24f, 0.24f));
+				GUI.Box(new Rect((float)(GameCore.originalWidth / 4 - (int)((float)iconSize * 0.75f) - 5), (float)(iconTop - 5 - iconSize / 4), (float)((int)((float)iconSize * 1.5f) + 10), (float)((int)((float)iconSize * 1.5f) + 10)), string.Empty, GUI.skin.customStyles[3]);
+				GUI.DrawTextureWithTexCoords(new Rect((float)(GameCore.originalWidth / 4 - (int)((float)iconSize * 0.75f)), (float)(iconTop - iconSize / 4), (float)((int)((float)iconSize * 1.5f)), (float)((int)((float)iconSize * 1.5f))), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(cicon / 4), 0.005f + 0.25f * (float)(cicon % 4), 0.24f, 0.24f));
 			}
-			int offsetY = num + (int)((float)num5 * 1.5f);
-			value = GameCore.originalWidth;
-			value2 = GameCore.originalHeight - offsetY;
-			Rect screenRect;
-			Rect screenRect2;
-			if ((float)value > (float)value2 * 1.5f)
+			int offsetY = logoBottom + (int)((float)iconSize * 1.5f);
+			unitWidth = GameCore.originalWidth;
+			unitHeight = GameCore.originalHeight - offsetY;
+			Rect nameRect;
+			Rect controlsRect;
+			if ((float)unitWidth > (float)unitHeight * 1.5f)
 			{
-				value /= 8;
-				value2 /= 6;
-				screenRect = new Rect(value, value2 + offsetY, value * 3, value2 * 4);
-				screenRect2 = new Rect((float)(value * 5), value2 + offsetY, value * 2, value2 * 4);
+				unitWidth /= 8;
+				unitHeight /= 6;
+				nameRect = new Rect(unitWidth, unitHeight + offsetY, unitWidth * 3, unitHeight * 4);
+				controlsRect = new Rect((float)(unitWidth * 5), unitHeight + offsetY, unitWidth * 2, unitHeight * 4);
 			}
 			else
 			{
-				value /= 6;
-				value2 /= 7;
-				screenRect = new Rect(value, value2 + offsetY, value * 4, value2 * 2);
-				screenRect2 = new Rect(value, value2 * 4 + offsetY, value * 4, value2 * 2);
+				unitWidth /= 6;
+				unitHeight /= 7;
+				nameRect = new Rect(unitWidth, unitHeight + offsetY, unitWidth * 4, unitHeight * 2);
+				controlsRect = new Rect(unitWidth, unitHeight * 4 + offsetY, unitWidth * 4, unitHeight * 2);
 			}
 			if (cSelectPage == 1)
 			{
-				GUI.Box(new Rect(screenRect.x - 20f, screenRect.y - 20f, screenRect.width + 40f, screenRect.height + 40f), string.Empty, GUI.skin.customStyles[3]);
+				GUI.Box(new Rect(nameRect.x - 20f, nameRect.y - 20f, nameRect.width + 40f, nameRect.height + 40f), string.Empty, GUI.skin.customStyles[3]);
 				GameCore.setFont(20);
 				GUI.skin.button.alignment = TextAnchor.MiddleCenter;
 				GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 				if (remindToChangeName <= 0f)
 				{
-					if (GUI.Button(new Rect(screenRect2.x + screenRect2.width / 2f, screenRect2.y, screenRect2.width * 2f / 3f, screenRect2.height), Text.buttonText[9]))
+					if (GUI.Button(new Rect(controlsRect.x + controlsRect.width / 2f, controlsRect.y, controlsRect.width * 2f / 3f, controlsRect.height), Text.buttonText[9]))
 					{
-						if (cname.Length == 0 || cname.Equals(sanitiseName(Text.cNames[num6])))
+						if (cname.Length == 0 || cname.Equals(sanitiseName(Text.cNames[chosenIcon])))
 						{
 							remindToChangeName = 5f;
 						}
 						else
 						{
-							cicon = num6;
+							cicon = chosenIcon;
 							cSelectPage = 2;
 							cpass2 = string.Empty;
 							cpass = string.Empty;
@@ -877,11 +876,11 @@ public class LoginCore : uLink.MonoBehaviour
 				}
 				else
 				{
-					GUI.Button(new Rect(screenRect2.x + screenRect2.width / 2f, screenRect2.y, screenRect2.width * 2f / 3f, screenRect2.height), Text.buttonText[9], GUI.skin.customStyles[10]);
+					GUI.Button(new Rect(controlsRect.x + controlsRect.width / 2f, controlsRect.y, controlsRect.width * 2f / 3f, controlsRect.height), Text.buttonText[9], GUI.skin.customStyles[10]);
 				}
 				GameCore.setFont(20);
 				GUI.color = new Color(0.8f, 0.8f, 0.8f, 1f);
-				if (GUI.Button(new Rect(screenRect2.x - screenRect2.width / 6f, screenRect2.y, screenRect2.width * 2f / 3f, screenRect2.height), string.Empty))
+				if (GUI.Button(new Rect(controlsRect.x - controlsRect.width / 6f, controlsRect.y, controlsRect.width * 2f / 3f, controlsRect.height), string.Empty))
 				{
 					cSelectPage = 0;
 					cpass = string.Empty;
@@ -889,7 +888,7 @@ public class LoginCore : uLink.MonoBehaviour
 				}
 				GUI.skin.button.alignment = TextAnchor.MiddleCenter;
 				GUI.color = Color.white;
-				GUI.Label(new Rect(screenRect2.x - screenRect2.width / 6f + 5f, screenRect2.y, screenRect2.width * 2f / 3f - 10f, screenRect2.height), Text.buttonText[10]);
+				GUI.Label(new Rect(controlsRect.x - controlsRect.width / 6f + 5f, controlsRect.y, controlsRect.width * 2f / 3f - 10f, controlsRect.height), Text.buttonText[10]);
 				GUI.SetNextControlName("userName");
 				if (GUI.GetNameOfFocusedControl().Equals("userName"))
 				{
@@ -898,37 +897,37 @@ public class LoginCore : uLink.MonoBehaviour
 				GameCore.setFont(18);
 				if (remindToChangeName <= 0f)
 				{
-					GUI.Label(new Rect(screenRect.x, screenRect.y + screenRect.height / 2f, screenRect.width, screenRect.height / 2f), Text.OF_THE + Text.eNames[num6]);
+					GUI.Label(new Rect(nameRect.x, nameRect.y + nameRect.height / 2f, nameRect.width, nameRect.height / 2f), Text.OF_THE + Text.eNames[chosenIcon]);
 				}
 				else
 				{
 					if (((int)(remindToChangeName * 4f) & 1) == 0)
 					{
-						GUI.Label(new Rect(screenRect.x - 4f, screenRect.y - 4f, 8f + screenRect.width, 8f + screenRect.height / 2f), string.Empty, GUI.skin.customStyles[3]);
+						GUI.Label(new Rect(nameRect.x - 4f, nameRect.y - 4f, 8f + nameRect.width, 8f + nameRect.height / 2f), string.Empty, GUI.skin.customStyles[3]);
 					}
 					else
 					{
 						GUI.color = Color.gray;
-						GUI.Label(new Rect(screenRect.x - 4f, screenRect.y - 4f, 8f + screenRect.width, 8f + screenRect.height / 2f), string.Empty, GUI.skin.customStyles[3]);
+						GUI.Label(new Rect(nameRect.x - 4f, nameRect.y - 4f, 8f + nameRect.width, 8f + nameRect.height / 2f), string.Empty, GUI.skin.customStyles[3]);
 					}
-					GUI.Label(new Rect(screenRect.x, screenRect.y + screenRect.height / 2f, screenRect.width, screenRect.height / 2f), Text.chooseName);
+					GUI.Label(new Rect(nameRect.x, nameRect.y + nameRect.height / 2f, nameRect.width, nameRect.height / 2f), Text.chooseName);
 					GUI.color = Color.white;
 				}
 				GameCore.setFont(24);
-				cname = sanitiseName(GUI.TextField(new Rect(screenRect.x, screenRect.y, screenRect.width, screenRect.height / 2f), cname, 16));
+				cname = sanitiseName(GUI.TextField(new Rect(nameRect.x, nameRect.y, nameRect.width, nameRect.height / 2f), cname, 16));
 				if (cname == string.Empty)
 				{
-					GUI.Label(new Rect(screenRect.x, screenRect.y, screenRect.width, screenRect.height / 2f), Text.buttonText[11]);
+					GUI.Label(new Rect(nameRect.x, nameRect.y, nameRect.width, nameRect.height / 2f), Text.buttonText[11]);
 				}
 				GUI.color = Color.white;
 			}
 			else if (cSelectPage == 2)
 			{
-				GUI.Box(new Rect(screenRect.x - 20f, screenRect.y - 20f, screenRect.width + 40f, screenRect.height + 40f), string.Empty, GUI.skin.customStyles[3]);
+				GUI.Box(new Rect(nameRect.x - 20f, nameRect.y - 20f, nameRect.width + 40f, nameRect.height + 40f), string.Empty, GUI.skin.customStyles[3]);
 				GameCore.setFont(32);
-				GUI.Label(new Rect(screenRect.x, screenRect.y, screenRect.width, screenRect.height / 2f), cname);
+				GUI.Label(new Rect(nameRect.x, nameRect.y, nameRect.width, nameRect.height / 2f), cname);
 				GameCore.setFont(18);
-				GUI.Label(new Rect(screenRect.x, screenRect.y + screenRect.height / 2f, screenRect.width, screenRect.height / 2f), Text.OF_THE + Text.eNames[cicon]);
+				GUI.Label(new Rect(nameRect.x, nameRect.y + nameRect.height / 2f, nameRect.width, nameRect.height / 2f), Text.OF_THE + Text.eNames[cicon]);
 				GameCore.setFont(24);
 				GUI.SetNextControlName("pwd");
 				if (GUI.GetNameOfFocusedControl().Equals("pwd"))
@@ -941,11 +940,11 @@ public class LoginCore : uLink.MonoBehaviour
 				}
 				if (cpass == string.Empty || cpass != cpass2)
 				{
-					cpass = GUI.PasswordField(new Rect(screenRect2.x, screenRect2.y, screenRect2.width, screenRect2.height / 2f), cpass, '*', 24);
+					cpass = GUI.PasswordField(new Rect(controlsRect.x, controlsRect.y, controlsRect.width, controlsRect.height / 2f), cpass, '*', 24);
 				}
 				if (cpass == string.Empty)
 				{
-					GUI.Label(new Rect(screenRect2.x, screenRect2.y, screenRect2.width, screenRect2.height / 2f), Text.buttonText[12]);
+					GUI.Label(new Rect(controlsRect.x, controlsRect.y, controlsRect.width, controlsRect.height / 2f), Text.buttonText[12]);
 				}
 				GUI.color = Color.white;
 				if (cpass != string.Empty)
@@ -961,25 +960,25 @@ public class LoginCore : uLink.MonoBehaviour
 						{
 							cpass2 = string.Empty;
 						}
-						cpass2 = GUI.PasswordField(new Rect(screenRect2.x, screenRect2.y + screenRect2.height / 2f, screenRect2.width, screenRect2.height / 2f), cpass2, '*', 24);
+						cpass2 = GUI.PasswordField(new Rect(controlsRect.x, controlsRect.y + controlsRect.height / 2f, controlsRect.width, controlsRect.height / 2f), cpass2, '*', 24);
 						if (cpass2 == string.Empty)
 						{
 							GameCore.setFont(18);
-							GUI.Label(new Rect(screenRect2.x, screenRect2.y + screenRect2.height / 2f, screenRect2.width, screenRect2.height / 2f), Text.buttonText[13]);
+							GUI.Label(new Rect(controlsRect.x, controlsRect.y + controlsRect.height / 2f, controlsRect.width, controlsRect.height / 2f), Text.buttonText[13]);
 						}
 						if (cpass2.Length > 0)
 						{
 							GameCore.setFont(18);
 							GUI.color = Color.red;
-							GUI.Label(new Rect(screenRect2.x, screenRect2.y - screenRect2.height / 2f, screenRect2.width, screenRect2.height / 2f), Text.passDontMatch);
+							GUI.Label(new Rect(controlsRect.x, controlsRect.y - controlsRect.height / 2f, controlsRect.width, controlsRect.height / 2f), Text.passDontMatch);
 						}
 						GameCore.setFont(24);
 						GUI.color = Color.white;
 					}
 					else
 					{
-						bool flag = Event.current.Equals(Event.KeyboardEvent("return"));
-						if (GUI.Button(new Rect(screenRect2.x + 5f, screenRect2.y, screenRect2.width - 10f, screenRect2.height), Text.buttonText[14] + " " + cname + "!") || flag)
+						bool returnPressed = Event.current.Equals(Event.KeyboardEvent("return"));
+						if (GUI.Button(new Rect(controlsRect.x + 5f, controlsRect.y, controlsRect.width - 10f, controlsRect.height), Text.buttonText[14] + " " + cname + "!") || returnPressed)
 						{
 							string name = cname;
 							string pass = cpass;
@@ -992,7 +991,7 @@ public class LoginCore : uLink.MonoBehaviour
 				else
 				{
 					GameCore.setFont(18);
-					GUI.Label(new Rect(screenRect2.x - 80f, screenRect2.y + screenRect2.height / 2f, screenRect2.width + 160f, screenRect2.height / 2f), Text.buttonText[15]);
+					GUI.Label(new Rect(controlsRect.x - 80f, controlsRect.y + controlsRect.height / 2f, controlsRect.width + 160f, controlsRect.height / 2f), Text.buttonText[15]);
 				}
 				if (cpass.Length == 0)
 				{
@@ -1000,7 +999,7 @@ public class LoginCore : uLink.MonoBehaviour
 				}
 				GameCore.setFont(24);
 				GUI.skin.button.alignment = TextAnchor.MiddleCenter;
-				if (GUI.Button(new Rect((float)(value * 1), (float)(num - num5 / 4 - num2 / 2), (float)(value * 2), (float)(num2 / 2)), Text.buttonText[19]))
+				if (GUI.Button(new Rect((float)(unitWidth * 1), (float)(logoBottom - iconSize / 4 - arrowWidth / 2), (float)(unitWidth * 2), (float)(arrowWidth / 2)), Text.buttonText[19]))
 				{
 					cSelectPage = 1;
 					cpass = string.Empty;
@@ -1009,12 +1008,12 @@ public class LoginCore : uLink.MonoBehaviour
 				{
 					if (UserPlayer.fbAuth)
 					{
-						if (GUI.Button(new Rect((float)(value * 5), (float)(num + num5 - num2), (float)(value * 2), (float)(num2 / 2)), new GUIContent("Use Facebook for account", GameCore.inst.mainIcons[10])))
+						if (GUI.Button(new Rect((float)(unitWidth * 5), (float)(logoBottom + iconSize - arrowWidth), (float)(unitWidth * 2), (float)(arrowWidth / 2)), new GUIContent("Use Facebook for account", GameCore.inst.mainIcons[10])))
 						{
 							RegisterWithFacebook(cname, cicon);
 						}
 					}
-					else if (GUI.Button(new Rect((float)(value * 5), (float)(num + num5 - num2), (float)(value * 2), (float)(num2 / 2)), new GUIContent("Log into Facebook", GameCore.inst.mainIcons[10])))
+					else if (GUI.Button(new Rect((float)(unitWidth * 5), (float)(logoBottom + iconSize - arrowWidth), (float)(unitWidth * 2), (float)(arrowWidth / 2)), new GUIContent("Log into Facebook", GameCore.inst.mainIcons[10])))
 					{
 						UserPlayer.logIntoFacebook();
 					}
@@ -1022,48 +1021,48 @@ public class LoginCore : uLink.MonoBehaviour
 			}
 			else if (cSelectPage == 3)
 			{
-				GUI.Box(new Rect(screenRect.x - 20f, screenRect.y - 20f, screenRect.width + 40f, screenRect.height + 40f), string.Empty, GUI.skin.customStyles[3]);
+				GUI.Box(new Rect(nameRect.x - 20f, nameRect.y - 20f, nameRect.width + 40f, nameRect.height + 40f), string.Empty, GUI.skin.customStyles[3]);
 				GameCore.setFont(32);
-				GUI.Label(new Rect(screenRect.x, screenRect.y, screenRect.width, screenRect.height / 2f), cname);
+				GUI.Label(new Rect(nameRect.x, nameRect.y, nameRect.width, nameRect.height / 2f), cname);
 				GameCore.setFont(18);
-				GUI.Label(new Rect(screenRect.x, screenRect.y + screenRect.height / 2f, screenRect.width, screenRect.height / 2f), Text.ofThe + Text.eNames[cicon]);
+				GUI.Label(new Rect(nameRect.x, nameRect.y + nameRect.height / 2f, nameRect.width, nameRect.height / 2f), Text.ofThe + Text.eNames[cicon]);
 				GameCore.setFont(24);
-				string text = Text.buttonText[16];
+				string message = Text.buttonText[16];
 				if ((float)(int)Time.time < Time.time - 0.25f)
 				{
-					text += ".";
+					message += ".";
 				}
 				if ((float)(int)Time.time < Time.time - 0.5f)
 				{
-					text += ".";
+					message += ".";
 				}
 				if ((float)(int)Time.time < Time.time - 0.75f)
 				{
-					text += ".";
+					message += ".";
 				}
-				GUI.Label(screenRect2, text);
+				GUI.Label(controlsRect, message);
 			}
 		}
 		if (cSelectPage == 1)
 		{
-			if (GUI.Button(new Rect(0f, (float)(num + num5), (float)num2, (float)(num2 / 2)), Text.buttonText[17]) || GUI.Button(new Rect(0f, num - num5, GameCore.originalWidth / 2, num2 / 2 + num5 * 2), string.Empty, new GUIStyle()))
+			if (GUI.Button(new Rect(0f, (float)(logoBottom + iconSize), (float)arrowWidth, (float)(arrowWidth / 2)), Text.buttonText[17]) || GUI.Button(new Rect(0f, logoBottom - iconSize, GameCore.originalWidth / 2, arrowWidth / 2 + iconSize * 2), string.Empty, new GUIStyle()))
 			{
 				selectedImage--;
 				if (selectedImage < 0)
 				{
 					selectedImage += 16;
 				}
-				imagesPosition -= num4;
+				imagesPosition -= thumbSize;
 				Gfx.inst.LoginSwoop();
 			}
-			if (GUI.Button(new Rect((float)(GameCore.originalWidth - num2), (float)(num + num5), (float)num2, (float)(num2 / 2)), Text.buttonText[18]) || GUI.Button(new Rect(GameCore.originalWidth / 2, num - num5, GameCore.originalWidth / 2, num2 / 2 + num5 * 2), string.Empty, new GUIStyle()))
+			if (GUI.Button(new Rect((float)(GameCore.originalWidth - arrowWidth), (float)(logoBottom + iconSize), (float)arrowWidth, (float)(arrowWidth / 2)), Text.buttonText[18]) || GUI.Button(new Rect(GameCore.originalWidth / 2, logoBottom - iconSize, GameCore.originalWidth / 2, arrowWidth / 2 + iconSize * 2), string.Empty, new GUIStyle()))
 			{
 				selectedImage++;
 				if (selectedImage >= 16)
 				{
 					selectedImage -= 16;
 				}
-				imagesPosition += num4;
+				imagesPosition += thumbSize;
 				Gfx.inst.LoginSwoop();
 			}
 		}
