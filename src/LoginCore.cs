@@ -73,7 +73,7 @@ public class LoginCore : uLink.MonoBehaviour
 		float pigSize = GameCore.originalWidth / pigCount;
 		for (int i = 0; i < pigCount; i++)
 		{
-			Rect pigRect = new Rect((float)i * pigSize, 0f, pigSize, pigSize);
+			Rect pigRect = new Rect(i * pigSize, 0f, pigSize, pigSize);
 			GUI.Box(pigRect, string.Empty, GUI.skin.customStyles[3]);
 			Gfx.inst.DrawPig(pigRect.x, pigRect.y, pigRect.width, pigRect.height, i);
 		}
@@ -280,17 +280,16 @@ public class LoginCore : uLink.MonoBehaviour
 		{
 			width = logoWidth;
 		}
-		if (width > (float)(GameCore.originalHeight / 2) * logoWidth / logoHeight)
+		if (width > (GameCore.originalHeight / 2) * logoWidth / logoHeight)
 		{
-			width = (float)(GameCore.originalHeight / 2) * logoWidth / logoHeight;
+			width = (GameCore.originalHeight / 2) * logoWidth / logoHeight;
 		}
 		int result = (int)(width * logoHeight / logoWidth);
 		if (move)
 		{
 			width += Mathf.Sin(Time.realtimeSinceStartup) * 50f;
 		}
-		float height = width * logoHeight / logoWidth;
-		GUI.DrawTexture(new Rect((float)(GameCore.originalWidth / 2) - width / 2f, Mathf.Sin(Time.realtimeSinceStartup) * 10f, width, height), GameCore.inst.logo);
+		GUI.DrawTexture(new Rect(GameCore.originalWidth / 2 - width / 2f, Mathf.Sin(Time.realtimeSinceStartup) * 10f, width, width * logoHeight / logoWidth), GameCore.inst.logo);
 		if (wasDisconnected)
 		{
 			GameCore.setFont(32);
@@ -364,15 +363,15 @@ public class LoginCore : uLink.MonoBehaviour
 		{
 			GameCore.setFont(48);
 			string message = Text.FINDING_SERVER;
-			if ((float)(int)Time.time < Time.time - 0.25f)
+			if ((int)Time.time < Time.time - 0.25f)
 			{
 				message += ".";
 			}
-			if ((float)(int)Time.time < Time.time - 0.5f)
+			if ((int)Time.time < Time.time - 0.5f)
 			{
 				message += ".";
 			}
-			if ((float)(int)Time.time < Time.time - 0.75f)
+			if ((int)Time.time < Time.time - 0.75f)
 			{
 				message += ".";
 			}
@@ -388,15 +387,15 @@ public class LoginCore : uLink.MonoBehaviour
 		{
 			GameCore.setFont(48);
 			string message = "Unpacking Graphics";
-			if ((float)(int)Time.time < Time.time - 0.25f)
+			if ((int)Time.time < Time.time - 0.25f)
 			{
 				message += ".";
 			}
-			if ((float)(int)Time.time < Time.time - 0.5f)
+			if ((int)Time.time < Time.time - 0.5f)
 			{
 				message += ".";
 			}
-			if ((float)(int)Time.time < Time.time - 0.75f)
+			if ((int)Time.time < Time.time - 0.75f)
 			{
 				message += ".";
 			}
@@ -445,15 +444,15 @@ public class LoginCore : uLink.MonoBehaviour
 			{
 				GameCore.setFont(48);
 				string message = Text.LOGGING_INTO_ACCOUNT.Replace("%1", cname);
-				if ((float)(int)Time.time < Time.time - 0.25f)
+				if ((int)Time.time < Time.time - 0.25f)
 				{
 					message += ".";
 				}
-				if ((float)(int)Time.time < Time.time - 0.5f)
+				if ((int)Time.time < Time.time - 0.5f)
 				{
 					message += ".";
 				}
-				if ((float)(int)Time.time < Time.time - 0.75f)
+				if ((int)Time.time < Time.time - 0.75f)
 				{
 					message += ".";
 				}
@@ -499,9 +498,7 @@ public class LoginCore : uLink.MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("AUTOLOGIN", 0) == 1)
 		{
-			string autoName = PlayerPrefs.GetString("AUTONAME", "auto");
-			string autoPass = PlayerPrefs.GetString("AUTOPASS", "pass");
-			LogOn(autoName, autoPass);
+			LogOn(PlayerPrefs.GetString("AUTONAME", "auto"), PlayerPrefs.GetString("AUTOPASS", "pass"));
 		}
 		int logoBottom = drawLogo();
 		GUI.skin.textField.alignment = GUI.skin.button.alignment;
@@ -542,43 +539,43 @@ public class LoginCore : uLink.MonoBehaviour
 		float logOnPanelSpeed = 1f;
 		if (off < 0)
 		{
-			createPanelSpeed = 1f + (float)(0 - off) * 0.2f / (float)(columnWidth * 3);
+			createPanelSpeed = 1f - off * 0.2f / (columnWidth * 3);
 		}
 		if (off < -columnWidth * 3)
 		{
-			namePanelSpeed = 1f + (float)(-columnWidth * 3 - off) * 0.2f / (float)(columnWidth * 3);
+			namePanelSpeed = 1f + (-columnWidth * 3 - off) * 0.2f / (columnWidth * 3);
 		}
 		if (off > -columnWidth * 3)
 		{
-			passPanelOffset = (float)off - 0.2f * (float)(-columnWidth * 3 - off);
+			passPanelOffset = off - 0.2f * (-columnWidth * 3 - off);
 		}
 		else
 		{
 			passPanelOffset = off;
 		}
-		GUI.Box(new Rect((float)columnWidth - 20f + (float)off * createPanelSpeed, (float)logoBottom + (float)rowHeight - 20f, (float)(columnWidth * 2 + 40), (float)(rowHeight * 6 + 40)), string.Empty);
+		GUI.Box(new Rect(columnWidth - 20f + off * createPanelSpeed, logoBottom + rowHeight - 20f, columnWidth * 2 + 40, rowHeight * 6 + 40), string.Empty);
 		GameCore.setFont(30);
-		GUI.Label(new Rect((float)columnWidth + (float)off * createPanelSpeed, (float)logoBottom + (float)rowHeight, (float)(columnWidth * 2), (float)(rowHeight * 2)), Text.buttonText[3]);
+		GUI.Label(new Rect(columnWidth + off * createPanelSpeed, logoBottom + rowHeight, columnWidth * 2, rowHeight * 2), Text.buttonText[3]);
 		GameCore.setFont(24);
 		if (hasConnection)
 		{
-			if (GUI.Button(new Rect((float)columnWidth + (float)off * createPanelSpeed, (float)logoBottom + (float)rowHeight * 3f, (float)(columnWidth * 2), (float)(rowHeight * 3)), Text.buttonText[4]))
+			if (GUI.Button(new Rect(columnWidth + off * createPanelSpeed, logoBottom + rowHeight * 3f, columnWidth * 2, rowHeight * 3), Text.buttonText[4]))
 			{
 				createNew();
 			}
 		}
-		else if (GUI.Button(new Rect((float)columnWidth + (float)off * createPanelSpeed, (float)logoBottom + (float)rowHeight * 3f, (float)(columnWidth * 2), (float)(rowHeight * 3)), Text.buttonText[0]))
+		else if (GUI.Button(new Rect(columnWidth + off * createPanelSpeed, logoBottom + rowHeight * 3f, columnWidth * 2, rowHeight * 3), Text.buttonText[0]))
 		{
 			PlayerPrefs.SetInt("OfflineTutorial", 0);
 			PlayerPrefs.Save();
 			InitialiseOfflineTutorial();
 			return;
 		}
-		GUI.Box(new Rect((float)(columnWidth * 4) - 20f + (float)off * namePanelSpeed, (float)logoBottom + (float)rowHeight - 20f, (float)(columnWidth * 2 + 40), (float)(rowHeight * 6 + 40)), string.Empty);
+		GUI.Box(new Rect(columnWidth * 4 - 20f + off * namePanelSpeed, logoBottom + rowHeight - 20f, columnWidth * 2 + 40, rowHeight * 6 + 40), string.Empty);
 		GameCore.setFont(30);
-		GUI.Label(new Rect((float)(columnWidth * 4) + (float)off * namePanelSpeed - 10f, (float)logoBottom + (float)rowHeight, (float)(columnWidth * 2 + 20), (float)(rowHeight * 2)), Text.buttonText[2]);
+		GUI.Label(new Rect(columnWidth * 4 + off * namePanelSpeed - 10f, logoBottom + rowHeight, columnWidth * 2 + 20, rowHeight * 2), Text.buttonText[2]);
 		GameCore.setFont(24);
-		Rect nameRect = new Rect((float)(columnWidth * 4) + (float)off * namePanelSpeed, (float)logoBottom + (float)rowHeight * 3f, (float)(columnWidth * 2), (float)(rowHeight * 2));
+		Rect nameRect = new Rect(columnWidth * 4 + off * namePanelSpeed, logoBottom + rowHeight * 3f, columnWidth * 2, rowHeight * 2);
 		GUI.SetNextControlName("userName");
 		if (GUI.GetNameOfFocusedControl().Equals("userName"))
 		{
@@ -592,12 +589,12 @@ public class LoginCore : uLink.MonoBehaviour
 			GUI.color = Color.white;
 		}
 		GUI.color = Color.white;
-		GUI.Box(new Rect((float)(columnWidth * 7) - 20f + passPanelOffset, (float)logoBottom + (float)rowHeight - 20f, (float)(columnWidth * 2 + 40), (float)(rowHeight * 6 + 40)), string.Empty);
+		GUI.Box(new Rect(columnWidth * 7 - 20f + passPanelOffset, logoBottom + rowHeight - 20f, columnWidth * 2 + 40, rowHeight * 6 + 40), string.Empty);
 		GameCore.setFont(30);
-		GUI.Label(new Rect((float)(columnWidth * 7) + passPanelOffset - 10f, (float)logoBottom + (float)rowHeight, (float)(columnWidth * 2 + 20), (float)(rowHeight * 2)), Text.buttonText[2]);
+		GUI.Label(new Rect(columnWidth * 7 + passPanelOffset - 10f, logoBottom + rowHeight, columnWidth * 2 + 20, rowHeight * 2), Text.buttonText[2]);
 		GameCore.setFont(24);
-		Rect passRect = new Rect((float)(columnWidth * 7) + passPanelOffset, (float)logoBottom + (float)rowHeight * 3f, (float)(columnWidth * 2), (float)(rowHeight * 2));
-		Rect passButtonRect = new Rect((float)(columnWidth * 7) + passPanelOffset, (float)logoBottom + (float)rowHeight * 5f, (float)(columnWidth * 2), (float)(rowHeight * 2));
+		Rect passRect = new Rect(columnWidth * 7 + passPanelOffset, logoBottom + rowHeight * 3f, columnWidth * 2, rowHeight * 2);
+		Rect passButtonRect = new Rect(columnWidth * 7 + passPanelOffset, logoBottom + rowHeight * 5f, columnWidth * 2, rowHeight * 2);
 		if (cname == string.Empty)
 		{
 			if (GameCore.allowFacebook)
@@ -654,14 +651,14 @@ public class LoginCore : uLink.MonoBehaviour
 			int checkBoxHeight = 40;
 			if (savePass == 0)
 			{
-				if (GUI.Button(new Rect(nameRect.x + nameRect.width, nameRect.y + nameRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty, GUI.skin.customStyles[10]))
+				if (GUI.Button(new Rect(nameRect.x + nameRect.width, nameRect.y + nameRect.height - checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty, GUI.skin.customStyles[10]))
 				{
 					savePass = 1;
 					PlayerPrefs.SetString("PASS", string.Empty);
 					PlayerPrefs.SetInt("SavePass", 1);
 					PlayerPrefs.Save();
 				}
-				if (cpass != string.Empty && GUI.Button(new Rect(passRect.x + passRect.width, passRect.y + passRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty, GUI.skin.customStyles[10]))
+				if (cpass != string.Empty && GUI.Button(new Rect(passRect.x + passRect.width, passRect.y + passRect.height - checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty, GUI.skin.customStyles[10]))
 				{
 					savePass = 2;
 					PlayerPrefs.SetInt("SavePass", 2);
@@ -670,7 +667,7 @@ public class LoginCore : uLink.MonoBehaviour
 			}
 			else if (savePass == 1)
 			{
-				if (GUI.Button(new Rect(nameRect.x + nameRect.width, nameRect.y + nameRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty))
+				if (GUI.Button(new Rect(nameRect.x + nameRect.width, nameRect.y + nameRect.height - checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty))
 				{
 					savePass = 0;
 					PlayerPrefs.SetString("NAME", string.Empty);
@@ -678,7 +675,7 @@ public class LoginCore : uLink.MonoBehaviour
 					PlayerPrefs.SetInt("SavePass", 0);
 					PlayerPrefs.Save();
 				}
-				if (cpass != string.Empty && GUI.Button(new Rect(passRect.x + passRect.width, passRect.y + passRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty, GUI.skin.customStyles[10]))
+				if (cpass != string.Empty && GUI.Button(new Rect(passRect.x + passRect.width, passRect.y + passRect.height - checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty, GUI.skin.customStyles[10]))
 				{
 					savePass = 2;
 					PlayerPrefs.SetInt("SavePass", 2);
@@ -689,7 +686,7 @@ public class LoginCore : uLink.MonoBehaviour
 			}
 			else if (savePass == 2)
 			{
-				if (GUI.Button(new Rect(nameRect.x + nameRect.width, nameRect.y + nameRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty))
+				if (GUI.Button(new Rect(nameRect.x + nameRect.width, nameRect.y + nameRect.height - checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty))
 				{
 					savePass = 0;
 					PlayerPrefs.SetString("NAME", string.Empty);
@@ -697,7 +694,7 @@ public class LoginCore : uLink.MonoBehaviour
 					PlayerPrefs.SetInt("SavePass", 0);
 					PlayerPrefs.Save();
 				}
-				if (cpass != string.Empty && GUI.Button(new Rect(passRect.x + passRect.width, passRect.y + passRect.height - (float)checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty))
+				if (cpass != string.Empty && GUI.Button(new Rect(passRect.x + passRect.width, passRect.y + passRect.height - checkBoxHeight, checkBoxWidth, checkBoxHeight), string.Empty))
 				{
 					savePass = 1;
 					PlayerPrefs.SetString("PASS", string.Empty);
@@ -722,7 +719,7 @@ public class LoginCore : uLink.MonoBehaviour
 			}
 			GameCore.setFont(24);
 		}
-		if (GUI.Button(new Rect((float)(columnWidth * 10) + (float)off * logOnPanelSpeed, (float)logoBottom + (float)rowHeight * 3f, (float)(columnWidth * 2), (float)(rowHeight * 3)), Text.buttonText[1] + "\n" + cname))
+		if (GUI.Button(new Rect(columnWidth * 10 + off * logOnPanelSpeed, logoBottom + rowHeight * 3f, columnWidth * 2, rowHeight * 3), Text.buttonText[1] + "\n" + cname))
 		{
 			LogOn(cname, cpass);
 		}
@@ -779,38 +776,38 @@ public class LoginCore : uLink.MonoBehaviour
 		if (cSelectPage == 1)
 		{
 			chosenIcon = selectedImage;
-			float thumbX = (float)(GameCore.originalWidth / 2) + imagesPosition;
+			float thumbX = GameCore.originalWidth / 2 + imagesPosition;
 			int thumbIcon = selectedImage + 1;
-			while (thumbX > (float)(GameCore.originalWidth / 2))
+			while (thumbX > GameCore.originalWidth / 2)
 			{
 				thumbX -= thumbSize;
 				thumbIcon--;
 			}
-			for (; thumbX > (float)(-thumbSize); thumbX -= thumbSize)
+			for (; thumbX > -thumbSize; thumbX -= thumbSize)
 			{
 				while (thumbIcon < 0)
 				{
 					thumbIcon += 16;
 				}
 				GUI.Box(new Rect(thumbX, iconTop, thumbSize, thumbSize), string.Empty, GUI.skin.customStyles[3]);
-				GUI.DrawTextureWithTexCoords(new Rect(thumbX + 5f, iconTop + 5, thumbSize - 10, thumbSize - 10), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(thumbIcon / 4), 0.005f + 0.25f * (float)(thumbIcon % 4), 0.24f, 0.24f));
+				GUI.DrawTextureWithTexCoords(new Rect(thumbX + 5f, iconTop + 5, thumbSize - 10, thumbSize - 10), GameCore.inst.tex, new Rect(0.005f + 0.25f * (thumbIcon / 4), 0.005f + 0.25f * (thumbIcon % 4), 0.24f, 0.24f));
 				thumbIcon--;
 			}
-			thumbX = (float)(GameCore.originalWidth / 2) + imagesPosition;
+			thumbX = GameCore.originalWidth / 2 + imagesPosition;
 			thumbIcon = selectedImage;
-			while (thumbX < (float)(GameCore.originalWidth / 2))
+			while (thumbX < GameCore.originalWidth / 2)
 			{
 				thumbX += thumbSize;
 				thumbIcon++;
 			}
-			while (thumbX < (float)GameCore.originalWidth)
+			while (thumbX < GameCore.originalWidth)
 			{
 				while (thumbIcon >= 16)
 				{
 					thumbIcon -= 16;
 				}
 				GUI.Box(new Rect(thumbX, iconTop, thumbSize, thumbSize), string.Empty, GUI.skin.customStyles[3]);
-				GUI.DrawTextureWithTexCoords(new Rect(thumbX + 5f, iconTop + 5, thumbSize - 10, thumbSize - 10), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(thumbIcon / 4), 0.005f + 0.25f * (float)(thumbIcon % 4), 0.24f, 0.24f));
+				GUI.DrawTextureWithTexCoords(new Rect(thumbX + 5f, iconTop + 5, thumbSize - 10, thumbSize - 10), GameCore.inst.tex, new Rect(0.005f + 0.25f * (thumbIcon / 4), 0.005f + 0.25f * (thumbIcon % 4), 0.24f, 0.24f));
 				thumbIcon++;
 				thumbX += thumbSize;
 			}
@@ -824,25 +821,25 @@ public class LoginCore : uLink.MonoBehaviour
 					oldC = chosenIcon;
 					cname = Text.cNames[chosenIcon];
 				}
-				GUI.Box(new Rect((float)(GameCore.originalWidth / 2 - (int)((float)iconSize * 0.75f) - 5), (float)(iconTop - 5 - iconSize / 4), (float)((int)((float)iconSize * 1.5f) + 10), (float)((int)((float)iconSize * 1.5f) + 10)), string.Empty, GUI.skin.customStyles[3]);
-				GUI.DrawTextureWithTexCoords(new Rect((float)(GameCore.originalWidth / 2 - (int)((float)iconSize * 0.75f)), (float)(iconTop - iconSize / 4), (float)((int)((float)iconSize * 1.5f)), (float)((int)((float)iconSize * 1.5f))), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(chosenIcon / 4), 0.005f + 0.25f * (float)(chosenIcon % 4), 0.24f, 0.24f));
+				GUI.Box(new Rect(GameCore.originalWidth / 2 - (int)(iconSize * 0.75f) - 5, iconTop - 5 - iconSize / 4, (int)(iconSize * 1.5f) + 10, (int)(iconSize * 1.5f) + 10), string.Empty, GUI.skin.customStyles[3]);
+				GUI.DrawTextureWithTexCoords(new Rect(GameCore.originalWidth / 2 - (int)(iconSize * 0.75f), iconTop - iconSize / 4, (int)(iconSize * 1.5f), (int)(iconSize * 1.5f)), GameCore.inst.tex, new Rect(0.005f + 0.25f * (chosenIcon / 4), 0.005f + 0.25f * (chosenIcon % 4), 0.24f, 0.24f));
 			}
 			else
 			{
-				GUI.Box(new Rect((float)(GameCore.originalWidth / 4 - (int)((float)iconSize * 0.75f) - 5), (float)(iconTop - 5 - iconSize / 4), (float)((int)((float)iconSize * 1.5f) + 10), (float)((int)((float)iconSize * 1.5f) + 10)), string.Empty, GUI.skin.customStyles[3]);
-				GUI.DrawTextureWithTexCoords(new Rect((float)(GameCore.originalWidth / 4 - (int)((float)iconSize * 0.75f)), (float)(iconTop - iconSize / 4), (float)((int)((float)iconSize * 1.5f)), (float)((int)((float)iconSize * 1.5f))), GameCore.inst.tex, new Rect(0.005f + 0.25f * (float)(cicon / 4), 0.005f + 0.25f * (float)(cicon % 4), 0.24f, 0.24f));
+				GUI.Box(new Rect(GameCore.originalWidth / 4 - (int)(iconSize * 0.75f) - 5, iconTop - 5 - iconSize / 4, (int)(iconSize * 1.5f) + 10, (int)(iconSize * 1.5f) + 10), string.Empty, GUI.skin.customStyles[3]);
+				GUI.DrawTextureWithTexCoords(new Rect(GameCore.originalWidth / 4 - (int)(iconSize * 0.75f), iconTop - iconSize / 4, (int)(iconSize * 1.5f), (int)(iconSize * 1.5f)), GameCore.inst.tex, new Rect(0.005f + 0.25f * (cicon / 4), 0.005f + 0.25f * (cicon % 4), 0.24f, 0.24f));
 			}
-			int offsetY = logoBottom + (int)((float)iconSize * 1.5f);
+			int offsetY = logoBottom + (int)(iconSize * 1.5f);
 			unitWidth = GameCore.originalWidth;
 			unitHeight = GameCore.originalHeight - offsetY;
 			Rect nameRect;
 			Rect controlsRect;
-			if ((float)unitWidth > (float)unitHeight * 1.5f)
+			if (unitWidth > unitHeight * 1.5f)
 			{
 				unitWidth /= 8;
 				unitHeight /= 6;
 				nameRect = new Rect(unitWidth, unitHeight + offsetY, unitWidth * 3, unitHeight * 4);
-				controlsRect = new Rect((float)(unitWidth * 5), unitHeight + offsetY, unitWidth * 2, unitHeight * 4);
+				controlsRect = new Rect(unitWidth * 5, unitHeight + offsetY, unitWidth * 2, unitHeight * 4);
 			}
 			else
 			{
@@ -999,7 +996,7 @@ public class LoginCore : uLink.MonoBehaviour
 				}
 				GameCore.setFont(24);
 				GUI.skin.button.alignment = TextAnchor.MiddleCenter;
-				if (GUI.Button(new Rect((float)(unitWidth * 1), (float)(logoBottom - iconSize / 4 - arrowWidth / 2), (float)(unitWidth * 2), (float)(arrowWidth / 2)), Text.buttonText[19]))
+				if (GUI.Button(new Rect(unitWidth * 1, logoBottom - iconSize / 4 - arrowWidth / 2, unitWidth * 2, arrowWidth / 2), Text.buttonText[19]))
 				{
 					cSelectPage = 1;
 					cpass = string.Empty;
@@ -1008,12 +1005,12 @@ public class LoginCore : uLink.MonoBehaviour
 				{
 					if (UserPlayer.fbAuth)
 					{
-						if (GUI.Button(new Rect((float)(unitWidth * 5), (float)(logoBottom + iconSize - arrowWidth), (float)(unitWidth * 2), (float)(arrowWidth / 2)), new GUIContent("Use Facebook for account", GameCore.inst.mainIcons[10])))
+						if (GUI.Button(new Rect(unitWidth * 5, logoBottom + iconSize - arrowWidth, unitWidth * 2, arrowWidth / 2), new GUIContent("Use Facebook for account", GameCore.inst.mainIcons[10])))
 						{
 							RegisterWithFacebook(cname, cicon);
 						}
 					}
-					else if (GUI.Button(new Rect((float)(unitWidth * 5), (float)(logoBottom + iconSize - arrowWidth), (float)(unitWidth * 2), (float)(arrowWidth / 2)), new GUIContent("Log into Facebook", GameCore.inst.mainIcons[10])))
+					else if (GUI.Button(new Rect(unitWidth * 5, logoBottom + iconSize - arrowWidth, unitWidth * 2, arrowWidth / 2), new GUIContent("Log into Facebook", GameCore.inst.mainIcons[10])))
 					{
 						UserPlayer.logIntoFacebook();
 					}
@@ -1028,15 +1025,15 @@ public class LoginCore : uLink.MonoBehaviour
 				GUI.Label(new Rect(nameRect.x, nameRect.y + nameRect.height / 2f, nameRect.width, nameRect.height / 2f), Text.ofThe + Text.eNames[cicon]);
 				GameCore.setFont(24);
 				string message = Text.buttonText[16];
-				if ((float)(int)Time.time < Time.time - 0.25f)
+				if ((int)Time.time < Time.time - 0.25f)
 				{
 					message += ".";
 				}
-				if ((float)(int)Time.time < Time.time - 0.5f)
+				if ((int)Time.time < Time.time - 0.5f)
 				{
 					message += ".";
 				}
-				if ((float)(int)Time.time < Time.time - 0.75f)
+				if ((int)Time.time < Time.time - 0.75f)
 				{
 					message += ".";
 				}
@@ -1045,7 +1042,7 @@ public class LoginCore : uLink.MonoBehaviour
 		}
 		if (cSelectPage == 1)
 		{
-			if (GUI.Button(new Rect(0f, (float)(logoBottom + iconSize), (float)arrowWidth, (float)(arrowWidth / 2)), Text.buttonText[17]) || GUI.Button(new Rect(0f, logoBottom - iconSize, GameCore.originalWidth / 2, arrowWidth / 2 + iconSize * 2), string.Empty, new GUIStyle()))
+			if (GUI.Button(new Rect(0f, logoBottom + iconSize, arrowWidth, arrowWidth / 2), Text.buttonText[17]) || GUI.Button(new Rect(0f, logoBottom - iconSize, GameCore.originalWidth / 2, arrowWidth / 2 + iconSize * 2), string.Empty, new GUIStyle()))
 			{
 				selectedImage--;
 				if (selectedImage < 0)
@@ -1055,7 +1052,7 @@ public class LoginCore : uLink.MonoBehaviour
 				imagesPosition -= thumbSize;
 				Gfx.inst.LoginSwoop();
 			}
-			if (GUI.Button(new Rect((float)(GameCore.originalWidth - arrowWidth), (float)(logoBottom + iconSize), (float)arrowWidth, (float)(arrowWidth / 2)), Text.buttonText[18]) || GUI.Button(new Rect(GameCore.originalWidth / 2, logoBottom - iconSize, GameCore.originalWidth / 2, arrowWidth / 2 + iconSize * 2), string.Empty, new GUIStyle()))
+			if (GUI.Button(new Rect(GameCore.originalWidth - arrowWidth, logoBottom + iconSize, arrowWidth, arrowWidth / 2), Text.buttonText[18]) || GUI.Button(new Rect(GameCore.originalWidth / 2, logoBottom - iconSize, GameCore.originalWidth / 2, arrowWidth / 2 + iconSize * 2), string.Empty, new GUIStyle()))
 			{
 				selectedImage++;
 				if (selectedImage >= 16)
