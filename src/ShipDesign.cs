@@ -313,10 +313,10 @@ public class ShipDesign : uLink.MonoBehaviour
             bits = new string[] { "" + dId };
 
 
-        UnityEngine.Object[] o = FindObjectsOfType(typeof(Chassis));
-        foreach (UnityEngine.Object ob in o)
+        UnityEngine.Object[] oldChassis = FindObjectsOfType(typeof(Chassis));
+        foreach (UnityEngine.Object old in oldChassis)
         {
-            Destroy(((Chassis)ob).gameObject);
+            Destroy(((Chassis)old).gameObject);
         }
 
         // bits[0] must parse as an int and be a valid chassies index, or this throws.
@@ -376,8 +376,8 @@ public class ShipDesign : uLink.MonoBehaviour
         if (design == null || design.Length == 0)
             return "NEW!";
         string[] bits = design.Split(',');
-        int chassisString = 0;
-        if (!int.TryParse(bits[0], out chassisString))
+        int chassisIndex = 0;
+        if (!int.TryParse(bits[0], out chassisIndex))
             return "NEW!";
 
         Dictionary<string, int> prefixAmounts = new Dictionary<string, int>();
@@ -393,9 +393,9 @@ public class ShipDesign : uLink.MonoBehaviour
                 {
                     // The dictionary entry is replaced, not increased in place. Example: two size
                     // 2 weapons with the same prefix score 3 + 3 = 6.
-                    int tempCount = prefixAmounts[wep.prefix] + 1 + wep.size;
+                    int newScore = prefixAmounts[wep.prefix] + 1 + wep.size;
                     prefixAmounts.Remove(wep.prefix);
-                    prefixAmounts.Add(wep.prefix, tempCount);
+                    prefixAmounts.Add(wep.prefix, newScore);
                 }
                 else
                 {
@@ -433,7 +433,7 @@ public class ShipDesign : uLink.MonoBehaviour
             }
         }
 
-        return bigestNameM + bigestName + Gfx.inst.chassies[chassisString].chassisName + bigestNameA;
+        return bigestNameM + bigestName + Gfx.inst.chassies[chassisIndex].chassisName + bigestNameA;
     }
 
 
@@ -449,10 +449,10 @@ public class ShipDesign : uLink.MonoBehaviour
         clearChassis();
         // 16 also picks ranges[16] for the camera distance in OnGUI.
         currentDesign = 16;
-        UnityEngine.Object[] o = FindObjectsOfType(typeof(Chassis));
-        foreach (UnityEngine.Object ob in o)
+        UnityEngine.Object[] oldChassis = FindObjectsOfType(typeof(Chassis));
+        foreach (UnityEngine.Object old in oldChassis)
         {
-            Destroy(((Chassis)ob).gameObject);
+            Destroy(((Chassis)old).gameObject);
         }
 
         GameObject g = (GameObject)Instantiate(Gfx.inst.chassies[16].gameObject, shipCenter.position, shipCenter.rotation);
@@ -497,7 +497,7 @@ public class ShipDesign : uLink.MonoBehaviour
         if (spaceStationUnlocked)
         {
             GUIStyle design = new GUIStyle();
-            Texture2D page = ((Chassis)Gfx.inst.chassies[16].GetComponent<Chassis>()).shipTex;
+            Texture2D page = Gfx.inst.chassies[16].GetComponent<Chassis>().shipTex;
             design.normal.background = page;
 
             GUI.Label(new Rect(0 + w - page.width, yCount, page.width, page.height), string.Empty, design);
@@ -536,7 +536,7 @@ public class ShipDesign : uLink.MonoBehaviour
                 {
                     string name = getName(i);
                     GUIStyle design = new GUIStyle();
-                    Texture2D page = ((Chassis)Gfx.inst.chassies[i].GetComponent<Chassis>()).shipTex;
+                    Texture2D page = Gfx.inst.chassies[i].GetComponent<Chassis>().shipTex;
                     design.normal.background = page;
 
                     float designBoxHeight = page.height;
@@ -562,7 +562,7 @@ public class ShipDesign : uLink.MonoBehaviour
                 }
                 else
                 {
-                    GUIStyle design = new GUIStyle(); Texture2D page = ((Chassis)Gfx.inst.chassies[i].GetComponent<Chassis>()).shipTex;
+                    GUIStyle design = new GUIStyle(); Texture2D page = Gfx.inst.chassies[i].GetComponent<Chassis>().shipTex;
                     design.normal.background = page;
 
                     GUI.color = Color.gray;
@@ -628,7 +628,7 @@ public class ShipDesign : uLink.MonoBehaviour
         if (!spaceStationUnlocked)
         {
             GUIStyle design = new GUIStyle();
-            Texture2D page = ((Chassis)Gfx.inst.chassies[16].GetComponent<Chassis>()).shipTex;
+            Texture2D page = Gfx.inst.chassies[16].GetComponent<Chassis>().shipTex;
             design.normal.background = page;
 
             GUI.color = Color.gray;
@@ -729,7 +729,7 @@ public class ShipDesign : uLink.MonoBehaviour
     /// </summary>
     public void drawShipUpgrades(bool buttonsActive)
     {
-        int width = 200;
+        int tabX = 200;
         int w = 200;
         int h = 75;
         if (selCol == -1)
@@ -751,12 +751,12 @@ public class ShipDesign : uLink.MonoBehaviour
                 }
             }
 
-            width += w;
+            tabX += w;
             if (UserPlayer.LEVEL >= 2)
             {
                 if (selectedSection != 1)
                 {
-                    if (GUI.Button(new Rect(width, 50, w, h), Text.titleText[1]) && buttonsActive)
+                    if (GUI.Button(new Rect(tabX, 50, w, h), Text.titleText[1]) && buttonsActive)
                     {
                         selectedSection = 1;
                         Gfx.inst.SelectMenu();
@@ -764,7 +764,7 @@ public class ShipDesign : uLink.MonoBehaviour
                 }
                 else
                 {
-                    if (GUI.Button(new Rect(width, 50, w, h), Text.buttonText[34]) && buttonsActive)
+                    if (GUI.Button(new Rect(tabX, 50, w, h), Text.buttonText[34]) && buttonsActive)
                     {
                         selectedSection = 0;
                         Gfx.inst.SelectMenu();
@@ -772,7 +772,7 @@ public class ShipDesign : uLink.MonoBehaviour
                 }
             }
         }
-        width += w;
+        tabX += w;
 
 
 
@@ -782,7 +782,7 @@ public class ShipDesign : uLink.MonoBehaviour
             h = 62;
             // Mouse position in GUI space. Screen y runs upward, so it is flipped. Only
             // guiScaling.x is used for both axes.
-            Vector2 m = new Vector2(Input.mousePosition.x / GameCore.guiScaling.x, GameCore.originalHeight - Input.mousePosition.y / GameCore.guiScaling.x);
+            Vector2 mouse = new Vector2(Input.mousePosition.x / GameCore.guiScaling.x, GameCore.originalHeight - Input.mousePosition.y / GameCore.guiScaling.x);
             if (selCol != -1)
             {
                 // 8 by 2 grid of swatches; the colour index is x * 2 + y, covering all 16
@@ -844,7 +844,7 @@ public class ShipDesign : uLink.MonoBehaviour
                 // r in GUI space.
                 if (Input.GetMouseButtonDown(0) && buttonsActive)
                 {
-                    if (r.Contains(m))
+                    if (r.Contains(mouse))
                     {
                         selCol = y;
                         selectedSection = 0;
@@ -930,7 +930,7 @@ public class ShipDesign : uLink.MonoBehaviour
 
         int diff = (int)(UserPlayer.LevelUpTime - GameCore.TimeNowCLIENT);
         // Seconds left written as m:ss. Example: diff 125 gives "2:05".
-        string timeLeft = ((int)(diff / 60)) + ":";
+        string timeLeft = (diff / 60) + ":";
 
         int secs = diff % 60;
         if (secs <= 9)
@@ -1222,9 +1222,9 @@ public class ShipDesign : uLink.MonoBehaviour
                 yCount += 60;
             }
             GUI.Label(new Rect(0, yCount, w - pre, 30), Text.titleText[7]);
-            long cost2 = ConfigurationClient.costs[Gfx.inst.chassies[currentChassis.id].levelRequired] * (2);
+            long rankCost = ConfigurationClient.costs[Gfx.inst.chassies[currentChassis.id].levelRequired] * 2;
 
-            drawCash(0, yCount + 30, w - pre - 20, 40, cost2, totalCost);
+            drawCash(0, yCount + 30, w - pre - 20, 40, rankCost, totalCost);
             GUI.Button(new Rect(w - pre, yCount, pre, 40), "+", GUI.skin.customStyles[10]);
 
             yCount += 60;
@@ -1443,20 +1443,20 @@ public class ShipDesign : uLink.MonoBehaviour
                                         // Modules are added by shifting: each fitting slot takes
                                         // the module before it, so the new one goes first and the
                                         // last one drops off.
-                                        Weapon ew = Gfx.inst.weapons[wep.id];
+                                        Weapon moving = Gfx.inst.weapons[wep.id];
                                         foreach (Slot s in currentChassis.getSlots())
                                         {
-                                            if (s.isAvailiable() && ew != null && checkSize(s.size, wep.size, (wep.ammo > 0)))
+                                            if (s.isAvailiable() && moving != null && checkSize(s.size, wep.size, (wep.ammo > 0)))
                                             {
 
-                                                Weapon pw;
+                                                Weapon previous;
                                                 if (s.weapon == null)
-                                                    pw = null;
+                                                    previous = null;
                                                 else
-                                                    pw = Gfx.inst.weapons[s.weapon.id];
+                                                    previous = Gfx.inst.weapons[s.weapon.id];
 
-                                                s.setWeapon(ew);
-                                                ew = pw;
+                                                s.setWeapon(moving);
+                                                moving = previous;
                                             }
                                         }
                                     }
@@ -1618,14 +1618,14 @@ public class ShipDesign : uLink.MonoBehaviour
         {
             int bonusHeight = preH + height - 10;
             GUI.skin.label.alignment = TextAnchor.MiddleLeft;
-            bool def = false, rApu = false, needsAmmo = false;
+            bool defenceShown = false, hasNonAmmoWeapon = false, needsAmmo = false;
 
             // Lists the bonuses of what is fitted, from the bottom up, 26 for each line.
             foreach (Weapon w in currentChassis.GetComponentsInChildren<Weapon>())
             {
-                if (w.defencive && !def)
+                if (w.defencive && !defenceShown)
                 {
-                    def = true;
+                    defenceShown = true;
                     bonusHeight -= 26;
                     GameCore.setFont(20);
                     GUI.Label(new Rect(pre + 10, bonusHeight, width - 20, 26), Text.boosts[0]);
@@ -1635,7 +1635,7 @@ public class ShipDesign : uLink.MonoBehaviour
                     if (w.ammo > 0)
                         needsAmmo = true;
                     if (w.ammo <= 0)
-                        rApu = true;
+                        hasNonAmmoWeapon = true;
                 }
                 if (w.size == 5)
                 {
@@ -1665,7 +1665,7 @@ public class ShipDesign : uLink.MonoBehaviour
 
             }
             // Warns when every fitted weapon needs ammo.
-            if (needsAmmo && !rApu)
+            if (needsAmmo && !hasNonAmmoWeapon)
             {
                 bonusHeight -= 26;
                 GameCore.setFont(20);
@@ -1710,8 +1710,7 @@ public class ShipDesign : uLink.MonoBehaviour
         if (selectedSection != 3)
             if (Application.platform == RuntimePlatform.WindowsEditor && currentChassis != null)
             {
-                string txt = currentChassis.SaveToString();
-                GUI.TextArea(new Rect(0, GameCore.originalHeight - 100, GameCore.originalWidth, 100), txt);
+                GUI.TextArea(new Rect(0, GameCore.originalHeight - 100, GameCore.originalWidth, 100), currentChassis.SaveToString());
             }
     }
 
