@@ -53,11 +53,11 @@ public class FleetCore : uLink.MonoBehaviour {
 			// and the rest is the card id. For example, card 5 with style 3 and three copies is
 			// 5*32 + 2*8 + 3 = 179.
 			int cardId = shipId / 32;
-			int style = (shipId / 8) & 3;
+			int stackField = (shipId / 8) & 3;
 			int cardStyle = shipId & 7;
 			
 			// A stack field of s stands for s+1 copies, so the loop runs one extra time.
-			for ( int i = 0; i <= style; i++ ) {
+			for ( int i = 0; i <= stackField; i++ ) {
 				takeFromDeck( cardId, cardStyle );
 			}
 		}
@@ -73,8 +73,8 @@ public class FleetCore : uLink.MonoBehaviour {
 		// Counts copies, not entries: each entry adds its stack field plus one.
 		int totalCardsInFleet =0;
 		for ( int i = 0; i < fleet.Length; i++ ) {
-			int style = (fleet[i] / 8) & 3;
-			totalCardsInFleet += style+1;
+			int stackField = (fleet[i] / 8) & 3;
+			totalCardsInFleet += stackField+1;
 		}
 		
 		if ( totalCardsInFleet >= UserPlayer.FleetSize ) {
@@ -89,9 +89,9 @@ public class FleetCore : uLink.MonoBehaviour {
 		// second entry.
 		for ( int i = 0; i < fleet.Length; i++ ) {
 			if ( ((fleet[i]) & mask) == id ) {
-				int style = (fleet[i] / 8) & 3;
-				if ( style < 3 ) {
-					fleet[i] = id + ((style+1)*8);
+				int stackField = (fleet[i] / 8) & 3;
+				if ( stackField < 3 ) {
+					fleet[i] = id + ((stackField+1)*8);
 					return true;
 				}
 				return false;
@@ -119,9 +119,9 @@ public class FleetCore : uLink.MonoBehaviour {
 		for ( int i = 0; i < deck.Length; i++ ) {
 			if ( deck[i] >= 0 ) {
 				if ( ((deck[i]) & mask) == id ) {
-					int style = (deck[i] / 8) & 3;
-					if ( style < 3 ) {
-						deck[i] = id + ((style+1)*8);
+					int stackField = (deck[i] / 8) & 3;
+					if ( stackField < 3 ) {
+						deck[i] = id + ((stackField+1)*8);
 						return;
 					}
 				}
@@ -149,9 +149,9 @@ public class FleetCore : uLink.MonoBehaviour {
 			// again.
 			if ( deck[i] >= 0 ) {
 				if ( ((deck[i]) & mask) == id ) {
-					int style = ((deck[i] >> 3) & 3);
-					if ( style > 0 ) {
-						deck[i] = id + ((style-1)*8);
+					int stackField = ((deck[i] >> 3) & 3);
+					if ( stackField > 0 ) {
+						deck[i] = id + ((stackField-1)*8);
 						return true;
 					} else {
 						// The placeholder stores the one-copy form (+8), which keeps it nonzero
@@ -223,8 +223,8 @@ public class FleetCore : uLink.MonoBehaviour {
 		for ( int i = 0; i < fleet.Length; i++ ) {
 			// Shifting right by 3 gives the same result as dividing by 8 here, since packed ids
 			// are non-negative.
-			int style = ((fleet[i] >> 3) & 3) + 1;
-			totalCardsInFleet += style;
+			int copies = ((fleet[i] >> 3) & 3) + 1;
+			totalCardsInFleet += copies;
 		}
 		return totalCardsInFleet;
 	}
@@ -452,16 +452,16 @@ public class FleetCore : uLink.MonoBehaviour {
 			
 			Rect myRect = new Rect( x, y, w, h);
 			
-			bool delMode = deleteMode;
+			bool deletable = deleteMode;
 			// Style 7 cards, and any card with the same id and style that is in the fleet, cannot
 			// be marked for deletion.
 			if ( style == 7 ) {
-				delMode = false;
+				deletable = false;
 			}
-			if ( delMode ) {
+			if ( deletable ) {
 				for ( int j = 0; j < fleet.Length; j++ ) {
 					if ( cardID == fleet[j] / 32 && style == (fleet[j] & 7) ) {
-						delMode = false;
+						deletable = false;
 						break;
 					}
 				}
@@ -494,8 +494,7 @@ public class FleetCore : uLink.MonoBehaviour {
 			
 			// Names are collected here and drawn after the loop, so each name, which spans into
 			// the next row, is painted over the neighbouring card boxes rather than under them.
-			TextBox tbTemp = new TextBox( new Rect( x+4, y+w-(h-w), w-8, (h-w)*2 ), comp.componentName );
-			texts.Add( tbTemp );
+			texts.Add( new TextBox( new Rect( x+4, y+w-(h-w), w-8, (h-w)*2 ), comp.componentName ) );
 			
 			int cost = comp.costWithStyle( style, false );
 			
@@ -541,7 +540,7 @@ public class FleetCore : uLink.MonoBehaviour {
 			} else
 			if ( deleteMode ) {
 				
-				if ( delMode ) {
+				if ( deletable ) {
 				
 				
 					if ( cardsToDelete[i] ) {
@@ -577,8 +576,8 @@ public class FleetCore : uLink.MonoBehaviour {
 		}
 		GameCore.setFont(8);
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
-		foreach ( TextBox tbTemp in texts ) {
-			GUI.Label( tbTemp.box, tbTemp.text );
+		foreach ( TextBox nameBox in texts ) {
+			GUI.Label( nameBox.box, nameBox.text );
 		}
 		
 		xx = x;
@@ -812,13 +811,13 @@ public class FleetCore : uLink.MonoBehaviour {
 				
 				// The new cards become inert while a bonus card offer is pending, so the offer has
 				// to be settled first.
-				bool tempActive = true && buttonsActive;
+				bool newCardsActive = buttonsActive;
 
 				if ( GameCore.inst.getBonusCard() != -1 ) {
-					tempActive = false;
+					newCardsActive = false;
 				}
 				
-				DrawCardSet( GameCore.inst.getNewCards().ToArray(), xx+slotWid, yy, slotWid, slotHei, minXpos, tempActive, out xx, out yy );
+				DrawCardSet( GameCore.inst.getNewCards().ToArray(), xx+slotWid, yy, slotWid, slotHei, minXpos, newCardsActive, out xx, out yy );
 		
 				if ( xx > 0 ) {
 					xx = 0;
