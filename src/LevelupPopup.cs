@@ -235,8 +235,7 @@ public class LevelupPopup : MonoBehaviour
 			itemH = GameCore.originalHeight / 12;
 		}
 		
-		int img = levelUpImages[info.LEVEL];
-		Gfx.inst.DrawPig(itemW, 0 * itemH, 5 * itemH, 5 * itemH, img);
+		Gfx.inst.DrawPig(itemW, 0 * itemH, 5 * itemH, 5 * itemH, levelUpImages[info.LEVEL]);
 		
 
 		GameCore.setFont(32);
@@ -319,14 +318,14 @@ public class LevelupPopup : MonoBehaviour
 		if(wep > -1)
 		{
 			int size = itemW > itemH? itemH * 2: itemW * 2;
-			int ix = ConfigurationClient.weaponDat[wep].icon;
+			int icon = ConfigurationClient.weaponDat[wep].icon;
 			
-			float ssize = size;
+			float iconHeight = size;
             // The height is capped at 70, and the width keeps the 212:88 strip aspect.
-            if (ssize > 70) { ssize = 70; }
+            if (iconHeight > 70) { iconHeight = 70; }
 			
-			GUI.DrawTextureWithTexCoords(new Rect(itemW * 4, ih, ssize*212f/88f, ssize), Gfx.inst.weaponTex, 
-				new Rect(ix/6 * 0.167f, ix % 6 * 0.167f, 0.167f, 0.167f));
+			GUI.DrawTextureWithTexCoords(new Rect(itemW * 4, ih, iconHeight*212f/88f, iconHeight), Gfx.inst.weaponTex, 
+				new Rect(icon/6 * 0.167f, icon % 6 * 0.167f, 0.167f, 0.167f));
 			GUI.skin.label.alignment = TextAnchor.LowerCenter;
 			GameCore.setFont(24);
 			GUI.Label(new Rect(itemW * 4, ih, itemW * 2, itemH * 2), Gfx.inst.weapons[wep].weaponName);
