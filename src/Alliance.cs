@@ -146,8 +146,8 @@ public class Alliance : uLink.MonoBehaviour
 		int ss = s/2;
 		// availableReward is a percentage of the level cost. Example: a cost of 5000 and a reward
 		// of 60 give 3000 cash; the second option divides by 10000 instead and gives 30.
-		string m = GameCore.inst.normaliseValue(ConfigurationClient.costs[UserPlayer.LEVEL] * availableReward / 100);
-		string md = GameCore.inst.normaliseValue(ConfigurationClient.costs[UserPlayer.LEVEL] * availableReward / 10000);
+		string creditsText = GameCore.inst.normaliseValue(ConfigurationClient.costs[UserPlayer.LEVEL] * availableReward / 100);
+		string xpText = GameCore.inst.normaliseValue(ConfigurationClient.costs[UserPlayer.LEVEL] * availableReward / 10000);
 
 		GUI.DrawTexture(new Rect(offset + 100 + s/4, 200+s/4, s/2, s/2), GameCore.inst.cashTex);
 
@@ -156,7 +156,7 @@ public class Alliance : uLink.MonoBehaviour
 		GUI.DrawTexture(new Rect(offset +100 + s*3/2 + ss - 24, 200 + s/2 - 24 		-24, 48, 48), GameCore.inst.mainIcons[32]);
 		GUI.DrawTexture(new Rect(offset +100 + s*3/2 + ss - 24, 200 + s/2 + 24 		-24, 48, 48), GameCore.inst.mainIcons[32]);
 
-		if(GUI.Button(new Rect(offset + 90, 200 + s, s+20, 75), m + Text.allianceText[6]))
+		if(GUI.Button(new Rect(offset + 90, 200 + s, s+20, 75), creditsText + Text.allianceText[6]))
 		{
 			GameCore.inst.networkView.RPC("ClaimReward", GameCore.inst.sendMode, 0);
 			// The reward is cleared at once, without waiting for the server, so OnGUI leaves the
@@ -164,7 +164,7 @@ public class Alliance : uLink.MonoBehaviour
 			availableReward = 0;
 		}
 		
-		if(GUI.Button(new Rect(offset + 90 + s + ss, 200 + s, s+20, 75), md + Text.allianceText[7]))
+		if(GUI.Button(new Rect(offset + 90 + s + ss, 200 + s, s+20, 75), xpText + Text.allianceText[7]))
 		{
 			GameCore.inst.networkView.RPC("ClaimReward", GameCore.inst.sendMode, 1);
 			availableReward = 0;
@@ -436,13 +436,13 @@ public class Alliance : uLink.MonoBehaviour
 			{
 				drawX += 175;
 				
-				int x = ((int)(Time.timeSinceLevelLoad * 2))%3;
+				int face = ((int)(Time.timeSinceLevelLoad * 2))%3;
 				
-				if(x == 2) x = 14;
-				if(x == 1) x = 4;
-				if(x == 0) x = 1;
+				if(face == 2) face = 14;
+				if(face == 1) face = 4;
+				if(face == 0) face = 1;
 				
-				DrawCharacterFace(drawX, 0, 100, 100, -1, x);
+				DrawCharacterFace(drawX, 0, 100, 100, -1, face);
 			}
 
 			if(challengeState == 1)
@@ -997,11 +997,11 @@ public class Alliance : uLink.MonoBehaviour
 		int[] fleet = new int[0];
 		// FLEET is read as a count followed by that many packed ship values, all comma separated.
 		// A count smaller than the number of values overflows the array.
-		string[] fl = UserPlayer.FLEET.Split(new char[]{','});
-		fleet = new int[int.Parse(fl[0])];
-		for(int i = 1; i < fl.Length; ++i)
+		string[] fleetFields = UserPlayer.FLEET.Split(new char[]{','});
+		fleet = new int[int.Parse(fleetFields[0])];
+		for(int i = 1; i < fleetFields.Length; ++i)
 		{
-			fleet[i-1] = int.Parse(fl[i]);
+			fleet[i-1] = int.Parse(fleetFields[i]);
 		}
 		
 		// Each fleet ship uses style+1 copies, so a ship with style 2 takes three copies out of
@@ -1035,11 +1035,11 @@ public class Alliance : uLink.MonoBehaviour
 			{
 				// Style counts the extra copies an entry holds. With copies left, the style drops
 				// by one, so style 2 becomes 1 after one take.
-				int next = (deck[i]/8) & 3;
+				int style = (deck[i]/8) & 3;
 				
-				if(next > 0)
+				if(style > 0)
 				{
-					deck[i] = find + (next-1)*8;
+					deck[i] = find + (style-1)*8;
 					return true;
 				}
 

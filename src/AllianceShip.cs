@@ -28,8 +28,8 @@ public class AllianceShip : MonoBehaviour
 			this.deathTick += Time.deltaTime;
 			if (this.deathTick >= 1f)
 			{
-				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.explosion, base.transform.position, base.transform.rotation);
-				UnityEngine.Object.Destroy(gameObject, 10f);
+				GameObject blast = (GameObject)UnityEngine.Object.Instantiate(this.explosion, base.transform.position, base.transform.rotation);
+				UnityEngine.Object.Destroy(blast, 10f);
 				UnityEngine.Object.Destroy(base.gameObject);
 			}
 		}
