@@ -143,22 +143,22 @@ public class Chassis : MonoBehaviour {
 	public void loadFromBits(string[] bits)
 	{
 		slots = GetComponentsInChildren<Slot>();
-		int n = -1;
-		foreach(string i in bits)
+		int slotIndex = -1;
+		foreach(string bit in bits)
 		{
-			if(n >= 0)
+			if(slotIndex >= 0)
 			{
-				int wid = int.Parse(i);
+				int wid = int.Parse(bit);
 				if(wid >= 0)
 				{
-					slots[n].setWeapon(Gfx.inst.weapons[wid]);
+					slots[slotIndex].setWeapon(Gfx.inst.weapons[wid]);
 				}
 				else
 				{
-					slots[n].setWeapon(null);
+					slots[slotIndex].setWeapon(null);
 				}
 			}
-			n++;
+			slotIndex++;
 		}
 	}
 
@@ -168,11 +168,11 @@ public class Chassis : MonoBehaviour {
 	public string SaveToString()
 	{
 		string s = string.Empty+id;
-		foreach(Slot a in slots)
+		foreach(Slot slot in slots)
 		{
-			if(a.weapon != null)
+			if(slot.weapon != null)
 			{
-				s += ","+a.weapon.id;
+				s += ","+slot.weapon.id;
 			}
 			else
 			{
