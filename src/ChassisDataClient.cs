@@ -27,13 +27,13 @@ public class ChassisDataClient
 	/// </summary>
 	public static ChassisDataClient[] readData(string txt)
 	{
-		string [] split2 = txt.Split('\n');
-		ChassisDataClient[] chassisDat = new ChassisDataClient[split2.Length];
-		for(int i=0; i<split2.Length; i++)
+		string [] lines = txt.Split('\n');
+		ChassisDataClient[] chassisDat = new ChassisDataClient[lines.Length];
+		for(int i=0; i<lines.Length; i++)
 		{
 			ChassisDataClient dat = new ChassisDataClient();
-			string [] split3 = split2[i].Split(',');
-			foreach(string s in split3)
+			string [] fields = lines[i].Split(',');
+			foreach(string s in fields)
 			{
 				string [] sp = s.Split('=');
 				if("accel".Equals(sp[0]))

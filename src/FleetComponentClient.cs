@@ -40,13 +40,13 @@ public class FleetComponentClient
 	public static void readData(string txt)
 	{
 		components = new List<FleetComponentClient>();
-		string [] splits = txt.Split('\n');
-		for(int i=0; i<splits.Length; i++)
+		string [] lines = txt.Split('\n');
+		for(int i=0; i<lines.Length; i++)
 		{
 			FleetComponentClient com = new FleetComponentClient();
 			com.componentSpecial = false;
-			string [] splits2 = splits[i].Split(';');
-			foreach(string s in splits2)
+			string [] pairs = lines[i].Split(';');
+			foreach(string s in pairs)
 			{
 				string [] sp = s.Split('=');
 				if("level".Equals(sp[0]))
