@@ -112,14 +112,14 @@ public class GameCenterManager  {
 			LoadAchievements();
 			GameCenterPlatform.ShowDefaultAchievementCompletionBanner(true);
 			// Stores the first score's rank as the war rank once the leaderboard has loaded.
-			System.Action<IScore[]> az = delegate(IScore[] score) {
+			System.Action<IScore[]> storeWarRank = delegate(IScore[] score) {
 				if(score.Length > 0)
 				{
 					loadedWarRank = true;
 					warRank = score[0].rank;
 				}
 			};
-			Social.LoadScores("StarPigs_WarRating", az);			
+			Social.LoadScores("StarPigs_WarRating", storeWarRank);			
 		}
 	} 
 	private void ProcessLoadedAchievements (IAchievement[] achievements) {

@@ -34,14 +34,14 @@ public class NamePacker : MonoBehaviour
 		
 		fullName = GUI.TextField(new Rect(0, 0, 400, 50), fullName);
 		
-		string paName = PackName(fullName);
-		GUI.Label(new Rect(0, 75, 400, 50), paName);
+		string packedName = PackName(fullName);
+		GUI.Label(new Rect(0, 75, 400, 50), packedName);
 		
-		GUI.Label(new Rect(0, 100, 400, 50), paName.Length.ToString());
+		GUI.Label(new Rect(0, 100, 400, 50), packedName.Length.ToString());
 		
-		string upName = UnpackName(paName);
+		string unpackedName = UnpackName(packedName);
 		
-		GUI.Label(new Rect(0, 150, 400, 50), upName);
+		GUI.Label(new Rect(0, 150, 400, 50), unpackedName);
 		
 	}
 	
