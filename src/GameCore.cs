@@ -536,8 +536,7 @@ public class GameCore: uLink.MonoBehaviour {
 		// stacking a second login view.
 		if (mode != 0 || currentView == null){
 			CloseOldView();
-			GameObject loginView = (GameObject)Instantiate(loginCore);
-			currentView = loginView;
+			currentView = (GameObject)Instantiate(loginCore);
 		} else {
 			Debug.Log("Was in mode "+mode);
 		}
@@ -588,7 +587,7 @@ public class GameCore: uLink.MonoBehaviour {
 			}
 		}
 		setFont(32);
-		int barHeight = 75;
+		int barHeight = baseBarHeight();
 		int barWidth = originalWidth - 150;
 
 		GUI.Box(new Rect(0, y, 150+barWidth, barHeight), string.Empty, skin.customStyles[0]);
@@ -599,7 +598,7 @@ public class GameCore: uLink.MonoBehaviour {
 		int x = 150;
 		
 		if (GUI.Button(new Rect(4, 4+y, 64, 64), string.Empty) && !BuyPopup.open){
-			GameObject purchaseInterface = (GameObject)Instantiate(optionsInterface);
+			GameObject optionsView = (GameObject)Instantiate(optionsInterface);
 		}
 		
 		if (GUI.Button(new Rect(79, 4+y, 64, 64), string.Empty) && !BuyPopup.open){
@@ -633,10 +632,10 @@ public class GameCore: uLink.MonoBehaviour {
 		if (UserPlayer.newDarkMatter > 0 || UserPlayer.newDMGlow > 0){
 			float glowSplash = (UserPlayer.newDMGlow)*10;
 			GUI.DrawTexture(new Rect(x-(glowSplash), y-glowSplash, barHeight+glowSplash*2, barHeight+glowSplash*2), darkMatterTex);
-			GUI.Label(new Rect(x+barHeight+10, y, widthBit2 - barHeight-10, barHeight), normaliseValue((long)(UserPlayer.DarkMatter-UserPlayer.newDarkMatter)));
+			GUI.Label(new Rect(x+barHeight+10, y, widthBit2 - barHeight-10, barHeight), normaliseValue(UserPlayer.DarkMatter-UserPlayer.newDarkMatter));
 		} else {
 			GUI.DrawTexture(new Rect(x, y+1, barHeight, barHeight-2), darkMatterTex);
-			GUI.Label(new Rect(x+barHeight+10, y, widthBit2 - barHeight-10, barHeight), normaliseValue((long)UserPlayer.DarkMatter));
+			GUI.Label(new Rect(x+barHeight+10, y, widthBit2 - barHeight-10, barHeight), normaliseValue(UserPlayer.DarkMatter));
 		}
 
 		x += widthBit2;
@@ -812,12 +811,12 @@ public class GameCore: uLink.MonoBehaviour {
 			
 			// The data banks badge counts new cards, plus one for unclaimed free items after 3
 			// daily wins. An upgrade token forces it to 1.
-			int animIndex = (newCardList == null ? 0 : newCardList.Count);
-			int changeChassis = 0;
+			int newCardCount = (newCardList == null ? 0 : newCardList.Count);
+			int freeStuffBadge = 0;
 			
-			if (!UserPlayer.GotFreeStuff && UserPlayer.DailyVictories >= 3){ changeChassis = 1; }
+			if (!UserPlayer.GotFreeStuff && UserPlayer.DailyVictories >= 3){ freeStuffBadge = 1; }
 			
-			int dataHighlight = animIndex + changeChassis;
+			int dataHighlight = newCardCount + freeStuffBadge;
 			
 			if (UserPlayer.HasUpgradeToken){ dataHighlight = 1; }
 			
@@ -1054,7 +1053,7 @@ public class GameCore: uLink.MonoBehaviour {
 		}
 		
 		if (UserPlayer.getInstance() != null && UserPlayer.LEVEL < 50){
-			float v = (float)UserPlayer.XP/(float)UserPlayer.LevelUpXp;
+			float v = (float)UserPlayer.XP/UserPlayer.LevelUpXp;
 			if (v >= 1){
 				// A full XP bar sends LevelUp at most once every 5 seconds until the server's new
 				// values arrive, and not while a purchase popup is open.
@@ -1160,7 +1159,7 @@ public class GameCore: uLink.MonoBehaviour {
 				TutorialRenderer.setTutorial(13, 0, Text.tutorialText[36], true);
 			}
 			
-			if (TutorialRenderer.tutorialState == 14){
+			if (TutorialRenderer.tutorialState == TutorialRenderer.ENDED_ARENA_1){
 				showDataBanks = false;
 				showArmoury = false;
 				showBattleCore = false;
@@ -1200,7 +1199,7 @@ public class GameCore: uLink.MonoBehaviour {
 			// block below applies at once.
 			if (TutorialRenderer.tutorialState == 22){
 				if (UserPlayer.MISSION[1]){
-					TutorialRenderer.tutorialState = 23;
+					TutorialRenderer.tutorialState = TutorialRenderer.ENDED_ARENA_2;
 				} else {
 					showArmoury = false;
 					showNews = false;
@@ -1208,7 +1207,7 @@ public class GameCore: uLink.MonoBehaviour {
 					showBattleCore = true;
 				}
 			}
-			if (TutorialRenderer.tutorialState == 23){
+			if (TutorialRenderer.tutorialState == TutorialRenderer.ENDED_ARENA_2){
 				showDataBanks = false;
 				showArmoury = UserPlayer.MISSION[1];
 				showBattleCore = !UserPlayer.MISSION[1];
@@ -1415,19 +1414,19 @@ public class GameCore: uLink.MonoBehaviour {
 		if (currentView == null && !xpBeingGained && !BuyPopup.open && !TutorialRenderer.tutorialActive() && mode != MODE_BATTLE_ENDING) {
 			float logoWidth = originalWidth-navigationBarWidth();
 			float lw = logoWidth;
-			float lx = logo.width;
-			float ly = logo.height;
+			float texWidth = logo.width;
+			float texHeight = logo.height;
 			
-			if (lw > lx){
-				lw = lx;
+			if (lw > texWidth){
+				lw = texWidth;
 			}
 			// The logo is limited to its own width and to half the screen height, keeping its
 			// aspect ratio.
-			if (lw > originalHeight/2*lx/ly){
-				lw = originalHeight/2*lx/ly;
+			if (lw > originalHeight/2*texWidth/texHeight){
+				lw = originalHeight/2*texWidth/texHeight;
 			}
 			lw += Mathf.Sin(Time.realtimeSinceStartup)*50;
-			float lh = lw*ly/lx;
+			float lh = lw*texHeight/texWidth;
 			
 			GUI.DrawTexture(new Rect(navigationBarWidth() + logoWidth/2-lw/2, Mathf.Sin(Time.realtimeSinceStartup)*10, lw, lh), logo);
                         
@@ -1560,9 +1559,9 @@ public class GameCore: uLink.MonoBehaviour {
 			if (cW < h*12){ cW = h*12; }
 			int right = originalWidth - cW;
 			
-			int hireBonus = 13;
+			int welcomeImage = 13;
 
-			Gfx.inst.DrawPig(navigationBarWidth(), 0, 400, originalHeight-baseBarHeight(), hireBonus);
+			Gfx.inst.DrawPig(navigationBarWidth(), 0, 400, originalHeight-baseBarHeight(), welcomeImage);
 			
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 			setFont((h*2)/3);
@@ -1602,13 +1601,12 @@ public class GameCore: uLink.MonoBehaviour {
 			
 			GUI.Label(new Rect(navigationBarWidth() + 20, 0, 300, 150), "You have new requests!");
 			float itemHeight = 140;
-			float numbers = (float)(UserPlayer.facebookRequests.Count)*itemHeight;
+			float listHeight = UserPlayer.facebookRequests.Count*itemHeight;
 			
-			startUpArea.setViewRect(new Rect(0, 0, originalWidth-navigationBarWidth(), numbers));
+			startUpArea.setViewRect(new Rect(0, 0, originalWidth-navigationBarWidth(), listHeight));
 			
 			bool allDone = startUpArea.start();
 			
-			float position = 0;
 			bool allFinished = false;
 			
 			startUpArea.end();
@@ -1778,7 +1776,6 @@ public class GameCore: uLink.MonoBehaviour {
 				}
 				
 				int topId = TopId(BattleArena.myWeaponDamage);
-				int topIdPre = topId;
 				
 				if (topId != -1 && topTo != 0){
 					// Draw my top weapon
@@ -1794,7 +1791,6 @@ public class GameCore: uLink.MonoBehaviour {
 				}
 				
 				topId = TopId(BattleArena.myChassisDamage);
-				int topIdCh = topId;
 				
 				if (topId != -1 && topTo != 1){
 					Label(new Rect(left+56, top, originalWidth-left-56, 32), Text.battleOutcomes[10]+ConfigurationClient.chassisDat[topId].chassisName);
@@ -1935,7 +1931,7 @@ public class GameCore: uLink.MonoBehaviour {
 	/// giving an outline. The skin colour is put back first.
 	/// </summary>
 	public void Label(Rect rect, string text){
-		Color tmp = GUI.skin.label.normal.textColor;
+		Color skinColour = GUI.skin.label.normal.textColor;
 		GUI.skin.label.normal.textColor = Color.black;
 		
 		GUI.Label(new Rect(rect.x - 1, rect.y, rect.width, rect.height), text);
@@ -1944,7 +1940,7 @@ public class GameCore: uLink.MonoBehaviour {
 		GUI.Label(new Rect(rect.x, rect.y - 1, rect.width, rect.height), text);
 		GUI.Label(new Rect(rect.x, rect.y + 1, rect.width, rect.height), text);
 		
-		GUI.skin.label.normal.textColor = tmp;
+		GUI.skin.label.normal.textColor = skinColour;
 		
 		GUI.Label(rect, text);
 	}
@@ -1976,7 +1972,7 @@ public class GameCore: uLink.MonoBehaviour {
 	
 	public void CloseOldViewIfStartedGame () {
 		// Modes 1 to 4 are the four main screens.
-		if (mode >= 1 && mode <= 4) {
+		if (mode >= MODE_ARMOURY && mode <= MODE_NEWS_VIEW) {
 			CloseOldView();
 			cam.enabled = true;
 		}
@@ -1993,7 +1989,7 @@ public class GameCore: uLink.MonoBehaviour {
 
 		if (this.currentView != null) {
 			Gfx.inst.SelectMenu();
-			if (mode == 1){
+			if (mode == MODE_ARMOURY){
 				ShipDesign.selectedWep = null;
 				if (inst.networkView != null){
 					try{
@@ -2003,7 +1999,7 @@ public class GameCore: uLink.MonoBehaviour {
 						uLink.Network.Disconnect();
 					}
 	            }
-			} else if (mode == 2){
+			} else if (mode == MODE_DATA_BANKS){
 				UserPlayer.FLEET = currentView.GetComponent<FleetCore>().SaveToString();
 				if (inst.networkView != null){
 					try{
@@ -2169,25 +2165,25 @@ public class GameCore: uLink.MonoBehaviour {
 		// string, and single day or hour uses its own wording.
 		long secondDif = (TimeNowCLIENT - news.time);
 		int days = (int)(secondDif/(24*60*60));
-		string dailyRating = (days+Text.timeStrings[14]);
+		string ageText = (days+Text.timeStrings[14]);
 		if (days > 30){
 			return;
 		}
 		if (days == 1){
-			dailyRating = Text.timeStrings[15];
+			ageText = Text.timeStrings[15];
 		}
 
 		if (days == 0){
 			int hours = (int)(secondDif/(60*60));
-			dailyRating = hours+Text.timeStrings[16];
+			ageText = hours+Text.timeStrings[16];
 			if (hours == 1){
-				dailyRating = Text.timeStrings[17];
+				ageText = Text.timeStrings[17];
 			}
 			if (hours == 0){
 				int minutes = (int)(secondDif/60);
-				dailyRating = minutes+Text.timeStrings[18];
+				ageText = minutes+Text.timeStrings[18];
 				if (minutes < 5){
-					dailyRating = Text.timeStrings[19];
+					ageText = Text.timeStrings[19];
 				}
 			}
 		}
@@ -2286,7 +2282,7 @@ public class GameCore: uLink.MonoBehaviour {
 		GUI.skin.label.alignment = TextAnchor.UpperLeft;
 		GUI.Label(new Rect(x+150, y, 450, 40), txt);
 		GUI.skin.label.normal.textColor = Color.gray;
-		GUI.Label(new Rect(x+5, y, 145, 50), dailyRating);
+		GUI.Label(new Rect(x+5, y, 145, 50), ageText);
 	}
 
 	[RPC]
@@ -2306,15 +2302,15 @@ public class GameCore: uLink.MonoBehaviour {
 	[RPC]
 	private void RecieveBattleResultLong(string cashString, string XPs, string missionString, int missionType, string battleId, string enemyName){
 		
-		long cvalue = long.Parse(cashString);
-		long lvalue = long.Parse(XPs);
-		long lmission = long.Parse(missionString);
+		long cash = long.Parse(cashString);
+		long xp = long.Parse(XPs);
+		long resultTargetId = long.Parse(missionString);
 		
 		// A result for the battle being shown moves to the ending screen and clears the damage
 		// tables. The damage summary is then empty rather than stale.
 		if (mode == MODE_BATTLE_BATTLE && battleId.Length > 0){
-			long posN = long.Parse(battleId);
-			if (currentView.GetComponent<BattleArena>().battleId == posN){
+			long resultBattleId = long.Parse(battleId);
+			if (currentView.GetComponent<BattleArena>().battleId == resultBattleId){
 				mode = MODE_BATTLE_ENDING;
 				BattleArena.myChassisDamage = new float[0];
 				BattleArena.theirChassisDamage = new float[0];
@@ -2325,9 +2321,9 @@ public class GameCore: uLink.MonoBehaviour {
 		
 		if (mode == MODE_BATTLE_ENDING){
 			Time.timeScale = 1f;
-			cashEarned = cvalue;
-			XPEarned = lvalue;
-			targetId = lmission;
+			cashEarned = cash;
+			XPEarned = xp;
+			targetId = resultTargetId;
 			battleEnding = missionType;
 			this.enemyName = enemyName;
 			// Codes 0 and 1 count as wins for DailyVictories.
@@ -2336,9 +2332,9 @@ public class GameCore: uLink.MonoBehaviour {
 			}
         } else {
 			battlesEnded = 10;
-			cashEarned = cvalue;
-			XPEarned = lvalue;
-			targetId = lmission;
+			cashEarned = cash;
+			XPEarned = xp;
+			targetId = resultTargetId;
 			battleEnding = missionType;
 			this.enemyName = enemyName;
 		}
@@ -2437,12 +2433,12 @@ public class GameCore: uLink.MonoBehaviour {
 	/// </summary>
 	public static int[] getResourceCost(string d){
 		int[] cost = new int[resourceNum];
-		string[] chassises = d.Split(',');
+		string[] designParts = d.Split(',');
 		
-		addCosts(cost, ConfigurationClient.chassisDat[int.Parse(chassises[0])].resourceCosts);
+		addCosts(cost, ConfigurationClient.chassisDat[int.Parse(designParts[0])].resourceCosts);
 		
-		for (int i = 1; i < chassises.Length; i++){
-			int wep = int.Parse(chassises[i]);
+		for (int i = 1; i < designParts.Length; i++){
+			int wep = int.Parse(designParts[i]);
 			if (wep >= 0){
 				addCosts(cost, ConfigurationClient.weaponDat[wep].resourceCosts);
 			}
@@ -2480,18 +2476,18 @@ public class GameCore: uLink.MonoBehaviour {
 			return;
 		}
 		
-		string[] merc = mercStr.Split('~');
+		string[] mercEntries = mercStr.Split('~');
 		
 		// Mercs owned by this player replace the local list, and all others are offered as new
 		// hires.
 		UserPlayer.MERCENARIES.Clear();
 
-		foreach(string mercData in merc){
-			MercDataClient mercD = new MercDataClient(mercData);
-			if (mercD.masterid == UserPlayer.id){
-				UserPlayer.addMercDetails(mercD);
+		foreach(string mercData in mercEntries){
+			MercDataClient mercenary = new MercDataClient(mercData);
+			if (mercenary.masterid == UserPlayer.id){
+				UserPlayer.addMercDetails(mercenary);
 			} else {
-				HomeSystem.newHires.Add (mercD);
+				HomeSystem.newHires.Add (mercenary);
 			}
 		}
 	}
@@ -2559,11 +2555,11 @@ public class GameCore: uLink.MonoBehaviour {
 					// Time to refill is shortfall*8 hours/capacity for resource 0, and an eighth
 					// of that for the others. Example: capacity 100, short 50 gives 14400 s (4 h)
 					// or 1800 s.
-					float cost = ((fleetResources[i]-UserPlayer.RESOURCES[i])*8)*60*60/(UserPlayer.RESOURCE_LEVEL[i]*100);
-					if (i > 0) { cost /= 8; }
+					float refillTime = ((fleetResources[i]-UserPlayer.RESOURCES[i])*8)*60*60/(UserPlayer.RESOURCE_LEVEL[i]*100);
+					if (i > 0) { refillTime /= 8; }
 					
-					if (cost > timeToResources || !wayTooLong){
-						timeToResources = cost;
+					if (refillTime > timeToResources || !wayTooLong){
+						timeToResources = refillTime;
 						wayTooLong = true;
 					}
 				}
@@ -2582,10 +2578,10 @@ public class GameCore: uLink.MonoBehaviour {
 		
 		for (int i = 0; i < 6; i++){
 			if (UserPlayer.RESOURCES[i] < UserPlayer.RESOURCE_LEVEL[i]*100){
-				float cost = ((UserPlayer.RESOURCE_LEVEL[i]*100-UserPlayer.RESOURCES[i])*8)*60*60/(UserPlayer.RESOURCE_LEVEL[i]*100);
-				if (i > 0) { cost /= 8; }
-				if (cost > timeToResources && !wayTooLong){
-					timeToResources = cost;
+				float refillTime = ((UserPlayer.RESOURCE_LEVEL[i]*100-UserPlayer.RESOURCES[i])*8)*60*60/(UserPlayer.RESOURCE_LEVEL[i]*100);
+				if (i > 0) { refillTime /= 8; }
+				if (refillTime > timeToResources && !wayTooLong){
+					timeToResources = refillTime;
 				}
 			}
 		}
@@ -2795,7 +2791,6 @@ public class GameCore: uLink.MonoBehaviour {
 		for (int i = 0; i < chars.Length; i+=4){
 			bytes[i/4] = (byte)((chars[i]-48)+((chars[i+1]-48)<<6)+((chars[i+2]-48)<<12)+((chars[i+3]-48)<<18));
 		}
-		string result = Encoding.UTF8.GetString(bytes);
-		return result;
+		return Encoding.UTF8.GetString(bytes);
 	}
 }
