@@ -113,10 +113,10 @@ public class HomeSystem : uLink.MonoBehaviour
 		
 		GUI.skin = GameCore.inst.skin;
         int w = GameCore.originalWidth-GameCore.navigationBarWidth()-10;
-		int SH2 = (w-32)/4;
-		if (SH2 > 200)
+		int tabWidth = (w-32)/4;
+		if (tabWidth > 200)
 		{
-			SH2 = 200;
+			tabWidth = 200;
 		}
 		
 		GameCore.setFont(18);
@@ -154,12 +154,12 @@ public class HomeSystem : uLink.MonoBehaviour
 					{
 						if (news.playerName != null && news.playerName.Length > 0)
 						{
-							int cnt = 0;
+							int repeats = 0;
 							foreach (long id in retaliatedIds)
 							{
 								if (news.playerId == id)
 								{
-									cnt++;
+									repeats++;
 								}
 							}
 							
@@ -167,11 +167,11 @@ public class HomeSystem : uLink.MonoBehaviour
 							// loot again, so the weight drops with repeats: none gives 2x, one
 							// gives 1.9x, two gives 1.81x. Only the heaviest attacker gets the
 							// revenge offer.
-							long val = (long)(((float)news.val)*(1.0f+Mathf.Pow(0.9f,(float)(cnt))));
+							long weightedLoot = (long)(news.val*(1.0f+Mathf.Pow(0.9f,repeats)));
 							
-							if (mostLoot < val)
+							if (mostLoot < weightedLoot)
 							{
-								mostLoot = val;
+								mostLoot = weightedLoot;
 								attackerId = news.playerId;
 								attackerName = news.playerName;
 							}
@@ -184,13 +184,13 @@ public class HomeSystem : uLink.MonoBehaviour
 			if (attackerId != -1)
 			{
 			
-				long DMTotal = UserPlayer.MaxSteal;
+				long maxSteal = UserPlayer.MaxSteal;
 				long totalSteal = mostLoot;
 				// The displayed and sent amount is the weighted loot capped at
 				// UserPlayer.MaxSteal, so the weighting can raise it only up to that cap.
-				if (totalSteal > DMTotal)
+				if (totalSteal > maxSteal)
 				{
-					totalSteal = DMTotal;
+					totalSteal = maxSteal;
 				}
 			
 				// Dark Matter price grows with the number of stored retaliations: 0 to 4 stored
@@ -215,13 +215,13 @@ public class HomeSystem : uLink.MonoBehaviour
 						// The new attacker goes first and the older ids shift up by one. The list
 						// only grows and is kept in PlayerPrefs, so prices keep rising across
 						// sessions.
-						long[] newTos = new long[retaliatedIds.Length+1];
+						long[] newIds = new long[retaliatedIds.Length+1];
 						for (int i = 0; i < retaliatedIds.Length;i++)
 						{
-							newTos[i+1] = retaliatedIds[i];
+							newIds[i+1] = retaliatedIds[i];
 						}
-						newTos[0] = attackerId;
-						retaliatedIds = newTos;
+						newIds[0] = attackerId;
+						retaliatedIds = newIds;
 						// The list is written to PlayerPrefs before the RPC goes out, so a payment
 						// is recorded locally even if the call never reaches the server.
 						PlayerPrefs.SetString("Retaliations",Packing.packLong(retaliatedIds));
@@ -391,7 +391,7 @@ public class HomeSystem : uLink.MonoBehaviour
 		y += 20.0f;
 		y += 5;
 		
-		int dmIncome = 1;
+		int refillCost = 1;
 		// Resources
 		int[] maxMat = UserPlayer.getFleetResources();
 		float cX = 0;
@@ -401,7 +401,7 @@ public class HomeSystem : uLink.MonoBehaviour
 		float resourceHeight = 175.0f;
 		for (int i = 0; i < SR; i++)
 		{
-			string val = Text.resourceNames[i];
+			string resourceName = Text.resourceNames[i];
 			
 			if (UserPlayer.RESOURCES[i] < maxMat[i])
 			{
@@ -426,7 +426,7 @@ public class HomeSystem : uLink.MonoBehaviour
 										
 			GameCore.setFont(20);
 			
-			GUI.Label(new Rect(cX, cY+4, resourceWidth, 28), val);
+			GUI.Label(new Rect(cX, cY+4, resourceWidth, 28), resourceName);
 			
 			if (i > 0)
 			{
@@ -630,12 +630,12 @@ public class HomeSystem : uLink.MonoBehaviour
 		{
 			
 			string rname = Text.resourceNames[selectedResource];
-			dmIncome = UserPlayer.restockResourceDarkMatter(selectedResource);
+			refillCost = UserPlayer.restockResourceDarkMatter(selectedResource);
 
 			
 			if (GUI.Button(new Rect(resBoxWd-300+25,cY,175,75),string.Empty) && inputAllow)
 			{
-				if (GameCore.spendDarkMatter(dmIncome,Text.fleetResources[10]))
+				if (GameCore.spendDarkMatter(refillCost,Text.fleetResources[10]))
 				{
                     UserPlayer.Record("RefillResources");
 					
@@ -644,7 +644,7 @@ public class HomeSystem : uLink.MonoBehaviour
 					// The refill sets stock to full capacity (level * 100) here, then tells the
 					// server.
 					UserPlayer.RESOURCES[selectedResource] = UserPlayer.RESOURCE_LEVEL[selectedResource]*100;
-                    GameCore.inst.networkView.RPC("UpgradeLevelWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.RESOURCE_REFILL, selectedResource, dmIncome });
+                    GameCore.inst.networkView.RPC("UpgradeLevelWithDM", GameCore.inst.sendMode, new object[] { ServerUpgradeHandler.RESOURCE_REFILL, selectedResource, refillCost });
 				}
             }
 			
@@ -656,7 +656,7 @@ public class HomeSystem : uLink.MonoBehaviour
 			
 			GameCore.setFont(24);
 					
-			GameCore.inst.drawDarkMatterCost(resBoxWd-300+25,cY+20,dmIncome);
+			GameCore.inst.drawDarkMatterCost(resBoxWd-300+25,cY+20,refillCost);
 		}
 		
 		cY += 75;
@@ -842,12 +842,12 @@ public class HomeSystem : uLink.MonoBehaviour
 				
 		GameCore.setFont(24);
 		
-		if (GUI.Button(new Rect(GameCore.originalWidth-32-SH2*4,0,SH2,75),Text.homeTitles[0]))
+		if (GUI.Button(new Rect(GameCore.originalWidth-32-tabWidth*4,0,tabWidth,75),Text.homeTitles[0]))
 		{
 			viewArea.scrollPosition = new Vector2(0,resStart);
 			Gfx.inst.SelectMenu();
 		}
-		if (GUI.Button(new Rect(GameCore.originalWidth-32-SH2*3,0,SH2,75),Text.homeTitles[1]))
+		if (GUI.Button(new Rect(GameCore.originalWidth-32-tabWidth*3,0,tabWidth,75),Text.homeTitles[1]))
 		{
 			viewArea.scrollPosition = new Vector2(0,mercStart);
 			Gfx.inst.SelectMenu();
@@ -858,17 +858,17 @@ public class HomeSystem : uLink.MonoBehaviour
 		{
 			if (newHires == null || newHires.Count == 0)
 			{
-				GUI.DrawTexture(new Rect(GameCore.originalWidth-32-SH2*2-24,51,24,24),Gfx.inst.updateTex);
+				GUI.DrawTexture(new Rect(GameCore.originalWidth-32-tabWidth*2-24,51,24,24),Gfx.inst.updateTex);
 			}
 		}
 			
 		if (GameCore.allowFacebook)
 		{
-			if (GUI.Button(new Rect(GameCore.originalWidth-32-SH2*1,0,SH2,75),Text.homeTitles[2]))
+			if (GUI.Button(new Rect(GameCore.originalWidth-32-tabWidth*1,0,tabWidth,75),Text.homeTitles[2]))
 			{
 				GameCenterManager.instance.ShowLeaderboards();
 			}
-			if (GUI.Button(new Rect(GameCore.originalWidth-32-SH2*2,0,SH2,75),Text.homeTitles[3]))
+			if (GUI.Button(new Rect(GameCore.originalWidth-32-tabWidth*2,0,tabWidth,75),Text.homeTitles[3]))
 			{
 				viewArea.scrollPosition = new Vector2(0,socialStart);
 				Gfx.inst.SelectMenu();
@@ -876,7 +876,7 @@ public class HomeSystem : uLink.MonoBehaviour
 		
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 		
-			GUI.DrawTexture(new Rect(GameCore.originalWidth-32-SH2*2+4,39,32,32),GameCore.inst.mainIcons[10]);
+			GUI.DrawTexture(new Rect(GameCore.originalWidth-32-tabWidth*2+4,39,32,32),GameCore.inst.mainIcons[10]);
 		}
 		
 		// The height measured in this pass sizes the scroll view on the next frame.
@@ -987,21 +987,21 @@ public class HomeSystem : uLink.MonoBehaviour
 		GUI.skin.label.normal.textColor = Color.white;
 		GUI.Label(new Rect(x+s+5,y+8,w-s-10,h),merc.name);
 		
-		int h2 = (int)((merc.lastTimeUsed-currentTime)/3600);
-		int m = (int)((merc.lastTimeUsed-currentTime-h2*60*60)/60);
-		int s2 = (int)((merc.lastTimeUsed-currentTime-h2*60*60-m*60));
+		int hoursLeft = (int)((merc.lastTimeUsed-currentTime)/3600);
+		int minutesLeft = (int)((merc.lastTimeUsed-currentTime-hoursLeft*60*60)/60);
+		int secondsLeft = (int)((merc.lastTimeUsed-currentTime-hoursLeft*60*60-minutesLeft*60));
 		
-		if (h2 > 0)
+		if (hoursLeft > 0)
 		{
-			GUI.Label(new Rect(x+10+s,y+32,w,h),Text.mercText[2] + h2 + Text.mercText[4]);
+			GUI.Label(new Rect(x+10+s,y+32,w,h),Text.mercText[2] + hoursLeft + Text.mercText[4]);
 		}
-		else if (m > 0)
+		else if (minutesLeft > 0)
 		{
-			GUI.Label(new Rect(x+10+s,y+32,w,h),Text.mercText[2] + m + Text.mercText[5]);
+			GUI.Label(new Rect(x+10+s,y+32,w,h),Text.mercText[2] + minutesLeft + Text.mercText[5]);
 		}
-		else if (s2 > 0)
+		else if (secondsLeft > 0)
 		{
-			GUI.Label(new Rect(x+10+s,y+32,w,h),Text.mercText[2] + s2 + Text.mercText[6]);
+			GUI.Label(new Rect(x+10+s,y+32,w,h),Text.mercText[2] + secondsLeft + Text.mercText[6]);
 		}
 		else
 		{
@@ -1043,10 +1043,10 @@ public class HomeSystem : uLink.MonoBehaviour
 	
 	public float RenderMercs(float y, bool active)
 	{
-		int num = UserPlayer.MERCENARIES.Count+1;
-		if (num > 8)
+		int mercSlots = UserPlayer.MERCENARIES.Count+1;
+		if (mercSlots > 8)
 		{
-			num = 8;
+			mercSlots = 8;
 		}
 		
 		float x = 0.0f;
@@ -1110,7 +1110,7 @@ public class HomeSystem : uLink.MonoBehaviour
 			
 			y += 5;
 			
-			string bText = Text.mercText[11];
+			string searchText = Text.mercText[11];
 			
 			if (UserPlayer.MERCENARIES.Count < 8)
 			{
@@ -1126,7 +1126,7 @@ public class HomeSystem : uLink.MonoBehaviour
 						max = UserPlayer.Credits;
 					}
 
-					if (RequestManager.B(new Rect(x,y,w2,h),bText) && active)
+					if (RequestManager.B(new Rect(x,y,w2,h),searchText) && active)
 					{
 						RequestManager.waiting = true;
 						if (max > UserPlayer.Credits)
@@ -1150,17 +1150,17 @@ public class HomeSystem : uLink.MonoBehaviour
 					
 					GUI.skin.customStyles[3].alignment = TextAnchor.MiddleCenter;
 					GUI.Box(new Rect(x+w2,y,100,h/2),Text.MinMerc,GUI.skin.customStyles[3]);
-					string val = GUI.TextField(new Rect(x+w2+100,y,w2-100,h/2),min.ToString());
-					long NV;
-					if (long.TryParse(val, out NV))
+					string fieldText = GUI.TextField(new Rect(x+w2+100,y,w2-100,h/2),min.ToString());
+					long parsed;
+					if (long.TryParse(fieldText, out parsed))
 					{
-						min = NV;
+						min = parsed;
 					}
 					GUI.Box(new Rect(x+w2,y+h/2,100,h/2),Text.MaxMerc,GUI.skin.customStyles[3]);
-					val = GUI.TextField(new Rect(x+w2+100,y+h/2,w2-100,h/2),max.ToString());
-					if (long.TryParse(val, out NV))
+					fieldText = GUI.TextField(new Rect(x+w2+100,y+h/2,w2-100,h/2),max.ToString());
+					if (long.TryParse(fieldText, out parsed))
 					{
-						max = NV;
+						max = parsed;
 					}
 					
 					y += h*2;
@@ -1168,17 +1168,16 @@ public class HomeSystem : uLink.MonoBehaviour
 				else
 				{
 				
-					foreach (MercDataClient mercDataClient in newHires)
+					foreach (MercDataClient hire in newHires)
 					{
 						
 						GameCore.setFont(20);
 						
-						UnityEngine.Color isHeaded = new UnityEngine.Color(0.25f,1.0f,0.25f,1.0f);
-						GUI.color = isHeaded;
+						GUI.color = new UnityEngine.Color(0.25f,1.0f,0.25f,1.0f);
 						GUI.Box(new Rect(x,y,w2,h),string.Empty);
 				
 			
-						int picId = mercDataClient.icon;			
+						int picId = hire.icon;			
 					
 						GUI.Box(new Rect(x+2.5f,y+2.5f,70,70),string.Empty,GUI.skin.customStyles[3]);
 						GUI.color = Color.white;
@@ -1187,12 +1186,12 @@ public class HomeSystem : uLink.MonoBehaviour
 						
 						if (GUI.Button(new Rect(x+w2-150,y+50,150,h/2),Text.HIRE) && active)
 						{
-							if (GameCore.spendCash(mercDataClient.hireCost,Text.mercText[12]))
+							if (GameCore.spendCash(hire.hireCost,Text.mercText[12]))
 							{
 								// Returning right after Remove avoids changing newHires while the
 								// foreach is still running over it.
-								newHires.Remove(mercDataClient);
-								GameCore.inst.networkView.RPC("UpdatePlayer",GameCore.inst.sendMode,Connection.HIRE_PLAYER,mercDataClient.id.ToString());
+								newHires.Remove(hire);
+								GameCore.inst.networkView.RPC("UpdatePlayer",GameCore.inst.sendMode,Connection.HIRE_PLAYER,hire.id.ToString());
 								return y;
 							}	
 						}
@@ -1202,16 +1201,16 @@ public class HomeSystem : uLink.MonoBehaviour
 						GUI.Label(new Rect(x+80,y+20,200,48),Text.mercText[13]);
 						
 						GUI.skin.label.alignment = TextAnchor.UpperLeft;
-						GameCore.inst.drawCashCost(x+170,y+32,mercDataClient.hireCost);
+						GameCore.inst.drawCashCost(x+170,y+32,hire.hireCost);
 						
 						GUI.color = Color.white;					
 						GUI.skin.label.normal.textColor = Color.white;
-						GUI.Label(new Rect(x+75,y+8,w2,h),mercDataClient.name);
+						GUI.Label(new Rect(x+75,y+8,w2,h),hire.name);
 						
 						// Unlike drawMercenary, this doesn't check for a null component.
-						int ships = FleetComponentClient.getComponent(mercDataClient.mercCard).numShips();
+						int ships = FleetComponentClient.getComponent(hire.mercCard).numShips();
 						GameCore.setFont(10);
-						GUI.Label(new Rect(x+10+70,y+52,138,h),(ShipDesign.calculateName(mercDataClient.mercShipDesign) + " x " + ships));
+						GUI.Label(new Rect(x+10+70,y+52,138,h),(ShipDesign.calculateName(hire.mercShipDesign) + " x " + ships));
 												
 						if (x == 0.0f)
 						{
