@@ -67,12 +67,12 @@ public class UserPlayer : uLink.MonoBehaviour {
         {
             // FLEET is a comma list whose first item is the number of entries that follow; with no
             // player data it is "1,0", a single entry.
-            string[] sList = FLEET.Split(',');
-            int l = int.Parse(sList[0]);
+            string[] fleetFields = FLEET.Split(',');
+            int entryCount = int.Parse(fleetFields[0]);
 
-            int[] fleetList = new int[l];
-            for (int i = 1; i < sList.Length; i++)
-                fleetList[i - 1] = Convert.ToInt32(sList[i]);
+            int[] fleetList = new int[entryCount];
+            for (int i = 1; i < fleetFields.Length; i++)
+                fleetList[i - 1] = Convert.ToInt32(fleetFields[i]);
 
             int fleetSpace = 0;
             for (int i = 0; i < fleetList.Length; i++)
@@ -268,10 +268,10 @@ public class UserPlayer : uLink.MonoBehaviour {
 		return playerData.GetTarget(targetId);
 	}
 	
-	private static bool fs = false;
+	private static bool gotFreeStuff = false;
 	public static bool GotFreeStuff { 
-		get { return fs; }
-		set { fs = value; }
+		get { return gotFreeStuff; }
+		set { gotFreeStuff = value; }
 	}
 	public static bool RecievedOneOff {
 		get { 
@@ -773,9 +773,9 @@ public class UserPlayer : uLink.MonoBehaviour {
 			if (!resetTutorial){
 				resetTutorial = true;
 				if (MISSION [0] && TutorialRenderer.tutorialState < 13)
-					TutorialRenderer.tutorialState = 14;
-				if (MISSION [1] && TutorialRenderer.tutorialState < 23)
-					TutorialRenderer.tutorialState = 23;
+					TutorialRenderer.tutorialState = TutorialRenderer.ENDED_ARENA_1;
+				if (MISSION [1] && TutorialRenderer.tutorialState < TutorialRenderer.ENDED_ARENA_2)
+					TutorialRenderer.tutorialState = TutorialRenderer.ENDED_ARENA_2;
 				if (MISSION [2] && TutorialRenderer.tutorialState < 34)
 					TutorialRenderer.tutorialState = 34;
 				if (MISSION [3] && TutorialRenderer.tutorialState < 40)
@@ -951,27 +951,27 @@ public class UserPlayer : uLink.MonoBehaviour {
 		playerData.activeBattles = new List<ActiveBattleClient>();
 		int numActiveBattles = battles.Length / 6;
 		for (int i = 0; i < numActiveBattles; i++) {
-			ActiveBattleClient abc = new ActiveBattleClient(battles[i*6], Convert.ToInt32(battles[i*6+1]), Convert.ToInt64(battles[i*6+2]), Convert.ToInt32(battles[i*6+3])==1, Convert.ToInt32(battles[i*6+4]), Convert.ToInt64(battles[i*6+5]));
+			ActiveBattleClient battle = new ActiveBattleClient(battles[i*6], Convert.ToInt32(battles[i*6+1]), Convert.ToInt64(battles[i*6+2]), Convert.ToInt32(battles[i*6+3])==1, Convert.ToInt32(battles[i*6+4]), Convert.ToInt64(battles[i*6+5]));
 			// Removes a stale entry with the same battle id from the list; break is needed because
 			// changing a list while iterating it throws.
-			foreach (ActiveBattleClient abc2 in UserPlayer.activeBattles) {
-				if (abc2.battleId == abc.battleId) {
-					UserPlayer.activeBattles.Remove(abc2);
+			foreach (ActiveBattleClient staleBattle in UserPlayer.activeBattles) {
+				if (staleBattle.battleId == battle.battleId) {
+					UserPlayer.activeBattles.Remove(staleBattle);
 					break;
 				}
 			}
-			playerData.activeBattles.Add(abc);
+			playerData.activeBattles.Add(battle);
 		}
 	}
 
 	[RPC]
 	private void RecieveNearRanks(string nearRanks) {
-		string[] n = nearRanks.Split (',');
+		string[] fields = nearRanks.Split (',');
 		playerData.nearPlayers = new List<NearPlayerClient>();
 		// Each near-rank entry takes seven fields in a row.
-		int num = n.Length / 7;
-		for (int i = 0; i < num; i++) {
-			playerData.nearPlayers.Add(new NearPlayerClient(n[i*7], Convert.ToInt32(n[i*7+1]), Convert.ToInt64(n[i*7+2]), Convert.ToInt32(n[i*7+3]), Convert.ToInt32(n[i*7+4]), Convert.ToInt64(n[i*7+5]), Convert.ToInt32(n[i*7+6])));
+		int nearCount = fields.Length / 7;
+		for (int i = 0; i < nearCount; i++) {
+			playerData.nearPlayers.Add(new NearPlayerClient(fields[i*7], Convert.ToInt32(fields[i*7+1]), Convert.ToInt64(fields[i*7+2]), Convert.ToInt32(fields[i*7+3]), Convert.ToInt32(fields[i*7+4]), Convert.ToInt64(fields[i*7+5]), Convert.ToInt32(fields[i*7+6])));
 		}
 	}
 
