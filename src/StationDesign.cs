@@ -279,11 +279,11 @@ public class StationDesign : MonoBehaviour {
 				if (evolveLevel >= 7)
 					powerEarned = 25;
 			} else {
-				string[] vc = component.fleetLayout.Split(new char[] {','});
+				string[] layoutFields = component.fleetLayout.Split(new char[] {','});
 				powerEarned = 0;
 				// Each ship occupies three layout fields, and the ship type is the second of them.
-				for (int j = 1; j < vc.Length; j += 3) {
-					int ship = Int32.Parse(vc[j]);
+				for (int j = 1; j < layoutFields.Length; j += 3) {
+					int ship = Int32.Parse(layoutFields[j]);
 					
 					int k = 1;
 					for (int l = 0; l < powerShips[selectedPowerGroup].Length; l++) {
@@ -311,12 +311,12 @@ public class StationDesign : MonoBehaviour {
 			
 			anyAvailable = true;
 			
-			Rect r = new Rect((float) x, (float) y, (float) w, (float) h);
+			Rect r = new Rect(x, y, w, h);
 			if (locked)
 				GUI.color = Color.gray;
 			GUI.Box(r, string.Empty, GUI.skin.customStyles[1]);
 			
-			GUI.DrawTexture(new Rect((float) (x + 4), (float) (y + 4), w - 8, w - 8), Gfx.inst.cardTextures[cardId]);
+			GUI.DrawTexture(new Rect(x + 4, y + 4, w - 8, w - 8), Gfx.inst.cardTextures[cardId]);
 			
 			bool isAggr = evolveLevel == 1 || evolveLevel == 3 || evolveLevel == 5 || evolveLevel == 7;
 			bool isLeadership = evolveLevel == 6 || evolveLevel == 7;
@@ -328,14 +328,14 @@ public class StationDesign : MonoBehaviour {
 			if (evolveLevel >= 7)
 				evId = 5;
 			
-			GUI.DrawTexture(new Rect((float) x, (float) y, 40, 40), Gfx.inst.extraCardTex[evId]);
+			GUI.DrawTexture(new Rect(x, y, 40, 40), Gfx.inst.extraCardTex[evId]);
 			GUI.skin.label.alignment = TextAnchor.MiddleCenter;
 			GameCore.setFont(18);
-			GUI.Label(new Rect((float) x, (float) y, 40, 40), powerEarned.ToString());
+			GUI.Label(new Rect(x, y, 40, 40), powerEarned.ToString());
 			if (isAggr)
-				GUI.DrawTexture(new Rect((float) (x + w - 32), (float) y, 32, 32), Gfx.inst.extraCardTex[0]);
+				GUI.DrawTexture(new Rect(x + w - 32, y, 32, 32), Gfx.inst.extraCardTex[0]);
 			if (isLeadership)
-				GUI.DrawTexture(new Rect((float) (x + w - 32), (float) (y + h - 32), 32, 32), Gfx.inst.extraCardTex[1]);
+				GUI.DrawTexture(new Rect(x + w - 32, y + h - 32, 32, 32), Gfx.inst.extraCardTex[1]);
 			
 			GUI.color = Color.white;
 			if (cardCount > 1 && !locked)
@@ -391,10 +391,10 @@ public class StationDesign : MonoBehaviour {
 		
 		// Progress is measured within the current stage. For example, at 1200 power: level 3,
 		// stage width 2000, progress 200.
-		int start = powerStages[powerLevelDisplay];
+		int stageWidth = powerStages[powerLevelDisplay];
 		if (powerLevelDisplay > 0) {
 			powerDisplay -= powerStages[powerLevelDisplay-1];
-			start -= powerStages[powerLevelDisplay-1];
+			stageWidth -= powerStages[powerLevelDisplay-1];
 		}
 
 		if(powerLevelDisplay > 0)
@@ -406,7 +406,7 @@ public class StationDesign : MonoBehaviour {
 		int barSpace = barHeight / (bars-1);
 		if (powerLevelDisplay > 0 || powerDisplay > 0) {
 			for (int j = 1; j <= bars; j++) {
-				bool complete = j * start / bars <= powerDisplay;
+				bool complete = j * stageWidth / bars <= powerDisplay;
 				
 				if(complete) {
 					if(j <= 5)
@@ -437,24 +437,24 @@ public class StationDesign : MonoBehaviour {
 		if (selectedPowerGroup == -1) {
 			// The button hides once a stage is full, and always at level 5, where progress already
 			// exceeds the final stage width.
-			if (powerDisplay < start && GUI.Button(new Rect(wid / 2 - btnSize / 2, hei - 50, btnSize, 50), "+")) {
+			if (powerDisplay < stageWidth && GUI.Button(new Rect(wid / 2 - btnSize / 2, hei - 50, btnSize, 50), "+")) {
 				allCards = new int[UserPlayer.cards.Length];
 				
 				for (int i = 0; i < UserPlayer.cards.Length; i++)
 					allCards[i] = UserPlayer.cards[i];
 
-				int[] vc;
+				int[] fleetCards;
 				string[] splitFleet = UserPlayer.FLEET.Split(new char[] {','});
 				// The first fleet field is the entry count. The cards in the current fleet are
 				// removed so they cannot be spent.
-				vc = new int[Int32.Parse(splitFleet[0])];
+				fleetCards = new int[Int32.Parse(splitFleet[0])];
 				for (int i = 1; i < splitFleet.Length; i++) 
-					vc[i-1] = Int32.Parse(splitFleet[i]);
+					fleetCards[i-1] = Int32.Parse(splitFleet[i]);
 				
-				for (int j = 0; j < vc.Length; j++) {
-					int cardId = vc[j] / 32;
-					int cardCount = (vc[j]/8) & 3;
-					int evolveLevel = vc[j] & 7;
+				for (int j = 0; j < fleetCards.Length; j++) {
+					int cardId = fleetCards[j] / 32;
+					int cardCount = (fleetCards[j]/8) & 3;
+					int evolveLevel = fleetCards[j] & 7;
 					// The count bits hold copies - 1, so the inclusive loop removes every copy.
 					for (int i = 0; i <= cardCount; i++)
 						takeFromDeck(allCards, cardId, evolveLevel);
