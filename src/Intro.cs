@@ -185,21 +185,21 @@ public class Intro : MonoBehaviour
 		// This is the fractional second since load. The frames cycle 0,1,2,1 in quarter-second
 		// slots, so it ping-pongs once a second. It needs at least three scientistAnims entries.
 		float timeMod = Time.timeSinceLevelLoad - (int)Time.timeSinceLevelLoad;
-		int a = 0;
+		int frame = 0;
 		if(timeMod > 0.25f){
-			a = 1;
+			frame = 1;
 		}
 		if(timeMod > 0.5f){
-			a = 2;
+			frame = 2;
 		}
 		if(timeMod > 0.75f){
-			a = 1;
+			frame = 1;
 		}
 		
 		
 		for(int j=0;j<3;j++)
 		{
-			scientistAnims[j].enabled = (a == j);
+			scientistAnims[j].enabled = (frame == j);
 		}
 	}
 	
