@@ -21,7 +21,7 @@ public class TouchArea
 	}
 	
 	bool canPress = true;
-	Vector2 startPos = new Vector2();
+	Vector2 dragOffset = new Vector2();
 	public void updateScroll(float deltaTime)
 	{
 		overscroll-=deltaTime;
@@ -36,7 +36,7 @@ public class TouchArea
 				
 				if(scrollViewRect.Contains(pos))
 				{
-					startPos = new Vector2();
+					dragOffset = new Vector2();
 					canPress = true;
 					overscroll = 0.25f;
 					onControl = true;
@@ -46,10 +46,10 @@ public class TouchArea
 			{
 				scrollPosition.x -= t.deltaPosition.x/GameCore.guiScaling.x;
 				scrollPosition.y += t.deltaPosition.y/GameCore.guiScaling.y;
-				// startPos gathers total drag distance since touch began; past 10 GUI units the
+				// dragOffset gathers total drag distance since touch began; past 10 GUI units the
 				// touch counts as a scroll, not a press.
-				startPos -= t.deltaPosition/GameCore.guiScaling.x;
-				if(startPos.magnitude>10)
+				dragOffset -= t.deltaPosition/GameCore.guiScaling.x;
+				if(dragOffset.magnitude>10)
 				{
 					canPress = false;
 				}
