@@ -66,18 +66,18 @@ public class OptionsPopup : MonoBehaviour
 		}
 		GUI.color = Color.white;
 		// 0, 1 and 2 pick a label; any other value shows none.
-		int passBtn = PlayerPrefs.GetInt( "SavePass", 0 );
+		int savePassChoice = PlayerPrefs.GetInt( "SavePass", 0 );
 		y += 96;
 		GUI.Label( new Rect( x, y, w / 2, 64 ), Text.options[4] );	// 'Save Password:'
 		if ( UserPlayer.fbAuth )
 			GUI.Label( new Rect( x + w / 2, y, w / 2, 64 ), Text.options[5] );
 		else
 		{
-			if ( passBtn == 0 )
+			if ( savePassChoice == 0 )
 				GUI.Label( new Rect( x + w / 2, y, w / 2, 64 ), Text.options[6] );	// 'Hold Till Logout'
-			if ( passBtn == 1 )
+			if ( savePassChoice == 1 )
 				GUI.Label( new Rect( x + w / 2, y, w / 2, 64 ), Text.options[7]);	// 'Save Password'
-			if( passBtn == 2 )
+			if( savePassChoice == 2 )
 				GUI.Label( new Rect( x + w / 2, y, w / 2, 64 ), Text.options[8]);	// 'Do not Save'
 			// The rows below only move down for non-fb accounts, so for those the portrait row
 			// sits on the password row.
