@@ -197,16 +197,16 @@ public class BattleCore : uLink.MonoBehaviour
 					    raisedTargetMaxSteal = (long)(p.assets*0.01);
 					}
 					
-					long tempInd = p.assets;
+					long loot = p.assets;
 					
-					if(tempInd > raisedTargetMaxSteal)
+					if(loot > raisedTargetMaxSteal)
 					{
-					    tempInd = raisedTargetMaxSteal;
+					    loot = raisedTargetMaxSteal;
 					}
 					
-					if(tempInd > raisedPresetMaxSteal)
+					if(loot > raisedPresetMaxSteal)
 					{
-					    tempInd = raisedPresetMaxSteal;
+					    loot = raisedPresetMaxSteal;
 					}
 					
 					GUI.Label(new Rect(dx+10+70,y+32,w2,h2),Text.battleCore[2]+level);
@@ -224,7 +224,7 @@ public class BattleCore : uLink.MonoBehaviour
 								attackable = false;
 						}
 
-						if(tempInd <= 0)
+						if(loot <= 0)
 						{
 							attackable = false;
 						}
@@ -233,17 +233,17 @@ public class BattleCore : uLink.MonoBehaviour
 						{
 							GUI.skin.label.alignment = TextAnchor.UpperRight;
 
-							GUI.Label(new Rect(dx + 75,y + 8,w2 - 90,30),Text.buttonText[24]+": "+GameCore.inst.normaliseValue(tempInd));
+							GUI.Label(new Rect(dx + 75,y + 8,w2 - 90,30),Text.buttonText[24]+": "+GameCore.inst.normaliseValue(loot));
 
 							// XP scales the loot by the target level over the player's level,
 							// divided by 10, then is capped. For example, loot 500 with target
 							// level 6 and own level 3 gives 500*6/3/10 = 100. The integer division
 							// truncates.
-							long temp2 = (tempInd * (p.level))/UserPlayer.LEVEL/10;
-							if(temp2 > UserPlayer.MaxXPGain)
-								temp2 = UserPlayer.MaxXPGain;
+							long xp = (loot * (p.level))/UserPlayer.LEVEL/10;
+							if(xp > UserPlayer.MaxXPGain)
+								xp = UserPlayer.MaxXPGain;
 
-							GUI.Label(new Rect(dx+ 75,y + 8 + 30,w2-90,30),Text.battleCore[4]+GameCore.inst.normaliseValue(temp2));
+							GUI.Label(new Rect(dx+ 75,y + 8 + 30,w2-90,30),Text.battleCore[4]+GameCore.inst.normaliseValue(xp));
 							
 
 							GUI.skin.label.alignment = TextAnchor.UpperLeft;
@@ -282,7 +282,7 @@ public class BattleCore : uLink.MonoBehaviour
 						else
 						{
 							GUI.skin.label.alignment = TextAnchor.UpperRight;
-							if(tempInd <= 0)
+							if(loot <= 0)
 							{
 								GUI.Label(new Rect(dx + 75,y + 8,w2 - 90,30),Text.battleCore[5]);
 							}
@@ -319,36 +319,36 @@ public class BattleCore : uLink.MonoBehaviour
 					// This branch uses UserPlayer.MaxSteal as the player's cap, not the per-level
 					// formula used in the collapsed row. The two figures can therefore differ for
 					// the same target.
-					long tempInd = ConfigurationClient.costs[p.level] / p.level;
+					long targetMaxSteal = ConfigurationClient.costs[p.level] / p.level;
 					
 					// 1% of the assets is the minimum steal
-					if(tempInd < p.assets*0.01)
+					if(targetMaxSteal < p.assets*0.01)
 					{
-					    tempInd = (long)(p.assets*0.01);
+					    targetMaxSteal = (long)(p.assets*0.01);
 					}
 					
-					long temp = p.assets;
-					if(temp > tempInd)
+					long loot = p.assets;
+					if(loot > targetMaxSteal)
 					{
-					    temp = tempInd;
+					    loot = targetMaxSteal;
 					}
-					if(temp > maximumSteal)
+					if(loot > maximumSteal)
 					{
-						temp = maximumSteal;
+						loot = maximumSteal;
 					}
 					
 
 					// our xp gain
 					
-					long temp2 = (temp * (p.level))/UserPlayer.LEVEL/10;
-					if(temp2 > maximumXP)
+					long xp = (loot * (p.level))/UserPlayer.LEVEL/10;
+					if(xp > maximumXP)
 					{
-						temp2 = maximumXP;
+						xp = maximumXP;
 					}
 
 					GUI.skin.label.alignment = TextAnchor.UpperRight;
-					GUI.Label(new Rect(dx+75,y+8,w2-90,30),Text.battleCore[7]+GameCore.inst.normaliseValue(temp));
-					GUI.Label(new Rect(dx+75,y+8+30,w2-90,30),Text.battleCore[4]+GameCore.inst.normaliseValue(temp2));
+					GUI.Label(new Rect(dx+75,y+8,w2-90,30),Text.battleCore[7]+GameCore.inst.normaliseValue(loot));
+					GUI.Label(new Rect(dx+75,y+8+30,w2-90,30),Text.battleCore[4]+GameCore.inst.normaliseValue(xp));
 
 					GUI.skin.label.alignment = TextAnchor.UpperLeft;
 					GUI.Label(new Rect(dx+10+70,y+32,w2,h2),Text.battleCore[2]+level);
@@ -542,9 +542,7 @@ public class BattleCore : uLink.MonoBehaviour
 		}
 		else if (!hasEnoughShips)
 		{
-			int minShip = UserPlayer.MinCardsAllowed;
-			
-			if(GUI.Button(new Rect(x,y,w2,100),Text.minimumCards.Replace("%1",minShip.ToString())) && detectInput)
+			if(GUI.Button(new Rect(x,y,w2,100),Text.minimumCards.Replace("%1",UserPlayer.MinCardsAllowed.ToString())) && detectInput)
 			{
 				GameCore.inst.goToFleetCore();
 			}
@@ -562,7 +560,7 @@ public class BattleCore : uLink.MonoBehaviour
 			{
 				booked++;
 
-				string text = GameCore.UnpackName(bat.name);
+				string enemyName = GameCore.UnpackName(bat.name);
 				int turnNo = bat.turnNo;
 				long timeSinceLastMove = GameCore.TimeNowCLIENT - bat.lastmove;
 				bool isMyTurn = bat.myTurn;
@@ -582,7 +580,7 @@ public class BattleCore : uLink.MonoBehaviour
 				
 				GUI.skin.label.normal.textColor = Color.white;				
 				GUI.skin.label.alignment = TextAnchor.UpperLeft;
-				GUI.Label(new Rect(x+75,y+8,w2,h2),text);
+				GUI.Label(new Rect(x+75,y+8,w2,h2),enemyName);
 				
 				bool hourBubble = false;
 				
@@ -648,7 +646,7 @@ public class BattleCore : uLink.MonoBehaviour
 					{
 						UserPlayer.DailyVictories ++;
 						Gfx.inst.GoodEvent();
-						GameCore.inst.enemyName = text;
+						GameCore.inst.enemyName = enemyName;
 						GameCore.inst.battlesEnded = 0;
 						GameCore.inst.networkView.RPC<string>("ClearBattle",GameCore.inst.sendMode,bat.battleId.ToString());
 					}
@@ -657,7 +655,7 @@ public class BattleCore : uLink.MonoBehaviour
 					if(GUI.Button(new Rect(x+w2-150,y+50,150,h2/2),Text.battleCore[16]) && detectInput)
 					{
 						Gfx.inst.BadEvent();
-						GameCore.inst.enemyName = text;
+						GameCore.inst.enemyName = enemyName;
 						GameCore.inst.battlesEnded = 0;
 						GameCore.inst.networkView.RPC<string>("ClearBattle",GameCore.inst.sendMode,bat.battleId.ToString());
 					}
@@ -767,12 +765,12 @@ public class BattleCore : uLink.MonoBehaviour
 		
 		
 		bool[] missions = NPCFleetsClient.getMissionNumber(UserPlayer.LEVEL);
-		int num = 0;
+		int missionCount = 0;
 		
 		for(int i=0;i<missions.Length;i++)
 		{
 			if(missions[i])
-				num++;
+				missionCount++;
 		}
 
 		// Missions are listed from the highest index down, so the newest available appears first.
