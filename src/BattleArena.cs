@@ -148,7 +148,7 @@ public class BattleArena : uLink.MonoBehaviour
 			battleGridControl[hex] = LocalFleet+1;
 		  	battleGridCards[hex] = card;
 		  	battleGridMercs[hex] = mercDesign;
-		  	battleGridSpecials[hex] = (int)ConfigurationClient.getSpecials (mercDesign, 0);
+		  	battleGridSpecials[hex] = ConfigurationClient.getSpecials (mercDesign, 0);
 		  	battleGridDefenceStrength[hex] = 10;
 		  	fleetDecks[LocalFleet].reinforceEnergy -= FleetComponentClient.getComponent(card).reinforceCost;
 		  	// Energy spent beyond what the deck holds is handed to the other deck, and ours stops
@@ -309,7 +309,7 @@ public class BattleArena : uLink.MonoBehaviour
 			// This is the camera distance at which two ships dist apart span the field of view:
 			// sqrt(d²/(2(1-cos fov))). With fov 60 and dist 30, 1-cos is 0.5, giving
 			// sqrt(900/1)=30. It is floored at 25 below.
-			float viewDist = Mathf.Sqrt(dist*dist/(2f*(1f  - Mathf.Cos (cam.fieldOfView*3.1415927f/180f))));
+			float viewDist = Mathf.Sqrt(dist*dist/(2f*(1f  - Mathf.Cos (cam.fieldOfView*Mathf.PI/180f))));
 			if (viewDist<25)
 				viewDist = 25;
 			viewV = viewV.normalized*viewDist;
@@ -354,7 +354,7 @@ public class BattleArena : uLink.MonoBehaviour
 				Vector3 prev = (s.transform.position + s.target.transform.position) * 0.5f;
 				float dist = (s.transform.position - s.target.transform.position).magnitude;
 				Vector3 viewV = cam.transform.position - prev;
-				float viewDist = Mathf.Sqrt(dist*dist/(2f*(1f  - Mathf.Cos (cam.fieldOfView*3.1415927f/180f))));
+				float viewDist = Mathf.Sqrt(dist*dist/(2f*(1f  - Mathf.Cos (cam.fieldOfView*Mathf.PI/180f))));
 				if (viewDist<25)
 					viewDist = 25;
 				viewV = viewV.normalized*viewDist;
@@ -416,7 +416,7 @@ public class BattleArena : uLink.MonoBehaviour
 	{
 		selectedGroup=-1;
 		if (sde==1)
-			battleMode = RAID;
+			battleMode = OUR_BATTLE;
 		if (sde==2)
 			battleMode = AI_BATTLE;
 		totalStartingArmour = new float[2];
@@ -863,7 +863,7 @@ public class BattleArena : uLink.MonoBehaviour
   			showPlayers=false;
 			TutorialRenderer.setTutorial(5, 2,
 			Text.tutorialText[22]);
-			if (battleMode == RAID)
+			if (battleMode == OUR_BATTLE)
 				TutorialRenderer.clearTutorial();
   		}
   		
@@ -922,7 +922,7 @@ public class BattleArena : uLink.MonoBehaviour
   			showPlayers=false;
 			TutorialRenderer.setTutorial(3, 2,
 			Text.tutorialText[27]);
-			if (battleMode == RAID)
+			if (battleMode == OUR_BATTLE)
 				TutorialRenderer.clearTutorial();
   		}
   		
@@ -1139,7 +1139,7 @@ public class BattleArena : uLink.MonoBehaviour
 							poppingTiles++;
   						
   							battleGridCards[bestHex] = cardId;
-  							battleGridSpecials[bestHex] = (int)ConfigurationClient.getSpecials (UserPlayer.ChassisDesigns[FleetComponentClient.getComponent(cardId).primaryChassis], style);
+  							battleGridSpecials[bestHex] = ConfigurationClient.getSpecials (UserPlayer.ChassisDesigns[FleetComponentClient.getComponent(cardId).primaryChassis], style);
   							battleGridMercs[bestHex] = string.Empty;
   							battleGridControl[bestHex] = 1;
   							battleGridDefenceStrength[bestHex] = len;
@@ -1393,7 +1393,7 @@ public class BattleArena : uLink.MonoBehaviour
 								}
 							}
   						battleGridCards[attemptToPlayHex] = cardId;
-  						battleGridSpecials[attemptToPlayHex] = (int)ConfigurationClient.getSpecials (target.shipDesigns[FleetComponentClient.getComponent(cardId).primaryChassis], style);
+  						battleGridSpecials[attemptToPlayHex] = ConfigurationClient.getSpecials (target.shipDesigns[FleetComponentClient.getComponent(cardId).primaryChassis], style);
   						battleGridControl[attemptToPlayHex] = 2;
   						battleGridMercs[attemptToPlayHex] = string.Empty;
   						battleGridDefenceStrength[attemptToPlayHex] = len;
@@ -1511,7 +1511,7 @@ public class BattleArena : uLink.MonoBehaviour
   					if (selectable(q, 2))
   						placeTestFriend = true;
   				
-  				if (battleMode == 2 && fleetDecks[1].getHand().Length==0 && !placeTestFriend)
+  				if (battleMode == AI_MOVE && fleetDecks[1].getHand().Length==0 && !placeTestFriend)
   				{
   					fleetDecks[1].reinforceEnergy = 0;
   					aiDelayer = 1;
@@ -1521,7 +1521,7 @@ public class BattleArena : uLink.MonoBehaviour
   		
   		}
   		
-  		if (battleMode==RAID||battleMode==AI_BATTLE||battleMode==ALLIANCE_BATTLE)
+  		if (battleMode==OUR_BATTLE||battleMode==AI_BATTLE||battleMode==ALLIANCE_BATTLE)
   		{
   			// The timer runs at half speed in game time, so with timeScale 2 it counts down at
   			// about wall-clock rate. That timeScale assumption is why 60 shows as roughly a
@@ -1839,12 +1839,12 @@ public class BattleArena : uLink.MonoBehaviour
   	
   	private void nextTurn()
   	{
-  		// Modes up to RAID are on our side of the turn. After a fight, or once we are out of
+  		// Modes up to OUR_BATTLE are on our side of the turn. After a fight, or once we are out of
   		// energy, the opponent gains 1 energy, refills its hand and moves. Otherwise we move
   		// again. ALLIANCE_BATTLE never changes turn.
-  		if (battleMode<=RAID)
+  		if (battleMode<=OUR_BATTLE)
   		{
-  			if (battleMode == RAID || fleetDecks[LocalFleet].reinforceEnergy<=0)
+  			if (battleMode == OUR_BATTLE || fleetDecks[LocalFleet].reinforceEnergy<=0)
   			{
 	  			fleetDecks[1].reinforceEnergy++;
 	  			fleetDecks[1].refillHand(target.playerId<0);
@@ -2372,7 +2372,7 @@ public class BattleArena : uLink.MonoBehaviour
   				GameCore.inst.AbandonAllianceBattle();
   			}
   		}
-  		if (battleMode == RAID || battleMode == AI_BATTLE || battleMode == ALLIANCE_BATTLE)
+  		if (battleMode == OUR_BATTLE || battleMode == AI_BATTLE || battleMode == ALLIANCE_BATTLE)
   		{
   			string c = "0";
   			if (battleTimer>0)
@@ -2888,7 +2888,7 @@ public class BattleArena : uLink.MonoBehaviour
 			int theirPos = -1;
 			// The entry whose id matches the user becomes LocalFleet. The other becomes the
 			// opponent, whose colours fill slot 1 when we are player 0, or slot 0 when we are not.
-			for (int a=0; a<(int)battleData.playerCount; a++)
+			for (int a=0; a<battleData.playerCount; a++)
 			{
 				BattlePlayerClient player = battleData.players[a];
 				if (player.playerId == UserPlayer.id)
@@ -2923,7 +2923,7 @@ public class BattleArena : uLink.MonoBehaviour
 		  		}
 		  			
 		  	fleetDecks = new FleetDeck[battleData.playerCount];
-			for (int a=0; a<(int)battleData.playerCount; a++)
+			for (int a=0; a<battleData.playerCount; a++)
 			{
 				fleetDecks[a] = new FleetDeck(battleData.players[a]);
 			}
