@@ -524,7 +524,7 @@ public class BattleArena : uLink.MonoBehaviour
 		
 		int selectedHexesOurs=0;
 		int selectedHexesTheirs=0;
-		bool emptyCanye = false;
+		bool canReachEmpty = false;
 		for (int a=0; a<battleGridSelected.Length; a++)
 		{
 			if (battleGridSelected[a])
@@ -535,7 +535,7 @@ public class BattleArena : uLink.MonoBehaviour
 						selectedHexesTheirs++;
 			}
 			if (battleGridControl[a]==0 && haveFriend(a,side))
-				emptyCanye = true;
+				canReachEmpty = true;
 		}
 		
 		// Each side may commit at most 5 hexes to one engagement.
@@ -560,7 +560,7 @@ public class BattleArena : uLink.MonoBehaviour
 				if (battleGridControl[hexId]==2 && haveFriend(hexId,1))
 					return true;
 				
-				if (battleGridControl[hexId]==1 && !haveFriend(hexId,2) && emptyCanye)
+				if (battleGridControl[hexId]==1 && !haveFriend(hexId,2) && canReachEmpty)
 					return true;
 					
 				if (battleGridControl[hexId]==1 && haveFriend(hexId,2))
@@ -571,7 +571,7 @@ public class BattleArena : uLink.MonoBehaviour
 				if (battleGridControl[hexId]==1 && haveFriend(hexId,2))
 					return true;
 					
-				if (battleId>=0 && battleGridControl[hexId]==2 && !haveFriend(hexId,1) && emptyCanye)
+				if (battleId>=0 && battleGridControl[hexId]==2 && !haveFriend(hexId,1) && canReachEmpty)
 					return true;
 			}
 			
@@ -594,7 +594,7 @@ public class BattleArena : uLink.MonoBehaviour
 				if (battleGridControl[hexId]==2 && haveFriend(hexId,1))
 					return true;
 					
-				if (battleGridControl[hexId]==1 && !haveFriend(hexId,2) && emptyCanye)
+				if (battleGridControl[hexId]==1 && !haveFriend(hexId,2) && canReachEmpty)
 					return true;
 			}
 			else
@@ -602,7 +602,7 @@ public class BattleArena : uLink.MonoBehaviour
 				if (battleGridControl[hexId]==1 && haveFriend(hexId,2))
 					return true;
 					
-				if (battleId>=0 && battleGridControl[hexId]==2 && !haveFriend(hexId,1) && emptyCanye)
+				if (battleId>=0 && battleGridControl[hexId]==2 && !haveFriend(hexId,1) && canReachEmpty)
 					return true;
 			}
 		}
@@ -1091,10 +1091,10 @@ public class BattleArena : uLink.MonoBehaviour
   							fleetDecks[1].reinforceEnergy-=fleetDecks[0].reinforceEnergy;
   							fleetDecks[0].reinforceEnergy=0;
   						}
-  						int len = 10;
+  						int strength = 10;
   						int style = c & 7;
   						if (style==1 || style==3 || style==5 || style ==7)
-  							len = 15;
+  							strength = 15;
   						
   						int cardId = c / 32;
   						
@@ -1142,7 +1142,7 @@ public class BattleArena : uLink.MonoBehaviour
   							battleGridSpecials[bestHex] = ConfigurationClient.getSpecials (UserPlayer.ChassisDesigns[FleetComponentClient.getComponent(cardId).primaryChassis], style);
   							battleGridMercs[bestHex] = string.Empty;
   							battleGridControl[bestHex] = 1;
-  							battleGridDefenceStrength[bestHex] = len;
+  							battleGridDefenceStrength[bestHex] = strength;
   							GameObject newHex = (GameObject)Instantiate(hexFlash,hexes[bestHex].transform.position,hexes[bestHex].transform.rotation);
   							newHex.renderer.material = hexMaterials[1];
 						    Destroy (newHex,1.5f);
@@ -1185,9 +1185,9 @@ public class BattleArena : uLink.MonoBehaviour
 								if (battleGridDefenceStrength[bestHex]>7)
 									battleGridDefenceStrength[bestHex]=7;
 								change = true;
-								int diff = battleGridDefenceStrength[bestHex];
+								int newStrength = battleGridDefenceStrength[bestHex];
 								StartCoroutine(hexDamageIndicator(bestHex,2f,
-									old,old-diff));
+									old,old-newStrength));
 								poppingTiles++;
 							}
 							if (change)
@@ -1372,11 +1372,11 @@ public class BattleArena : uLink.MonoBehaviour
   					fleetDecks[LocalFleet].reinforceEnergy-=fleetDecks[1].reinforceEnergy;
   					fleetDecks[1].reinforceEnergy=0;
   				}
-  						int len = 10;
+  						int strength = 10;
   						int style = c & 7;
   						// An odd style gives AI cards defence 20, where our cards get 15.
   						if (style==1 || style==3 || style==5 || style ==7)
-  							len = 20;
+  							strength = 20;
   						
   						if (!FleetComponentClient.getComponent(cardId).componentSpecial)
   						{
@@ -1396,7 +1396,7 @@ public class BattleArena : uLink.MonoBehaviour
   						battleGridSpecials[attemptToPlayHex] = ConfigurationClient.getSpecials (target.shipDesigns[FleetComponentClient.getComponent(cardId).primaryChassis], style);
   						battleGridControl[attemptToPlayHex] = 2;
   						battleGridMercs[attemptToPlayHex] = string.Empty;
-  						battleGridDefenceStrength[attemptToPlayHex] = len;
+  						battleGridDefenceStrength[attemptToPlayHex] = strength;
   						GameObject newHex = (GameObject)Instantiate(hexFlash,hexes[attemptToPlayHex].transform.position,hexes[attemptToPlayHex].transform.rotation);
   						newHex.renderer.material = hexMaterials[2];
 					    Destroy (newHex,1.5f);
@@ -1412,15 +1412,15 @@ public class BattleArena : uLink.MonoBehaviour
   				selectedCard=-1;
   				canPlay = true;
 	  			
-	  			bool caninfo=false;
+	  			bool emptySelectable=false;
 	  			for (int q=0; q<hexes.Length; q++)
   					if (selectable(q, 2) && battleGridControl[q]==0)
-  						caninfo = true;
-  				if (caninfo && fleetDecks[1].getHand().Length>0)
+  						emptySelectable = true;
+  				if (emptySelectable && fleetDecks[1].getHand().Length>0)
   				{
 	  				int firstCard = (fleetDecks[1].getHand())[0];
-	  				FleetComponentClient firstchk = FleetComponentClient.getComponent(firstCard/32);
-	  				int cost = firstchk.costWithStyle(firstCard &7, false);
+	  				FleetComponentClient firstComponent = FleetComponentClient.getComponent(firstCard/32);
+	  				int cost = firstComponent.costWithStyle(firstCard &7, false);
 	  				// If the AI has more energy than its first card costs, it prefers placing a
 	  				// card to attacking.
 	  				if (fleetDecks[1].reinforceEnergy>cost)
@@ -1579,7 +1579,7 @@ public class BattleArena : uLink.MonoBehaviour
 						
 			bool allDead = true;
 			bool allDeadL = true;
-			int alliveCount = 0;
+			int largeShipCount = 0;
 			int aliveCount = 0;
   			// Two tallies are kept: one over ships larger than 0.5 footprint and one over every
   			// live ship. Each counts side 0 as -1 and side 1 as +1. A flag drops to false as soon
@@ -1592,15 +1592,15 @@ public class BattleArena : uLink.MonoBehaviour
   				{
   					if (ai.side==0)
   					{
-  						if (alliveCount>0)
+  						if (largeShipCount>0)
 	  						allDead = false;
-	  					alliveCount--;
+	  					largeShipCount--;
   					}
   					if (ai.side==1)
   					{
-  						if (alliveCount<0)
+  						if (largeShipCount<0)
 	  						allDead = false;
-	  					alliveCount++;
+	  					largeShipCount++;
 	  				}
 	  			}
   				if (ai.isAlive())
@@ -1628,9 +1628,9 @@ public class BattleArena : uLink.MonoBehaviour
   				{
   					if (ai.fighterAttackRuns >= 5)
   					{
-  					if (alliveCount>=aliveCount && ai.side==0 && ai.phase == 1)
+  					if (largeShipCount>=aliveCount && ai.side==0 && ai.phase == 1)
   						ai.fleeArmour = ai.maxArmour;
-  					if (alliveCount<=aliveCount && ai.side==1 && ai.phase == 1)
+  					if (largeShipCount<=aliveCount && ai.side==1 && ai.phase == 1)
   						ai.fleeArmour = ai.maxArmour;
   					}
   				}
@@ -1743,7 +1743,7 @@ public class BattleArena : uLink.MonoBehaviour
 		  				}
 		  				if (allianceBattle)
 	  					{
-	  						if (alliveCount<0)
+	  						if (largeShipCount<0)
 		  						GameCore.inst.AllianceBattleOutcome(0, target);
 		  					else
 			  					GameCore.inst.AllianceBattleOutcome(1, target);
@@ -1770,8 +1770,7 @@ public class BattleArena : uLink.MonoBehaviour
 		  							battleGridDefenceStrength[a]=0;
 		  						}
 		  					}
-			  				ShipAI []s = transform.GetComponentsInChildren<ShipAI>();
-			  				foreach (ShipAI sh in s)
+			  				foreach (ShipAI sh in transform.GetComponentsInChildren<ShipAI>())
 			  				{
 			  					Destroy(sh.gameObject);
 			  				}
@@ -2034,7 +2033,7 @@ public class BattleArena : uLink.MonoBehaviour
   			{
   				int c = battleGridCards[a];
   				Vector3 np = cam.WorldToScreenPoint(hexStartPositions[a])/GameCore.guiScaling.x;
-  				String text = string.Empty;
+  				String condition = string.Empty;
   				FleetComponentClient card = FleetComponentClient.getComponent(c);
   				GUI.skin.label.alignment = TextAnchor.LowerLeft;
   				
@@ -2068,28 +2067,28 @@ public class BattleArena : uLink.MonoBehaviour
   				if (zoomedIn)
   				{
   					if (battleGridDefenceStrength[a]>10)
-  						text = Text.arenaText[4];
+  						condition = Text.arenaText[4];
   					if (battleGridDefenceStrength[a]<8)
   					{
-  						text = Text.arenaText[5];
+  						condition = Text.arenaText[5];
   						GUI.color = new Color(1f,0.6f,0.25f);
   					}
   					if (battleGridDefenceStrength[a]<6)
   					{
-  						text = Text.arenaText[6];
+  						condition = Text.arenaText[6];
   						GUI.color = new Color(1f,0.5f,0.2f);
   					}
   					if (battleGridDefenceStrength[a]<4)
   					{
-  						text = Text.arenaText[7];
+  						condition = Text.arenaText[7];
   						GUI.color = new Color(1f,0.25f,0.15f);
   					}
   					if (battleGridDefenceStrength[a]<2)
   					{
-  						text = Text.arenaText[8];
+  						condition = Text.arenaText[8];
   						GUI.color = new Color(0.5f,0.2f,0.1f);
   					}
-  					GUI.Label(new Rect(np.x-len,GameCore.originalHeight-np.y-len*0.5f+16,len*2,len-16), text);
+  					GUI.Label(new Rect(np.x-len,GameCore.originalHeight-np.y-len*0.5f+16,len*2,len-16), condition);
   				}
   				else
   				{
@@ -2374,11 +2373,11 @@ public class BattleArena : uLink.MonoBehaviour
   		}
   		if (battleMode == OUR_BATTLE || battleMode == AI_BATTLE || battleMode == ALLIANCE_BATTLE)
   		{
-  			string c = "0";
+  			string timerText = "0";
   			if (battleTimer>0)
-  				c = (int)battleTimer + "";
+  				timerText = (int)battleTimer + "";
   			GUI.color = Color.red;
-  			GUI.Label(new Rect(GameCore.originalWidth/2-32,0,64,64),c);
+  			GUI.Label(new Rect(GameCore.originalWidth/2-32,0,64,64),timerText);
   			GUI.color = Color.white;
   			if (selectedGroup == -1)
   			{
@@ -2455,8 +2454,8 @@ public class BattleArena : uLink.MonoBehaviour
   						maxRange = w2.fireRange;
   					if (maxRange>0)
   						GUI.Label(new Rect(x-100,y+w/2,200,24),Text.arenaText[14]+maxRange);
-  					Texture2D tx2 = Gfx.inst.chassies[selTarget.c.id].shipTex;
-  					GUI.DrawTexture(new Rect(x-tx2.width/2,y+w/2+20,tx2.width,tx2.height),tx2);
+  					Texture2D shipTex = Gfx.inst.chassies[selTarget.c.id].shipTex;
+  					GUI.DrawTexture(new Rect(x-shipTex.width/2,y+w/2+20,shipTex.width,shipTex.height),shipTex);
   					GUI.Label(new Rect(x-100,y+w/2+20,200,24),Text.arenaText[15]+range);
   					GUI.color = Color.white;
   					GameCore.setFont (24);
@@ -2544,20 +2543,20 @@ public class BattleArena : uLink.MonoBehaviour
   				drawInfoBar(Text.arenaText[19]);
   				return;
   			}
-  			bool anyAvailably = false;
+  			bool anySelectable = false;
   			for (int a=0; a<hexes.Length; a++)
   			{
   				if (selectable(a,LocalFleet+1))
   				{
-  					anyAvailably=true;
+  					anySelectable=true;
   				}
   			}
-  			bool endCanye =false;
-  			if (fleetDecks[LocalFleet].getHand().Length==0 && !anyAvailably)
-  				endCanye = true;
+  			bool canEndTurn =false;
+  			if (fleetDecks[LocalFleet].getHand().Length==0 && !anySelectable)
+  				canEndTurn = true;
   			
   			
-  			if (endCanye)
+  			if (canEndTurn)
   			{
   				GameCore.setFont (24);
 	  			if (GUI.Button(new Rect(GameCore.originalWidth-150-138,75,150,75), Text.arenaText[20]))
@@ -2652,7 +2651,7 @@ public class BattleArena : uLink.MonoBehaviour
   			if (hand.Length==0)
   				txt = Text.arenaText[24];
   			
-  			bool showC=false;
+  			bool showCancel=false;
   			if (controlled==1 && enemy==0)
   			{
   				txt = Text.arenaText[25];
@@ -2660,12 +2659,12 @@ public class BattleArena : uLink.MonoBehaviour
   			else if (controlled==0 & enemy>0)
   			{
   				txt = Text.arenaText[26];
-  				showC=true;
+  				showCancel=true;
   			}
   			else if (controlled>0&&enemy>0)
   			{
   				txt = null;
-  				showC=true;
+  				showCancel=true;
   			}
   			else if (selectedCard!=-1)
   			{
@@ -2691,7 +2690,7 @@ public class BattleArena : uLink.MonoBehaviour
   					Gfx.inst.EquipWeapon();
   					startBattle(1);
   				}
-  			if (showC)
+  			if (showCancel)
   			if (drawCancelButton())
   			{
 				Gfx.inst.UnequipModule();
@@ -2708,8 +2707,7 @@ public class BattleArena : uLink.MonoBehaviour
   	
   	private void PlayAiCard(int card, Transform spawnLocation, bool enemyCard, int armourRatio, int hexId, int bonuses, int shipAiGroup)
   	{
-  		int aicard = card;
-  		FleetComponentClient c = FleetComponentClient.getComponent(aicard);
+  		FleetComponentClient c = FleetComponentClient.getComponent(card);
   		if (c.primaryChassis == 16)
   			BattleFleetHandler.inst.AddStation(spawnLocation,c,target);
 		else
@@ -2730,7 +2728,7 @@ public class BattleArena : uLink.MonoBehaviour
   			
   		foreach (Chassis x in chassies)
   		{
-  			int ar2 = armourRatio;
+  			int shipArmourRatio = armourRatio;
   			// Only hulls below 0.5 footprint are thinned. Those that survive start at full armour
   			// (10), while larger hulls take the hex ratio.
   			if (x.footPrint<0.5f)
@@ -2740,7 +2738,7 @@ public class BattleArena : uLink.MonoBehaviour
   					DestroyImmediate(x.gameObject);
   					continue;
   				}
-  				ar2 = 10;
+  				shipArmourRatio = 10;
   				half--;
   			}
   			x.gameObject.AddComponent("ShipAI");
@@ -2768,7 +2766,7 @@ public class BattleArena : uLink.MonoBehaviour
   				x.setShipColour(1);
   			}
   			
-  			x.GetComponent<ShipAI>().battleSetup(ar2);
+  			x.GetComponent<ShipAI>().battleSetup(shipArmourRatio);
   			x.GetComponent<ShipAI>().shipGroup = shipAiGroup;
   			x.transform.parent = transform;
   			// The cached ship list is cleared so getShips finds the new ships.
@@ -2778,8 +2776,7 @@ public class BattleArena : uLink.MonoBehaviour
   	
   	private void PlayBattlePlayerCard(int card, Transform spawnLocation, int player, int armourRatio, int hexId, int bonuses, int shipAiGroup)
   	{
-  		int aicard = card;
-  		FleetComponentClient c = FleetComponentClient.getComponent(aicard);
+  		FleetComponentClient c = FleetComponentClient.getComponent(card);
  
   		if (battleGridMercs[hexId]!=null && battleGridMercs[hexId].Length>0)
   			BattleFleetHandler.inst.AddShipsFromCard(spawnLocation,c,battleGridMercs[hexId]);
