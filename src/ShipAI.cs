@@ -273,7 +273,7 @@ public class ShipAI : MonoBehaviour {
 				if(fighterSpawnDelay <= 0) {
 					fighterSpawnDelay = 10;				
 					
-					if(this.side == 0 && BattleArena.inst.BattleStyle == 1 && BattleBoostPopup.HasBoost("E")) {
+					if(this.side == 0 && BattleArena.inst.BattleStyle == BattleArena.RAID && BattleBoostPopup.HasBoost("E")) {
 						fighterSpawnDelay = 5;
 					}
 					
@@ -628,9 +628,9 @@ public class ShipAI : MonoBehaviour {
 		}
 		
 		// hack to stop evade ships from breaking their evade and palinting other things, destroy later so I am still checks that have this script
-		foreach(Collider c in GetComponentsInChildren<Collider>()) {
+		foreach(Collider col in GetComponentsInChildren<Collider>()) {
 			// Colliders are destroyed after a delay instead of straight away.
-			Destroy(c, 0.1f);
+			Destroy(col, 0.1f);
 		}
 		
 		c = GetComponent<Chassis>();
