@@ -94,16 +94,14 @@ public class Bolt : MonoBehaviour {
 			ShipAI t = target.GetComponent<ShipAI>();
 			if(t != null)
 			{
-				Object[] objects =  FindObjectsOfType(typeof(ShipAI));
-
-				foreach (Object o in objects)
+				foreach (Object o in FindObjectsOfType(typeof(ShipAI)))
 				{
-					ShipAI szp = (ShipAI)o;
-					if(szp.side == t.side && szp.isAlive())
+					ShipAI ship = (ShipAI)o;
+					if(ship.side == t.side && ship.isAlive())
 					{
-						if((szp.transform.position - transform.position).magnitude < 20)
+						if((ship.transform.position - transform.position).magnitude < 20)
 						{
-							szp.damage(shotDamage*0.25f, Vector3.up);
+							ship.damage(shotDamage*0.25f, Vector3.up);
 						}
 					}
 				}
@@ -147,8 +145,7 @@ public class Bolt : MonoBehaviour {
 				{
 
 					lastDefenceCheck = 0;
-					ShipAI[] defs = target.transform.parent.GetComponentsInChildren<ShipAI>();
-					foreach(ShipAI def in defs)
+					foreach(ShipAI def in target.transform.parent.GetComponentsInChildren<ShipAI>())
 					{
 						if(def.defensive)
 						{

@@ -57,8 +57,7 @@ public class FleetDeck {
 			nhand[i] = hand[i];
 		}
 		for (int i = 0; i < refill; i++) {
-			int newCard = popRandomCard(ordered);
-			nhand[i + hand.Length] = newCard;
+			nhand[i + hand.Length] = popRandomCard(ordered);
 		}
 		
 		hand = nhand;

@@ -134,8 +134,7 @@ public class Weapon : MonoBehaviour {
 			return;
 		}
 		ammo--;
-		Weapon[] everyone = shooter.GetComponentsInChildren<Weapon>();
-		foreach(Weapon w in everyone)
+		foreach(Weapon w in shooter.GetComponentsInChildren<Weapon>())
 		{
 			if(w != this)
 			{
