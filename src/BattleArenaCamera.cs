@@ -68,7 +68,7 @@ public class BattleArenaCamera : MonoBehaviour
 		transform.Translate(Vector3.back*dist);
 		
 		// Keeps the old rotation so the new aim can be blended toward it below.
-		Quaternion oquat = transform.rotation;
+		Quaternion oldRotation = transform.rotation;
 		
 		transform.position = midPoint;
 		transform.LookAt(theirFleet.position);
@@ -76,7 +76,7 @@ public class BattleArenaCamera : MonoBehaviour
 		transform.Rotate(Vector3.right,a2);
 		
 		// Slerp by deltaTime turns only part of the way each frame, smoothing the camera turn.
-		transform.rotation = Quaternion.Slerp(oquat,transform.rotation,Time.deltaTime);
+		transform.rotation = Quaternion.Slerp(oldRotation,transform.rotation,Time.deltaTime);
 		
 		transform.position = midPoint;
 		transform.Translate(Vector3.back*dist*s);
