@@ -166,17 +166,17 @@ public class BattleArena : uLink.MonoBehaviour
 	}
 	
 	/// <summary>
-	/// sde is the side, 1 ours (our chassis designs) or 2 theirs (the target's designs).
+	/// side is 1 ours (our chassis designs) or 2 theirs (the target's designs).
 	/// </summary>
-	public void setCard(int x, int y, int crd, int sde)
+	public void setCard(int x, int y, int card, int side)
   	{
   		int hexId = builder.getHexId(x,y);
-  		battleGridControl[hexId] = sde;
-  		battleGridCards[hexId] = crd;
-  		if (crd>-1)
+  		battleGridControl[hexId] = side;
+  		battleGridCards[hexId] = card;
+  		if (card>-1)
   		{
-  			int chassisId = FleetComponentClient.getComponent(crd).primaryChassis;
-  			battleGridSpecials[hexId] = ConfigurationClient.getSpecials (sde==1?UserPlayer.ChassisDesigns[chassisId]:target.shipDesigns[chassisId], 0);
+  			int chassisId = FleetComponentClient.getComponent(card).primaryChassis;
+  			battleGridSpecials[hexId] = ConfigurationClient.getSpecials (side==1?UserPlayer.ChassisDesigns[chassisId]:target.shipDesigns[chassisId], 0);
   			battleGridDefenceStrength[hexId] = 10;
   		}
   	}
@@ -303,9 +303,9 @@ public class BattleArena : uLink.MonoBehaviour
 			}
 			if (prevTarget==null)
 				prevTarget=previous;
-			Vector3 prev = (s.transform.position + selTarget.transform.position) * 0.5f;
+			Vector3 midpoint = (s.transform.position + selTarget.transform.position) * 0.5f;
 			float dist = (s.transform.position - selTarget.transform.position).magnitude;
-			Vector3 viewV = cam.transform.position - prev;
+			Vector3 viewV = cam.transform.position - midpoint;
 			// This is the camera distance at which two ships dist apart span the field of view:
 			// sqrt(d²/(2(1-cos fov))). With fov 60 and dist 30, 1-cos is 0.5, giving
 			// sqrt(900/1)=30. It is floored at 25 below.
@@ -316,10 +316,10 @@ public class BattleArena : uLink.MonoBehaviour
 			// The camera sits halfway between the pulled-back view point and the focus ship, then
 			// is raised by twice the ship's footprint along its up axis so the ship stays in
 			// frame.
-			Vector3 viewPos = (prev + viewV)/2f+s.transform.position/2f + s.transform.up * s.getFootPrint() * 2;
+			Vector3 viewPos = (midpoint + viewV)/2f+s.transform.position/2f + s.transform.up * s.getFootPrint() * 2;
 			cam.transform.position = Vector3.Slerp (cam.transform.position,viewPos, Time.deltaTime * 10);
 			Quaternion oldRotation = cam.transform.rotation;
-			cam.transform.LookAt(prev);
+			cam.transform.LookAt(midpoint);
 			cam.transform.rotation = Quaternion.Slerp (oldRotation, cam.transform.rotation,Time.deltaTime * 10);
 			snaptime = 1;
 			return;
@@ -351,24 +351,24 @@ public class BattleArena : uLink.MonoBehaviour
 			
 			if (s.target != null)
 			{
-				Vector3 prev = (s.transform.position + s.target.transform.position) * 0.5f;
+				Vector3 midpoint = (s.transform.position + s.target.transform.position) * 0.5f;
 				float dist = (s.transform.position - s.target.transform.position).magnitude;
-				Vector3 viewV = cam.transform.position - prev;
+				Vector3 viewV = cam.transform.position - midpoint;
 				float viewDist = Mathf.Sqrt(dist*dist/(2f*(1f  - Mathf.Cos (cam.fieldOfView*Mathf.PI/180f))));
 				if (viewDist<25)
 					viewDist = 25;
 				viewV = viewV.normalized*viewDist;
-				Vector3 viewPos = (prev + viewV)/2f+s.transform.position/2f + s.transform.up * s.getFootPrint() * 2;
+				Vector3 viewPos = (midpoint + viewV)/2f+s.transform.position/2f + s.transform.up * s.getFootPrint() * 2;
 				cam.transform.position = Vector3.Slerp (cam.transform.position,viewPos, Time.deltaTime);
 				
 				// Right after a group view (snaptime still above 0), the camera snaps to face the
 				// target instead of turning slowly.
 				if (snaptime>0)
-					cam.transform.LookAt(prev);
+					cam.transform.LookAt(midpoint);
 				else
 				{ 
 					Quaternion oldRotation = cam.transform.rotation;
-					cam.transform.LookAt(prev);
+					cam.transform.LookAt(midpoint);
 					cam.transform.rotation = Quaternion.Slerp (oldRotation, cam.transform.rotation,Time.deltaTime);
 				}
 			}
@@ -412,12 +412,12 @@ public class BattleArena : uLink.MonoBehaviour
 		}
 		return false;
 	}
-	private void startBattle(int sde)
+	private void startBattle(int side)
 	{
 		selectedGroup=-1;
-		if (sde==1)
+		if (side==1)
 			battleMode = OUR_BATTLE;
-		if (sde==2)
+		if (side==2)
 			battleMode = AI_BATTLE;
 		totalStartingArmour = new float[2];
 		int c=0;

@@ -32,17 +32,17 @@ public class FleetDeck {
 	}
 	
 	public int removeCardFromHand(int handId) {
-		int[] nv = new int[hand.Length - 1];
+		int[] newHand = new int[hand.Length - 1];
 		for (int i = 0; i < hand.Length; i++) {
 			if (i < handId)
-				nv[i] = hand[i];
+				newHand[i] = hand[i];
 			else if (i > handId)
-				nv[i-1] = hand[i];
+				newHand[i-1] = hand[i];
 		}
 		
-		int val = hand[handId];
-		hand = nv;
-		return val;
+		int card = hand[handId];
+		hand = newHand;
+		return card;
 	}
 	
 	public void refillHand(bool ordered) {

@@ -42,11 +42,11 @@ public class LoginCore : uLink.MonoBehaviour
 
 	private int off;
 
-	private int doff;
+	private int targetOff;
 
 	private float attemptTime;
 
-	private int pdoff;
+	private int lastPanel;
 
 	private bool hasConnection = true;
 
@@ -503,34 +503,34 @@ public class LoginCore : uLink.MonoBehaviour
 		int logoBottom = drawLogo();
 		GUI.skin.textField.alignment = GUI.skin.button.alignment;
 		GUI.skin.textField.font = GUI.skin.button.font;
-		doff = 0;
+		targetOff = 0;
 		if (cname != string.Empty)
 		{
-			doff = 1;
+			targetOff = 1;
 			if (cpass != string.Empty)
 			{
-				doff = 2;
+				targetOff = 2;
 			}
 		}
-		if (doff != pdoff)
+		if (targetOff != lastPanel)
 		{
-			pdoff = doff;
+			lastPanel = targetOff;
 			Gfx.inst.LoginSwoop();
 		}
 		int columnWidth = GameCore.originalWidth / 7;
 		int rowHeight = (GameCore.originalHeight - logoBottom) / 8;
 		GUI.skin.label.alignment = TextAnchor.MiddleCenter;
-		if (doff == 1)
+		if (targetOff == 1)
 		{
-			doff = -columnWidth * 3;
+			targetOff = -columnWidth * 3;
 		}
-		if (doff == 2)
+		if (targetOff == 2)
 		{
-			doff = -columnWidth * 6;
+			targetOff = -columnWidth * 6;
 		}
 		if (first)
 		{
-			off = doff;
+			off = targetOff;
 			first = false;
 		}
 		float createPanelSpeed = 1f;
@@ -1087,14 +1087,14 @@ public class LoginCore : uLink.MonoBehaviour
 			StartCoroutine(LoadGameIP());
 		}
 		imagesPosition = Mathf.Lerp(imagesPosition, imagesPositionDesired, 0.1f);
-		if (off != doff)
+		if (off != targetOff)
 		{
-			off = (off * 9 + doff) / 10;
-			if (off < doff)
+			off = (off * 9 + targetOff) / 10;
+			if (off < targetOff)
 			{
 				off++;
 			}
-			if (off > doff)
+			if (off > targetOff)
 			{
 				off--;
 			}

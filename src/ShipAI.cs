@@ -38,7 +38,7 @@ public class ShipAI : MonoBehaviour {
 
 	Weapon[] weapons;
 
-	public float aliveRat {
+	public float aliveRatio {
 		get {
 			return armour / maxArmour;
 		}

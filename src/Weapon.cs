@@ -234,7 +234,7 @@ public class Weapon : MonoBehaviour {
 			{
 				if((transform.position - target.transform.position).magnitude <= fireRange + inc)
 				{
-					float shots = SetFireDelay();
+					float firedShots = SetFireDelay();
 					Bolt c = (Bolt)Instantiate(bolt, firePoint.position, firePoint.rotation);
 					c.specialEffect = specialEffect;
 					c.side = side;
@@ -244,11 +244,11 @@ public class Weapon : MonoBehaviour {
 					c.transform.parent = BattleArena.inst.transform;
 					// Damage is scaled by the shots fired this frame over the burst size, so each
 					// shot carries one share of a burst.
-					c.setTarget(target, fireSpread, shots*shotDamage / this.shots);
+					c.setTarget(target, fireSpread, firedShots*shotDamage / this.shots);
 					c.pointAtTarget();
 					if(target.GetComponent<ShipAI>() != null)
 					{
-						target.GetComponent<ShipAI>().MayDie(shots*shotDamage / this.shots);
+						target.GetComponent<ShipAI>().MayDie(firedShots*shotDamage / this.shots);
 					}
 					shooter.timeSinceFire = 0;
 					
@@ -286,7 +286,7 @@ public class Weapon : MonoBehaviour {
 					turretSection.LookAt(target, transform.up);
 					if(Quaternion.Angle(turretSection.parent.rotation, turretSection.rotation) < fireArc)
 					{
-						float shots = SetFireDelay();
+						float firedShots = SetFireDelay();
 						defenceTime = fireRate;
 						defendingProjectile = incommingProjectile;
 						
@@ -300,7 +300,7 @@ public class Weapon : MonoBehaviour {
 						c.specialEffect = specialEffect;
 						Destroy(c.gameObject, 2);
 						c.transform.parent = BattleArena.inst.transform;
-						c.setTarget(target, fireSpread, shots*shotDamage / this.shots);
+						c.setTarget(target, fireSpread, firedShots*shotDamage / this.shots);
 						
 						nextFirePoint();
 						return true;
@@ -356,7 +356,7 @@ public class Weapon : MonoBehaviour {
 						// rotation.
 						if(Quaternion.Angle(turretSection.rotation,lastRotation) < 5 || ammo > 0)
 						{
-							float shots = SetFireDelay();
+							float firedShots = SetFireDelay();
 							if(ammo > 0)
 							{
 								turretSection.rotation = lastRotation;
@@ -368,14 +368,14 @@ public class Weapon : MonoBehaviour {
 							c.chassisId = shooter.c.id;
 							
 							c.transform.parent = BattleArena.inst.transform;
-							c.setTarget(target, fireSpread, shots*shotDamage / this.shots);
+							c.setTarget(target, fireSpread, firedShots*shotDamage / this.shots);
 							
 							if(size == 1) {
 								c.setHoming();
 							}
 							if(target.GetComponent<ShipAI>() != null)
 							{
-								target.GetComponent<ShipAI>().MayDie(shots*shotDamage / this.shots);
+								target.GetComponent<ShipAI>().MayDie(firedShots*shotDamage / this.shots);
 							}
 							
 							useAmmo(shooter);
